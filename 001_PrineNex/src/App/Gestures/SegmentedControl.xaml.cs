@@ -1,0 +1,243 @@
+using System;
+
+namespace App.Gestures {
+    /// <summary>
+    /// Holds the closures that connect the three tap recognizers of SegmentedControl to its
+    /// assignment, test and exam actions. Each section uses the same set of parts: an attach
+    /// handler, a detach handler, a converter with its wrapper, and an action handler.
+    /// </summary>
+    static class GestureEventBindings {
+        [global::System.Serializable]
+        internal sealed class TapAttachHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventHandler, global::Microsoft.FSharp.Core.Unit> {
+            [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
+            public global::Xamarin.Forms.TapGestureRecognizer eventTarget;
+
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal TapAttachHandler (global::Xamarin.Forms.TapGestureRecognizer eventTarget) {
+                this.eventTarget = eventTarget;
+            }
+
+            [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
+            public override global::Microsoft.FSharp.Core.Unit Invoke (global::System.EventHandler eventDelegate) {
+                // Adding the same delegate twice makes it run twice per tap. Each attach needs
+                // exactly one matching detach.
+                this.eventTarget.Tapped += eventDelegate;
+                return null;
+            }
+        }
+
+        [global::System.Serializable]
+        internal sealed class TapDetachHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventHandler, global::Microsoft.FSharp.Core.Unit> {
+            [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
+            public global::Xamarin.Forms.TapGestureRecognizer eventTarget;
+
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal TapDetachHandler (global::Xamarin.Forms.TapGestureRecognizer eventTarget) {
+                this.eventTarget = eventTarget;
+            }
+
+            [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
+            public override global::Microsoft.FSharp.Core.Unit Invoke (global::System.EventHandler eventDelegate) {
+                // Delegate removal compares target and method. A delegate freshly built around a
+                // new wrapper does not match the earlier one, and the -= silently does nothing.
+                this.eventTarget.Tapped -= eventDelegate;
+                return null;
+            }
+        }
+
+        [global::System.Serializable]
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
+        internal sealed class EventCallbackWrapper
+        {
+            [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
+            public global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback;
+
+            public EventCallbackWrapper (global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback) {
+                this.callback = callback;
+            }
+
+            internal void Invoke (global::System.Object delegateArg0, global::System.EventArgs delegateArg1) {
+                // Applies the sender first and then the event args, in the order the curried
+                // callback expects. A null callback throws here on the first tap, not when the
+                // wrapper is built.
+                this.callback.Invoke (delegateArg0).Invoke (delegateArg1);
+            }
+        }
+
+        [global::System.Serializable]
+        internal sealed class EventCallbackConverter : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>>, global::System.EventHandler> {
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal EventCallbackConverter (){
+            }
+
+            [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
+            public override global::System.EventHandler Invoke (global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback) {
+                // Keep the returned delegate if it will be detached later. Converting the callback
+                // again will not give a delegate that removal can match.
+                return new global::System.EventHandler(new global::App.Gestures.GestureEventBindings.EventCallbackWrapper(callback).Invoke);
+            }
+        }
+
+        [global::System.Serializable]
+        internal sealed class AssignTapActionHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit> {
+            [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
+            public global::PrineNex.View.SegmentedControl @this;
+
+            [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
+            public override global::Microsoft.FSharp.Core.Unit Invoke (global::System.EventArgs _arg1) {
+                this.@this.assignTapAction ();
+                return null;
+            }
+        }
+
+        [global::System.Serializable]
+        internal sealed class TapAttachHandler2 : global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventHandler, global::Microsoft.FSharp.Core.Unit> {
+            [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
+            public global::Xamarin.Forms.TapGestureRecognizer eventTarget;
+
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal TapAttachHandler2 (global::Xamarin.Forms.TapGestureRecognizer eventTarget) {
+                this.eventTarget = eventTarget;
+            }
+
+            [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
+            public override global::Microsoft.FSharp.Core.Unit Invoke (global::System.EventHandler eventDelegate) {
+                this.eventTarget.Tapped += eventDelegate;
+                return null;
+            }
+        }
+
+        [global::System.Serializable]
+        internal sealed class TapDetachHandler2 : global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventHandler, global::Microsoft.FSharp.Core.Unit> {
+            [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
+            public global::Xamarin.Forms.TapGestureRecognizer eventTarget;
+
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal TapDetachHandler2 (global::Xamarin.Forms.TapGestureRecognizer eventTarget) {
+                this.eventTarget = eventTarget;
+            }
+
+            [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
+            public override global::Microsoft.FSharp.Core.Unit Invoke (global::System.EventHandler eventDelegate) {
+                this.eventTarget.Tapped -= eventDelegate;
+                return null;
+            }
+        }
+
+        [global::System.Serializable]
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
+        internal sealed class EventCallbackWrapper2
+        {
+            [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
+            public global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback;
+
+            public EventCallbackWrapper2 (global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback) {
+                this.callback = callback;
+            }
+
+            internal void Invoke (global::System.Object delegateArg0, global::System.EventArgs delegateArg1) {
+                this.callback.Invoke (delegateArg0).Invoke (delegateArg1);
+            }
+        }
+
+        [global::System.Serializable]
+        internal sealed class EventCallbackConverter2 : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>>, global::System.EventHandler> {
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal EventCallbackConverter2 (){
+            }
+
+            [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
+            public override global::System.EventHandler Invoke (global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback) {
+                return new global::System.EventHandler(new global::App.Gestures.GestureEventBindings.EventCallbackWrapper2(callback).Invoke);
+            }
+        }
+
+        [global::System.Serializable]
+        internal sealed class TestTapActionHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit> {
+
+            [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
+            public global::PrineNex.View.SegmentedControl @this;
+
+            [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
+            public override global::Microsoft.FSharp.Core.Unit Invoke (global::System.EventArgs _arg2) {
+                this.@this.testTapAction ();
+                return null;
+            }
+        }
+
+        [global::System.Serializable]
+        internal sealed class TapAttachHandler3 : global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventHandler, global::Microsoft.FSharp.Core.Unit> {
+            [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
+            public global::Xamarin.Forms.TapGestureRecognizer eventTarget;
+
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal TapAttachHandler3 (global::Xamarin.Forms.TapGestureRecognizer eventTarget) {
+                this.eventTarget = eventTarget;
+            }
+
+            [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
+            public override global::Microsoft.FSharp.Core.Unit Invoke (global::System.EventHandler eventDelegate) {
+                this.eventTarget.Tapped += eventDelegate;
+                return null;
+            }
+        }
+
+        [global::System.Serializable]
+        internal sealed class TapDetachHandler3 : global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventHandler, global::Microsoft.FSharp.Core.Unit> {
+            [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
+            public global::Xamarin.Forms.TapGestureRecognizer eventTarget;
+
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal TapDetachHandler3 (global::Xamarin.Forms.TapGestureRecognizer eventTarget) {
+                this.eventTarget = eventTarget;
+            }
+
+            [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
+            public override global::Microsoft.FSharp.Core.Unit Invoke (global::System.EventHandler eventDelegate) {
+                this.eventTarget.Tapped -= eventDelegate;
+                return null;
+            }
+        }
+
+        [global::System.Serializable]
+        [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
+        internal sealed class EventCallbackWrapper3
+        {
+            [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
+            public global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback;
+
+            public EventCallbackWrapper3 (global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback) {
+                this.callback = callback;
+            }
+
+            internal void Invoke (global::System.Object delegateArg0, global::System.EventArgs delegateArg1) {
+                this.callback.Invoke (delegateArg0).Invoke (delegateArg1);
+            }
+        }
+
+        [global::System.Serializable]
+        internal sealed class EventCallbackConverter3 : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>>, global::System.EventHandler> {
+            [global::System.Diagnostics.DebuggerNonUserCode]
+            internal EventCallbackConverter3 (){
+            }
+
+            [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
+            public override global::System.EventHandler Invoke (global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback) {
+                return new global::System.EventHandler(new global::App.Gestures.GestureEventBindings.EventCallbackWrapper3(callback).Invoke);
+            }
+        }
+
+        [global::System.Serializable]
+        internal sealed class ExamTapActionHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit> {
+
+            [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
+            public global::PrineNex.View.SegmentedControl @this;
+
+            [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
+            public override global::Microsoft.FSharp.Core.Unit Invoke (global::System.EventArgs _arg3) {
+                this.@this.examTapAction ();
+                return null;
+            }
+        }
+    }
+}

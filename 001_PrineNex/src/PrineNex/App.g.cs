@@ -1,0 +1,177 @@
+using System;
+using System.Diagnostics;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using PrineNex;
+using PrineNex.Utils;
+using PrineNex.View;
+using Bridge;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Control;
+using Microsoft.FSharp.Core;
+using Microsoft.FSharp.Core.CompilerServices;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+using Xamarin.Forms.Xaml;
+using static PrineNex.Model.UserModule;
+
+namespace PrineNex
+{
+    [Serializable]
+    [CompilationMapping(SourceConstructFlags.ObjectType)]
+    public class App : Application
+    {
+        internal FSharpRef<App> app;
+
+        internal int initCount;
+
+        internal void setPage(FSharpOption<AuthError> authError)
+        {
+            if (initCount < 1)
+            {
+                LanguagePrimitives.IntrinsicFunctions.FailInit();
+            }
+
+            if (authError == null)
+            {
+                base.MainPage = new AppShell();
+            }
+            else
+            {
+                FSharpOption<AuthError> fSharpOption = authError;
+                switch (fSharpOption.Value.Tag)
+                {
+                    case 1:
+                        base.MainPage = new LoginView();
+                        break;
+                    case 2:
+                        base.MainPage = new LoginView();
+                        break;
+                }
+            }
+        }
+
+        internal void appCallback(object arg)
+        {
+            object[] datas = (object[])arg;
+            bool isSignedIn = (bool)datas[0];
+            Action act = new xaml.AuthResultHandler { @this = this, data = datas, isSignedIn = isSignedIn }.Invoke;
+
+            MainThread.BeginInvokeOnMainThread(act);
+        }
+    }
+}
+
+namespace Bridge
+{
+    internal static class xaml
+    {
+        [Serializable]
+        internal sealed class EventSubscriber : FSharpFunc<FSharpHandler<object>, Unit>
+        {
+            public Callbacks authCallback;
+
+            [DebuggerNonUserCode]
+            internal EventSubscriber(Callbacks authCallback)
+            {
+                this.authCallback = authCallback;
+            }
+
+            public override Unit Invoke(FSharpHandler<object> eventDelegate)
+            {
+                authCallback.@event.Publish.AddHandler(eventDelegate);
+                return null;
+            }
+        }
+        [Serializable]
+        internal sealed class EventUnsubscriber : FSharpFunc<FSharpHandler<object>, Unit>
+        {
+            public Callbacks authCallback;
+
+            [DebuggerNonUserCode]
+            internal EventUnsubscriber(Callbacks authCallback)
+            {
+                this.authCallback = authCallback;
+            }
+
+            public override Unit Invoke(FSharpHandler<object> eventDelegate)
+            {
+                authCallback.@event.Publish.RemoveHandler(eventDelegate);
+                return null;
+            }
+        }
+        [Serializable]
+        [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
+        [SpecialName]
+        [CompilationMapping(SourceConstructFlags.Closure)]
+        internal sealed class CallbackDelegateWrapper
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            public FSharpFunc<object, FSharpFunc<object, Unit>> callback;
+
+            public CallbackDelegateWrapper(FSharpFunc<object, FSharpFunc<object, Unit>> callback)
+            {
+                this.callback = callback;
+            }
+
+            internal void Invoke(object delegateArg0, object delegateArg1)
+            {
+                FSharpFunc<object, object>.InvokeFast<Unit>(callback, delegateArg0, delegateArg1);
+            }
+        }
+        [Serializable]
+        internal sealed class EventHandlerFactory : FSharpFunc<FSharpFunc<object, FSharpFunc<object, Unit>>, FSharpHandler<object>>
+        {
+            [DebuggerNonUserCode]
+            internal EventHandlerFactory()
+            {
+            }
+
+            public override FSharpHandler<object> Invoke(FSharpFunc<object, FSharpFunc<object, Unit>> callback)
+            {
+                return new FSharpHandler<object>(new CallbackDelegateWrapper(callback).Invoke);
+            }
+        }
+        [Serializable]
+        internal sealed class AppCallbackForwarder : FSharpFunc<object, Unit>
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            public App @this;
+
+            public override Unit Invoke(object arg)
+            {
+                @this.appCallback(arg);
+                return null;
+            }
+        }
+        [Serializable]
+        [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
+        [SpecialName]
+        [CompilationMapping(SourceConstructFlags.Closure)]
+        internal sealed class AuthResultHandler
+        {
+            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+            public App @this;
+
+            public object[] data;
+
+            public bool isSignedIn;
+
+            internal void Invoke()
+            {
+                User user;
+                FSharpOption<AuthError> authError = null;
+                if (isSignedIn)
+                {
+                    user = LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<User>(data[1]);
+                    LanguagePrimitives.IntrinsicFunctions.CheckThis(@this.app.contents).setPage(authError);
+                    return;
+                }
+                AuthError error = LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<AuthError>(data[1]);
+                authError = FSharpOption<AuthError>.Some(error);
+                LanguagePrimitives.IntrinsicFunctions.CheckThis(@this.app.contents).setPage(authError);
+            }
+        }
+    }
+}

@@ -1,0 +1,209 @@
+using System;
+using PrineNex.Login.Wiring;
+using PrineNex.Utils;
+using PrineNex.View;
+using Microsoft.FSharp.Control;
+using Microsoft.FSharp.Core;
+using Microsoft.FSharp.Core.CompilerServices;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+using static PrineNex.Model.UserModule;
+
+namespace PrineNex.View
+{
+    [Serializable]
+    [CompilationMapping(SourceConstructFlags.ObjectType)]
+    public class LoginActionView : ContentPage
+    {
+        internal AuthProcess authProcess;
+
+        internal ContentPage view;
+
+        internal Entry usernameEntry;
+
+        internal Entry firstnameEntry;
+
+        internal Entry lastnameEntry;
+
+        internal Entry passwordEntry;
+
+        internal Entry repasswordEntry;
+
+        internal Entry schoolIdEntry;
+
+        internal Button loginBut;
+
+        internal Label forgotPasswordLabel;
+
+        internal Label errorLbl;
+
+        internal StackLayout spinnerView;
+
+        internal AuthProcess viewState;
+
+		internal UserCategory cat;
+
+        internal Callbacks viewCallback;
+
+        internal Callbacks passwordCallback;
+
+        internal Callbacks parentCallback;
+
+        internal int loginCount = 0;
+
+		internal PrineNex.ViewModel.LoginViewModelModule.LoginViewModel viewModel;
+
+        public Callbacks ParentCallback
+        {
+            get
+            {
+                return parentCallback;
+            }
+        }
+
+        protected override void OnDisappearing()
+        {
+            spinnerView.IsVisible = false;
+            base.OnDisappearing();
+        }
+
+        internal void loginView(bool value)
+        {
+            usernameEntry.IsVisible = value;
+            schoolIdEntry.IsVisible = value;
+            passwordEntry.IsVisible = value;
+            loginBut.Text = "LOGIN";
+            forgotPasswordLabel.IsVisible = true;
+            errorLbl.IsVisible = false;
+            viewState = AuthProcess.Login;
+        }
+
+        internal void forgotPasswordView(bool value)
+        {
+            usernameEntry.IsVisible = value;
+            schoolIdEntry.IsVisible = false;
+            passwordEntry.IsVisible = false;
+            loginBut.Text = "RESET";
+            forgotPasswordLabel.IsVisible = false;
+            errorLbl.IsVisible = false;
+            viewState = AuthProcess.ForgotPassword;
+        }
+
+        internal void signUpView(bool value)
+        {
+            usernameEntry.IsVisible = value;
+            schoolIdEntry.IsVisible = value;
+            passwordEntry.IsVisible = value;
+            firstnameEntry.IsVisible = value;
+            lastnameEntry.IsVisible = value;
+            repasswordEntry.IsVisible = value;
+            loginBut.Text = "SIGN UP";
+            forgotPasswordLabel.IsVisible = false;
+            errorLbl.IsVisible = false;
+            viewState = AuthProcess.Register;
+        }
+
+        internal void loginAction()
+        {
+            User user = new User();
+            spinnerView.IsVisible = true;
+            errorLbl.IsVisible = false;
+            switch (viewState.Tag)
+            {
+                default:
+                    if (!string.Equals(usernameEntry.Text, (string)null) && !string.Equals(passwordEntry.Text, (string)null))
+                    {
+                        loginCount++;
+                        user.username = usernameEntry.Text;
+                        user.password = passwordEntry.Text;
+                        user.user_category = cat;
+                        user.school_id = schoolIdEntry.Text;
+                        Callbacks callback = viewCallback;
+                        viewModel.signIn(user, callback);
+                        break;
+                    }
+                    errorLbl.IsVisible = true;
+                    break;
+                case 1:
+                    if (!string.Equals(usernameEntry.Text, (string)null) && !string.Equals(passwordEntry.Text, (string)null))
+                    {
+                        user.username = usernameEntry.Text;
+                        user.password = passwordEntry.Text;
+                        user.user_category = cat;
+                        user.firstName = firstnameEntry.Text;
+                        user.lastName = lastnameEntry.Text;
+                        user.school_id = schoolIdEntry.Text;
+                        Callbacks callback2 = viewCallback;
+                        viewModel.createAccount(user, callback2);
+                    }
+                    else
+                    {
+                        errorLbl.IsVisible = true;
+                    }
+                    break;
+                case 2:
+                    if (!string.Equals(usernameEntry.Text, (string)null))
+                    {
+                        user.username = usernameEntry.Text;
+                        Callbacks callback3 = passwordCallback;
+                        viewModel.forgotPassword(user, callback3);
+                    }
+                    else
+                    {
+                        errorLbl.IsVisible = true;
+                    }
+                    break;
+            }
+        }
+
+        internal void backBtnAction()
+        {
+            LoginActionView loginActionView = this;
+            switch (viewState.Tag)
+            {
+                default:
+                    loginActionView.loginView(true);
+                    break;
+                case 0:
+                case 1:
+                    view.Navigation.PopModalAsync();
+                    break;
+            }
+        }
+
+        internal void viewCallbackEvent(object arg)
+        {
+            ResultType resultType = LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<ResultType>(arg);
+            Action act = new EventWiring.LoginResultHandler(this, resultType).Invoke;
+
+            MainThread.BeginInvokeOnMainThread(act);            
+        }
+
+        internal void passwordCallbackEvent(object arg)
+        {
+            object[] objArray = (object[])arg;
+            ResultType resultType = LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<ResultType>(objArray[0]);
+            Action act = new EventWiring.ForgotPasswordResultHandler(this, resultType).Invoke;
+
+            MainThread.BeginInvokeOnMainThread(act);
+        }
+
+        internal void init()
+        {
+            LoginActionView loginActionView = this;
+            switch (authProcess.Tag)
+            {
+                default:
+                    loginActionView.loginView(true);
+                    break;
+                case 1:
+                    signUpView(true);
+                    break;
+                case 2:
+                    forgotPasswordView(true);
+                    break;
+            }
+        }
+    }
+}

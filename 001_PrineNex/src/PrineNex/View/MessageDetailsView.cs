@@ -1,0 +1,335 @@
+namespace PrineNex.View
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Collections.ObjectModel;
+    using System.ComponentModel;
+    using System.Linq;
+
+    using Model;
+    using static PrineNex.Model.MessageModule;
+    using static PrineNex.Model.MessageDetailsModule;
+
+    using Services;
+    using Utils;
+    using Storage;
+    using Xamarin.Forms;
+
+    using Xamarin.Essentials;
+
+    public partial class MessageDetailsView : ContentPage
+    {
+
+        /// <summary>
+        /// Last conversation loaded; the timer replaces it with the first entry of each successful
+        /// fetch, and sendBtnEvent copies its category, id, names and subject into every outgoing
+        /// message.
+        /// </summary>
+        internal Message msg;
+        internal ContentPage view;
+        internal StackLayout msgView;
+        internal Editor editor;
+        internal StackLayout editorStack;
+        /// <summary>
+        /// Filled from the conversation on a successful callback; viewCallbackEvent throws if the
+        /// conversation's message list is null, since ToList runs before the null check.
+        /// </summary>
+        internal List<MessageDetail> currentMsgs;
+
+        /// <summary>
+        /// times the entry view
+        /// </summary>
+        internal const double InputHeight = 50.00;
+        internal const double InputMargin = 40;
+
+        internal ViewModel.MessageViewModelModule.MessageViewModel vm;
+
+        /// <summary>
+        /// Colors
+        /// </summary>
+        internal Color blueColor = Color.FromHex("#007aff");
+        internal Color whiteColor = Color.FromHex("#ffffff");
+        internal Color greenColor = Color.FromHex("#34c759");
+
+        /// <summary>
+        /// Flag to determine timer state
+        /// </summary>
+        internal bool refresh;
+
+                
+         /// <summary>
+        /// override for onAppearing
+        /// </summary>
+        protected override void OnAppearing() {
+
+            // Setup
+            base.OnAppearing();
+            // Set before the timer starts so its first tick runs; OnDisappearing clears it, which
+            // both skips the refresh and stops the timer.
+            refresh = true;
+
+            // Refresh after every 30 sec for new feeds
+            Device.StartTimer(TimeSpan.FromSeconds(30), () => {
+                // The timer keeps the page alive while visible; after OnDisappearing the next tick
+                // does no work and returns false, so at most one stale tick runs.
+                if (refresh) {
+                    var data = vm.getMessages();
+                    if (data.m_result == ResultType.Success && data.m_data != null) {
+                        // Only the first conversation of the result is shown; an empty result
+                        // array throws here.
+                        msg = data.m_data[0];
+                        if (msg.m_messages != null) {
+                            var tempMsgView = new StackLayout();
+                            foreach (var detail in msg.m_messages) {
+                                
+                                var view = getMsgView(detail);
+                                tempMsgView.Children.Add(view);
+                            }
+
+                            // Update view only if current view has less message than incoming message
+                            if (tempMsgView.Children.Count > msgView.Children.Count) {
+                                msgView = tempMsgView;
+                                // Swaps the whole page content, so anything else set as Content,
+                                // such as the editor stack, is replaced by the message list.
+                                view.Content = msgView;
+                            }
+                        }
+                    }
+                }
+
+                // Returning false tells Device.StartTimer to stop rescheduling this callback.
+                return refresh;
+            });
+        }        
+
+        
+        protected override void OnDisappearing() {
+
+            // Setup
+            base.OnDisappearing();
+            refresh = false;
+        }
+
+
+        /// <summary>
+        /// animates bar out of view
+        /// </summary>
+        internal void setInputLayoutToClose() {
+
+            // setup animate rect
+            var width = view.Width - InputMargin;
+            // The rectangle is built but not used by the animation below.
+            var rect = new Rectangle(0, view.Height, width, InputHeight);
+
+            // setup actions
+            Action<double> heightAnim = (next) => {
+                // The animation runs from 0 to 1, so the message list height is requested between
+                // 0 and 1 during the run.
+                msgView.HeightRequest = next;
+            };
+
+            Action<double> resetHeightAnim = (next) => {
+                editorStack.IsVisible = false;
+            };
+
+            // setup and play animations
+            var anim = new Animation();
+
+            // Only the first half of the run (0 to 0.5) drives the height; the second half leaves
+            // it unchanged.
+            var heightAnimation = new Animation(heightAnim, 0, 1);
+            anim.Add(0, 0.5, heightAnimation);
+
+            MainThread.BeginInvokeOnMainThread(() => {
+                // Committed on msgView under "SlideAnimation", so a new open or close with the
+                // same name replaces a running one; rate 1247 ms, length 519 ms.
+                anim.Commit(msgView, "SlideAnimation", 1247, 519);
+            });
+        }
+
+
+
+        /// <summary>
+        /// animates bar into view
+        /// </summary>
+        internal void setInputLayoutToOpen() {
+
+            // setup button views
+            var width = view.Width - InputMargin;
+            var rect = new Rectangle(0, 30, width, (InputHeight * 4));
+
+            // setup actions
+            Action<double> heightAnim = (next) => {
+                msgView.HeightRequest = next;
+            };
+
+            Action<double> actionHeightAnim = (next) => {
+                editorStack.HeightRequest = next;
+            };
+
+            Action<double> actionOpacityAnim = (next) => {
+                editorStack.Opacity = next;
+            };
+
+            // setup and play animation
+            var anim = new Animation();
+
+            var heightAnimation = new Animation(heightAnim, 0, 1);
+            var heightAction = new Animation(actionHeightAnim, 0, 1);
+            var opacityAction = new Animation(actionOpacityAnim, 0, 1);
+
+            // Staged: list height during 0-0.3, editor height during 0.1-1, and editor fading in
+            // only in the last fifth (0.8-1).
+            anim.Add(0, 0.3, heightAnimation);
+            anim.Add(0.1, 1, heightAction);
+            anim.Add(0.8, 1, opacityAction);
+
+            MainThread.BeginInvokeOnMainThread(() => {
+                anim.Commit(msgView, "SlideAnimation", 1247, 519);
+            });
+        }
+
+        /// <summary>
+        /// Builds one message bubble: green and left-aligned for replies, blue and right-aligned
+        /// for the parent's own messages; width is the page width less 100, so it depends on the
+        /// page already being laid out.
+        /// </summary>
+        internal StackLayout getMsgView(MessageDetail detail) {
+
+            var width = view.Width - 100;
+            var stack = new StackLayout { Padding = new Thickness(10)};
+
+            var borderColor = (detail.m_isReply) ? greenColor : blueColor;
+
+            var frame = new Frame {
+                WidthRequest = width,
+                BackgroundColor = borderColor,
+                BorderColor = borderColor,
+                Padding = new Thickness(10)
+            };
+
+            var subStack = new StackLayout();
+            var text = new Label {
+                Text = detail.m_body,
+                TextColor = whiteColor,
+                FontSize = 15
+            };
+
+            var time = new Label {
+                Text = detail.m_time.ToLongDateString() + " " + detail.m_time.ToShortTimeString(),
+                TextColor = whiteColor,
+                FontSize = 10,
+                HorizontalOptions = LayoutOptions.End
+            };
+
+            subStack.Children.Add(text);
+            subStack.Children.Add(time);
+            frame.Content = subStack;
+
+            stack.Children.Add(frame);
+
+            if (detail.m_isReply) {
+                frame.HorizontalOptions = LayoutOptions.Start;
+            }
+            else {
+                frame.HorizontalOptions = LayoutOptions.End;
+            }
+
+            return stack;
+        }
+
+        internal void viewCallbackEvent(Object arg) {
+
+            // The argument must be a boxed ResultType; any other type throws the cast here, off
+            // the main thread.
+            var data = (ResultType)arg;
+            MainThread.BeginInvokeOnMainThread(() =>
+            {
+                switch (data)
+                {
+                    case ResultType.Success:
+
+
+                        // Update data and UI
+                        
+                        msg = vm.getMessages().m_data[0];
+                        // Keeps a snapshot of the loaded messages separate from the displayed
+                        // views.
+                        currentMsgs = msg.m_messages.ToList();
+                        if (msg.m_messages != null)
+                        {
+                            // Appends to the existing list without clearing it, so a second
+                            // successful callback shows the messages twice.
+                            foreach (var detail in msg.m_messages)
+                            {
+                                var view = getMsgView(detail);
+                                msgView.Children.Add(view);
+                            }
+                        }
+
+                        break;
+
+                    default:
+                        break;
+                }
+
+            });
+        }
+
+
+        /// <summary>
+        /// tapping on editor will reset frame of entry and camera button
+        /// </summary>
+        internal void editorTapEvent() {
+            editorStack.IsVisible = true;
+            editor.Focus();
+        }
+
+
+        /// <summary>
+        /// on send button tapped
+        /// </summary>
+        internal void sendBtnEvent() {
+
+            // Retrieve Message detail
+            var body = editor.Text;
+            // Local device time, not UTC; the bubble and the sent message both use it.
+            var time = DateTime.Now;
+            var detail = new MessageDetail();
+            detail.m_body = body;
+            detail.m_time = time;
+
+            // Create Observable collection
+            var msgCol = new ObservableCollection<MessageDetail>();
+
+            // The outgoing message carries only the new detail, not the conversation history.
+            msgCol.Add(detail);
+
+            // Send message setup
+            var sendMsg = new Message();
+            sendMsg.m_cat = msg.m_cat;
+            // Colour is derived from m_cat, so it must be set after the category is copied.
+            sendMsg.setCatColor();
+            sendMsg.m_id = msg.m_id;
+            sendMsg.m_first = msg.m_first;
+            sendMsg.m_last = msg.m_last;
+
+            // A null subject is sent as an empty string.
+            if (!String.Equals(msg.m_subject, null)) {
+                sendMsg.m_subject = msg.m_subject;
+            }
+            else {
+                sendMsg.m_subject = String.Empty;
+            }
+            sendMsg.m_messages = msgCol;
+
+            // Update UI
+            vm.sendMessage(sendMsg);
+
+            var view = getMsgView(detail);
+            msgView.Children.Add(view);
+            // Cleared only after the body was read into the detail above.
+            editor.Text = String.Empty;
+        }
+    }
+}

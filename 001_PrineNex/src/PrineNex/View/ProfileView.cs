@@ -1,0 +1,101 @@
+using System;
+using PrineNex.Model;
+using PrineNex.Services;
+using Microsoft.FSharp.Core;
+using Microsoft.FSharp.Control;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using static Microsoft.FSharp.Control.FSharpAsync;
+using static Microsoft.FSharp.Core.ExtraTopLevelOperators;
+
+namespace PrineNex.View
+{
+    [Serializable]
+    public class ProfileView : ContentPage
+    {
+        internal Label nameLbl;
+        internal ImageButton profileImg;
+        internal Label kidsCountLbl;
+        internal Label contactLbl;
+        internal Label emailLbl;
+        internal Label addressLbl;
+        internal ViewModel.ProfileViewModelModule.ProfileViewModel vm;
+
+        /// <summary>
+        /// Empty phone, email or address strings leave the label's previous text in place rather
+        /// than blanking it.
+        /// </summary>
+        internal void setUI(UserDetailsModule.UserDetails u)
+        {
+            var nameStr = u.m_firstname + " " + u.m_lastname;
+            nameLbl.Text = nameStr;
+            kidsCountLbl.Text = u.m_no_kids.ToString();
+            var matchVal = u.m_phoneNo;
+            if (!string.Equals(matchVal, ""))
+            {
+                contactLbl.Text = u.m_phoneNo;
+            }
+            matchVal = u.m_email;
+            if (!string.Equals(matchVal, ""))
+            {
+                emailLbl.Text = u.m_email;
+            }
+            matchVal = u.m_address;
+            if (!string.Equals(matchVal, ""))
+            {
+                addressLbl.Text = u.m_address;
+            }
+            // A missing or malformed photo URL makes the Uri constructor throw; the exception is
+            // swallowed so the profile still shows without a photo.
+            try
+            {
+                var unitVar = profileImg.Source = ImageSource.FromUri(new Uri(u.m_photoUrl));
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        internal void openPicker()
+        {
+            var this_ = this;
+            this_.vm.openPicker();
+        }
+
+        internal void navigateTo(string page)
+        {
+            var this_ = this;
+            var p = page;
+            // The navigation task is wrapped but the async is never started or awaited, so
+            // navigation proceeds without its completion being observed.
+            var res = FSharpAsync.AwaitTask(Shell.Current.GoToAsync(new ShellNavigationState(p)));
+        }
+
+        /// <summary>
+        /// Signs out through the view model's auth service before routing to the login page.
+        /// </summary>
+        internal void signOut()
+        {
+            var this_ = this;
+            var loginPage = "loginPage";
+            var viewmodel = this_.vm;
+            var s = viewmodel.service;
+            var authService = s.authService;
+            authService.signOutAction();
+            this_.navigateTo(loginPage);
+        }
+
+        internal void profileCallbackEvent(object arg)
+        {
+            // The argument must be a boxed bool; only true refreshes the screen, and the UI update
+            // is posted to the main thread.
+            if ((bool)arg)
+            {
+                var u = vm.m_profileData;
+                MainThread.BeginInvokeOnMainThread(new Action(() => setUI(u)));
+            }
+        }
+
+    }
+}

@@ -1,0 +1,216 @@
+using System;
+using Microsoft.FSharp.Core;
+using Microsoft.FSharp.Collections;
+
+namespace PrineNex.ViewModel {
+  [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Module)]
+  public static class ProfileViewModelModule {
+    [CompilationMapping(SourceConstructFlags.Value)]
+    public static global::PrineNex.ViewModel.ProfileViewModelModule.ProfileViewModel sharedInstance {
+      get {
+        return global::SharedState.SharedInstances.ViewModel;
+      }
+    }
+    [global::System.SerializableAttribute()]
+    [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
+    public class ProfileViewModel {
+      internal global::PrineNex.Services.ServiceModule.Service service;
+      internal global::PrineNex.Model.UserDetailsModule.UserDetails m_profileData;
+      internal global::PrineNex.Utils.Callbacks viewCallback;
+      internal global::PrineNex.Utils.Callbacks profileInfoCallback;
+      internal global::PrineNex.Utils.Callbacks vm_imgCallback;
+      /// <summary>
+      /// Result comes back through profileInfoCallback, not as a return value; the view learns of
+      /// success only via viewCallback.
+      /// </summary>
+      public void getProfile() {
+        service.profileService.getProfileData(profileInfoCallback);
+      }
+      /// <summary>
+      /// The platform picker reports through vm_imgCallback, the same callback that later receives
+      /// the upload result.
+      /// </summary>
+      public void openPicker() {
+        global::Xamarin.Forms.DependencyService.Get<global::PrineNex.Services.IPath>().GetPath(vm_imgCallback);
+      }
+      public void signOut() {
+        service.authService.signOutAction();
+      }
+      public global::PrineNex.Model.UserDetailsModule.UserDetails getInfo {
+        get {
+          return this.m_profileData;
+        }
+      }
+      public global::PrineNex.Utils.Callbacks ViewCallback {
+        get {
+          return this.viewCallback;
+        }
+      }
+      /// <summary>
+      /// Expects a tuple array: slot 0 is the result, slot 1 the UserDetails when not an Error. On
+      /// Error the stored profile is left unchanged and the view gets false.
+      /// </summary>
+      internal void profileInfoCallbackEvent(object arg) {
+        object[] tupledArg = (object[])arg;
+        if (tupledArg[0] is global::PrineNex.Utils.ResultType.Error) {
+          viewCallback.@event.Trigger(false);
+        }
+        else {
+          global::PrineNex.Model.UserDetailsModule.UserDetails userDetails = (global::PrineNex.Model.UserDetailsModule.UserDetails)tupledArg[1];
+          // Stored before the view is told true, so a handler that reads getInfo sees the new
+          // data.
+          this.m_profileData = userDetails;
+          viewCallback.@event.Trigger(true);
+        }
+      }
+      /// <summary>
+      /// Handles both steps of a photo change through one callback: ImageType tag 0 is a finished
+      /// upload, any other tag is a freshly picked image still to upload.
+      /// </summary>
+      internal void imgCallbackAction(object arg) {
+        object[] tupledArg = (object[])arg;
+        if (((global::PrineNex.Utils.ImageType)tupledArg[0]).Tag == 0) {
+          if (tupledArg[1] is global::PrineNex.Utils.ResultType.Error) {
+            // A failed upload is dropped without notifying the view, and the profile keeps its old
+            // photo address.
+            return;
+          }
+          else {
+            string url = (string)tupledArg[2];
+            // Writes into the cached profile; if no profile has loaded yet m_profileData is null
+            // and this throws.
+            this.m_profileData.m_photoUrl = url;
+            global::PrineNex.Model.UserDetailsModule.UserDetails userDetails = this.m_profileData;
+            global::PrineNex.Utils.Callbacks cb = profileInfoCallback;
+            // Reuses profileInfoCallback, so the saved profile flows back through
+            // profileInfoCallbackEvent and refreshes the cache and view.
+            service.updateProfile(userDetails, cb);
+          }
+        }
+        else {
+          // Overwrites slot 3 of the picker's array, so the picker must send at least four slots.
+          // The upload receives the same array with this name set.
+          tupledArg[3] = "profile_pic";
+          global::PrineNex.Utils.Callbacks cb = vm_imgCallback;
+          // Passing vm_imgCallback loops the upload result back into this method, where it is
+          // expected to arrive with tag 0.
+          service.uploadImg(tupledArg, cb);
+        }
+      }
+    }
+    [global::System.SerializableAttribute()]
+    internal sealed class CallbackAddHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.FSharpHandler<object>, global::Microsoft.FSharp.Core.Unit> {
+      internal CallbackAddHandler(global::PrineNex.Utils.Callbacks eventTarget) {
+        this.eventTarget = eventTarget;
+      }
+      [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
+      public global::PrineNex.Utils.Callbacks eventTarget;
+      public override global::Microsoft.FSharp.Core.Unit Invoke(global::Microsoft.FSharp.Control.FSharpHandler<object> eventDelegate) {
+        this.eventTarget.@event.Publish.AddHandler(eventDelegate);
+        return null;
+      }
+    }
+    [global::System.SerializableAttribute()]
+    internal sealed class CallbackRemoveHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.FSharpHandler<object>, global::Microsoft.FSharp.Core.Unit> {
+      internal CallbackRemoveHandler(global::PrineNex.Utils.Callbacks eventTarget) {
+        this.eventTarget = eventTarget;
+      }
+      [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
+      public global::PrineNex.Utils.Callbacks eventTarget;
+      public override global::Microsoft.FSharp.Core.Unit Invoke(global::Microsoft.FSharp.Control.FSharpHandler<object> eventDelegate) {
+        this.eventTarget.@event.Publish.RemoveHandler(eventDelegate);
+        return null;
+      }
+    }
+    [global::System.SerializableAttribute()]
+    [global::System.Runtime.InteropServices.StructLayoutAttribute(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet = global::System.Runtime.InteropServices.CharSet.Auto)]
+    [global::System.Runtime.CompilerServices.SpecialNameAttribute()]
+    [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
+    internal sealed class CurriedCallbackInvoker {
+      public CurriedCallbackInvoker(global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>> callback) {
+        this.callback = callback;
+      }
+      internal void Invoke(object delegateArg0, object delegateArg1) {
+        global::Microsoft.FSharp.Core.FSharpFunc<object, object>.InvokeFast<global::Microsoft.FSharp.Core.Unit>(callback, delegateArg0, delegateArg1);
+      }
+      [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
+      public global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>> callback;
+    }
+    /// <summary>
+    /// Wraps each curried callback in a new invoker, so two calls with one callback give delegates
+    /// that are not the same instance.
+    /// </summary>
+    [global::System.SerializableAttribute()]
+    internal sealed class CallbackToHandlerFactory : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>>, global::Microsoft.FSharp.Control.FSharpHandler<object>> {
+      internal CallbackToHandlerFactory() {
+      }
+      public override global::Microsoft.FSharp.Control.FSharpHandler<object> Invoke(global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>> callback) {
+        return new global::Microsoft.FSharp.Control.FSharpHandler<object>(new ProfileViewModelModule.CurriedCallbackInvoker(callback).Invoke);
+      }
+    }
+    [global::System.SerializableAttribute()]
+    internal sealed class ProfileInfoCallbackInvoker : global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit> {
+      [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
+      public ProfileViewModelModule.ProfileViewModel @this;
+      public override global::Microsoft.FSharp.Core.Unit Invoke(object arg) {
+        this.@this.profileInfoCallbackEvent(arg);
+        return null;
+      }
+    }
+    [global::System.SerializableAttribute()]
+    internal sealed class ImageAddHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.FSharpHandler<object>, global::Microsoft.FSharp.Core.Unit> {
+      internal ImageAddHandler(global::PrineNex.Utils.Callbacks eventTarget) {
+        this.eventTarget = eventTarget;
+      }
+      [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
+      public global::PrineNex.Utils.Callbacks eventTarget;
+      public override global::Microsoft.FSharp.Core.Unit Invoke(global::Microsoft.FSharp.Control.FSharpHandler<object> eventDelegate) {
+        this.eventTarget.@event.Publish.AddHandler(eventDelegate);
+        return null;
+      }
+    }
+    [global::System.SerializableAttribute()]
+    internal sealed class ImageRemoveHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.FSharpHandler<object>, global::Microsoft.FSharp.Core.Unit> {
+      internal ImageRemoveHandler(global::PrineNex.Utils.Callbacks eventTarget) {
+        this.eventTarget = eventTarget;
+      }
+      [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
+      public global::PrineNex.Utils.Callbacks eventTarget;
+      public override global::Microsoft.FSharp.Core.Unit Invoke(global::Microsoft.FSharp.Control.FSharpHandler<object> eventDelegate) {
+        this.eventTarget.@event.Publish.RemoveHandler(eventDelegate);
+        return null;
+      }
+    }
+    [global::System.SerializableAttribute()]
+    [global::System.Runtime.InteropServices.StructLayoutAttribute(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet = global::System.Runtime.InteropServices.CharSet.Auto)]
+    [global::System.Runtime.CompilerServices.SpecialNameAttribute()]
+    [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
+    internal sealed class CurriedHandlerInvoker {
+      public CurriedHandlerInvoker(global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>> callback) {
+        this.callback = callback;
+      }
+      internal void Invoke(object delegateArg0, object delegateArg1) {
+        global::Microsoft.FSharp.Core.FSharpFunc<object, object>.InvokeFast<global::Microsoft.FSharp.Core.Unit>(callback, delegateArg0, delegateArg1);
+      }
+      [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
+      public global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>> callback;
+    }
+    [global::System.SerializableAttribute()]
+    internal sealed class HandlerFactory : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>>, global::Microsoft.FSharp.Control.FSharpHandler<object>> {
+      internal HandlerFactory() {
+      }
+      public override global::Microsoft.FSharp.Control.FSharpHandler<object> Invoke(global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>> callback) {
+        return new global::Microsoft.FSharp.Control.FSharpHandler<object>(new ProfileViewModelModule.CurriedHandlerInvoker(callback).Invoke);
+      }
+    }
+    [global::System.SerializableAttribute()]
+    internal sealed class ImageCallbackInvoker : global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit> {
+      [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
+      public ProfileViewModelModule.ProfileViewModel @this;
+      public override global::Microsoft.FSharp.Core.Unit Invoke(object arg) {
+        this.@this.imgCallbackAction(arg);
+        return null;
+      }
+    }
+  }
+}

@@ -1,0 +1,360 @@
+using System;
+using System.Collections.ObjectModel;
+using System.Runtime.CompilerServices;
+using Microsoft.FSharp.Collections;
+using Microsoft.FSharp.Control;
+using Microsoft.FSharp.Core;
+using PrineNex.Model;
+using PrineNex.Services;
+using PrineNex.Utils;
+using KidClass = PrineNex.Model.KidClassModule.KidClass;
+using Unit = Microsoft.FSharp.Core.Unit;
+using SessionAssessment = PrineNex.Model.SessionAssessmentModule.SessionAssessment;
+using Student = PrineNex.Model.StudentModule.Student;
+using SchoolInfoModel = PrineNex.Model.SchoolInfoModule.SchoolInfoModel;
+using Subject = PrineNex.Model.SubjectModule.Subject;
+using Service = PrineNex.Services.ServiceModule.Service;
+
+namespace PrineNex.ViewModel
+{
+    [CompilationMapping(SourceConstructFlags.Module)]
+    public static class StudentsViewModelModule
+    {
+        [Serializable, CompilationMapping(SourceConstructFlags.ObjectType)]
+        public class StudentsViewModel
+        {
+            internal Service service;
+
+            internal ObservableCollection<Student> studCol;
+
+            internal Student currentStudent;
+
+            internal ObservableCollection<KidClass> kidClassCol;
+
+            internal ObservableCollection<SessionAssessment> sessionAssessment;
+
+            internal Callbacks view_callback;
+
+            internal Callbacks view_subjectCallback;
+
+            internal Callbacks view_spinnerCallback;
+
+            internal Callbacks view_addKidCallback;
+
+            internal Callbacks view_kidClassCallback;
+
+            internal Callbacks view_assessmentCallback;
+
+            internal Callbacks view_reportCallback;
+
+
+            internal Callbacks kidsCallback;
+
+            internal Callbacks subjectsCallback;
+
+            internal Callbacks addKidCallback;
+
+            internal Callbacks kidClassCallback;
+
+            internal Callbacks assessmentCallback;
+
+            internal Callbacks reportCallback;
+
+
+            public Student CurrentStudent
+            {
+                get => currentStudent;
+                set => currentStudent = value;
+            }
+
+            /// <summary>
+            /// Throws until a kids load has set currentStudent.
+            /// </summary>
+            public ObservableCollection<Subject> getSubjectCol => currentStudent.m_subjects;
+
+            public ObservableCollection<Student> getStudsCol => studCol;
+
+            public ObservableCollection<KidClass> KidClassCol => kidClassCol;
+
+            public ObservableCollection<SessionAssessment> SessionAssessment => sessionAssessment;
+
+            public Callbacks ViewCallback => view_callback;
+
+            public Callbacks SubjectCallback => view_subjectCallback;
+
+            public Callbacks SpinnerCallback => view_spinnerCallback;
+
+            public Callbacks AddKidCallback => view_addKidCallback;
+
+            public Callbacks KidClassCallback => view_kidClassCallback;
+
+            public Callbacks AssessmentCallback => view_assessmentCallback;
+
+            public Callbacks RepotCallback => view_reportCallback;
+
+
+            public void getStuds()
+            {
+                var vm = this;
+                vm.showSpinner(true);
+
+                var kidsCB = kidsCallback;
+                var srv = service;
+                srv.studentService.getKidsCol(kidsCB);
+            }
+
+            /// <summary>
+            /// Every request shares this one spinner flag, so the first reply to arrive hides it
+            /// even while others are still pending.
+            /// </summary>
+            internal void showSpinner(bool spin)
+            {
+                if (spin)
+                {
+                    var spinCB = view_spinnerCallback;
+
+                    spinCB.@event.Trigger(true);
+                }
+                else
+                {
+                    var spinCB = view_spinnerCallback;
+
+                    spinCB.@event.Trigger(false);
+                }
+            }
+
+            /// <summary>
+            /// Replies are object arrays with the ResultType at index 0 and, on success, the
+            /// payload at index 1.
+            /// </summary>
+            internal void kidsCallbackEvent(object arg)
+            {
+                var vm = this;
+
+                vm.showSpinner(false);
+                var result = (object[])arg;
+
+                var resultType = (ResultType)result[0];
+
+                // On error the view gets no ViewCallback at all, only the spinner stop, so it
+                // cannot tell failure from a pending request.
+                if (resultType is ResultType.Error)
+                {
+                    return;
+                }
+
+                studCol = (ObservableCollection<Student>)result[1];
+
+                // An empty success list throws here, since index 0 is read without a length check.
+                currentStudent = studCol[0];
+
+                var student = currentStudent;
+                var kidClassCB = kidClassCallback;
+                var srv = service;
+                // Loading the first child's classes is started before the view is told the kids
+                // arrived, so the class list may still be stale when ViewCallback fires.
+                srv.getKidClass(student, kidClassCB);
+
+                object res = new object[] {resultType};
+                var vmCB = view_callback;
+                vmCB.@event.Trigger(res);
+            }
+
+            internal void subjectsCallbackEvent(object arg)
+            {
+                var vm = this;
+
+                vm.showSpinner(false);
+
+                var result = (object[])arg;
+
+                var resultType = (ResultType)result[0];
+
+                if (resultType is ResultType.Error)
+                {
+                    return;
+                }
+
+                var subjCol = (ObservableCollection<Subject>)result[1];
+
+                // Subjects are stored on the selected child, so switching CurrentStudent
+                // afterwards shows that child's own, possibly unloaded, subjects.
+                currentStudent.m_subjects = subjCol;
+
+                var vm_subjectCB = view_subjectCallback;
+                // This view callback receives the ResultType itself, while the others receive a
+                // bool or an array.
+                vm_subjectCB.@event.Trigger(resultType);
+            }
+
+            public void addKid(Student kid)
+            {
+                var vm = this;
+                vm.showSpinner(true);
+
+                var cb = addKidCallback;
+                service.addKid(kid, cb);
+            }
+
+            internal void addKidCallbackEvent(object arg)
+            {
+                var vm = this;
+
+                vm.showSpinner(false);
+
+                var result = (object[])arg;
+                var resultType = (ResultType)result[0];
+                if (resultType is ResultType.Error)
+                {
+                    var kidCB = view_addKidCallback;
+                    kidCB.@event.Trigger(false);
+                    return;
+                }
+
+                // A successful add reuses the kids handler, so the reply must carry the full
+                // refreshed kids collection at index 1, not just the new child; the spinner is
+                // hidden a second time inside that call.
+                vm.kidsCallbackEvent(arg);
+
+                var kidClassCB = view_addKidCallback;
+                kidClassCB.@event.Trigger(true);
+            }
+
+
+            /// <summary>
+            /// No spinner is shown here, yet the reply handler hides it, which can cut short
+            /// another request's spinner.
+            /// </summary>
+            public void getSubjects(string classID)
+            {
+                var cb = subjectsCallback;
+                var kid = currentStudent;
+                service.getStudentSubjects(cb, classID, kid);
+            }
+
+
+            public void getKidClass()
+            {
+                var vm = this;
+
+                vm.showSpinner(true);
+
+                var kid = currentStudent;
+                var cb = kidClassCallback;
+                service.getKidClass(kid, cb);
+            }
+
+            internal void kidClassCallbackAction(object arg)
+            {
+                var vm = this;
+
+                vm.showSpinner(false);
+
+                var result = (object[])arg;
+
+                var resultType = (ResultType)result[0];
+                if (resultType is ResultType.Error)
+                {
+                    // On error the existing collection is cleared in place, which notifies bound
+                    // views, but a null collection here would throw before the view is told of the
+                    // failure.
+                    kidClassCol.Clear();
+                    var callback = view_kidClassCallback;
+                    callback.@event.Trigger(false);
+
+                    return;
+                }
+
+                // This swaps in a new collection instead of filling the old one, so anything bound
+                // to the previous KidClassCol instance sees no change; the view is expected to
+                // re-read the property when the callback fires true.
+                kidClassCol = (ObservableCollection<KidClass>)result[1];
+
+                var cb = view_kidClassCallback;
+                cb.@event.Trigger(true);
+            }
+
+
+            internal void assessmentCallbackAction(object arg)
+            {
+                var result = (object[])arg;
+                var resultType = (ResultType)result[0];
+                if (resultType is ResultType.Error)
+                {
+                    sessionAssessment.Clear();
+                    var callback = view_assessmentCallback;
+                    callback.@event.Trigger(false);
+
+                    return;
+                }
+
+                // Replaced rather than filled, as with the class list; views must re-read
+                // SessionAssessment after a true callback.
+                sessionAssessment = (ObservableCollection<SessionAssessment>)result[1];
+
+                var cb = view_assessmentCallback;
+                cb.@event.Trigger(true);
+            }
+
+            public void getAssessment<T1, T2, T3>(T1 kidClass, T2 subject, T3 assessment)
+            {
+                // The service unpacks this array by position, so the order student, class,
+                // subject, assessment, callback must stay as is. The spinner is not shown for this
+                // request and its handler does not hide it.
+                object[] st =
+                {
+                    currentStudent, kidClass, subject, assessment
+                    , assessmentCallback
+                };
+
+                var srv = service;
+                srv.studentService.getAssessment(st);
+            }
+
+
+            public SchoolInfoModel schoolInfo()
+            {
+                var srv = service;
+                return srv.studentService.appService.schoolInfo;
+            }
+
+            public void getReport<T1, T2, T3>(T1 subject, T2 term, T3 kidClass)
+            {
+                // Positional input for the final report: student, subject, term, class. Here the
+                // callback goes as a separate argument, unlike the assessment request.
+                object[] inputArr =
+                {
+                    currentStudent, subject, term, kidClass
+                };
+
+                var callback = reportCallback;
+                service.getFinalReport(inputArr, callback);
+            }
+
+            /// <summary>
+            /// Only success or failure reaches the view; any report data in the reply is not read
+            /// here.
+            /// </summary>
+            internal void vm_reportCallbackAction(object arg)
+            {
+                var result = (object[])arg;
+
+                var resultType = (ResultType)result[0];
+
+                if (resultType is ResultType.Error)
+                {
+                    var callback = view_reportCallback;
+                    callback.@event.Trigger(false);
+
+                    return;
+                }
+
+                var state = view_reportCallback;
+                state.@event.Trigger(true);
+            }
+        }
+
+        [CompilationMapping(SourceConstructFlags.Value)]
+        public static StudentsViewModel sharedViewModel => global::SharedState.ViewModelHolder.SharedViewModel;
+    }
+}

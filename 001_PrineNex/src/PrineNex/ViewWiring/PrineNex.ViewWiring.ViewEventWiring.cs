@@ -1,0 +1,843 @@
+using System;
+
+using System.Collections;
+
+using System.Collections.Generic;
+
+using System.Collections.ObjectModel;
+
+using System.Diagnostics;
+
+using System.Linq;
+
+using System.Runtime.CompilerServices;
+
+using System.Runtime.InteropServices;
+
+using System.Threading.Tasks;
+
+using Microsoft.FSharp.Control;
+
+using Microsoft.FSharp.Core;
+
+using Xamarin.Forms;
+
+using PrineNex.Model.SubjectModule;
+
+using PrineNex.Utils;
+
+using PrineNex.View;
+
+using PrineNex.Model.KidClassModule;
+
+using PrineNex.Model.StudentModule;
+
+namespace PrineNex.ViewWiring
+{
+  /// <summary>
+  /// Closures that wire StudentView controls and the Callbacks events to F# functions. Every add
+  /// has a matching remove that relies on getting back the same delegate instance.
+  /// </summary>
+  internal static class ViewEventWiring
+  {
+    [Serializable]
+    internal sealed class AddBackButtonClickHandler : FSharpFunc<EventHandler, Unit>
+    {
+      public ImageButton backBtn;
+      [DebuggerNonUserCode]
+      internal AddBackButtonClickHandler(ImageButton backBtn)
+      {
+        this.backBtn = backBtn;
+      }
+
+      /// <summary>
+      /// Attaches the given delegate to the back button's Clicked. It returns null because F#
+      /// represents unit as null in compiled code.
+      /// </summary>
+      public override Unit Invoke(EventHandler eventDelegate)
+      {
+        ImageButton backBtn = this.backBtn;
+        backBtn.Clicked += eventDelegate;
+        return null;
+      }
+    }
+
+    [Serializable]
+    internal sealed class RemoveBackButtonClickHandler : FSharpFunc<EventHandler, Unit>
+    {
+      public ImageButton backBtn;
+      [DebuggerNonUserCode]
+      internal RemoveBackButtonClickHandler(ImageButton backBtn)
+      {
+        this.backBtn = backBtn;
+      }
+
+      /// <summary>
+      /// Detaches by delegate equality, so it must receive the same EventHandler instance that was
+      /// attached. A freshly built wrapper around the same callback will not match and stays
+      /// subscribed.
+      /// </summary>
+      public override Unit Invoke(EventHandler eventDelegate)
+      {
+        ImageButton backBtn = this.backBtn;
+        backBtn.Clicked -= eventDelegate;
+        return null;
+      }
+    }
+
+    [Serializable, StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto), SpecialName, CompilationMapping(SourceConstructFlags.Closure)]
+    internal sealed class EventHandlerCallbackWrapper
+    {
+      [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+      public FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback;
+      public EventHandlerCallbackWrapper(FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback)
+      {
+        this.callback = callback;
+      }
+
+      /// <summary>
+      /// Forwards the sender and args to the curried F# callback in one call. InvokeFast skips
+      /// building the intermediate partial application.
+      /// </summary>
+      internal void Invoke(object delegateArg0, EventArgs delegateArg1)
+      {
+        FSharpFunc<object, EventArgs>.InvokeFast<Unit>(this.callback, delegateArg0, delegateArg1);
+      }
+    }
+
+    [Serializable]
+    internal sealed class EventHandlerFactory : FSharpFunc<FSharpFunc<object, FSharpFunc<EventArgs, Unit>>, EventHandler>
+    {
+      [DebuggerNonUserCode]
+      internal EventHandlerFactory()
+      {
+      }
+
+      /// <summary>
+      /// Each call builds a new wrapper and delegate. Two handlers made from the same callback are
+      /// therefore different delegates, which matters when removing one.
+      /// </summary>
+      public override EventHandler Invoke(FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback)
+      {
+        return new EventHandler(new EventHandlerCallbackWrapper(callback).Invoke);
+      }
+    }
+
+    [Serializable]
+    internal sealed class PopNavigationPageHandler : FSharpFunc<EventArgs, Unit>
+    {
+      [DebuggerNonUserCode]
+      internal PopNavigationPageHandler()
+      {
+      }
+
+      public override Unit Invoke(EventArgs args)
+      {
+        // PopAsync is neither awaited nor observed, so the handler returns before the page has
+        // left the stack, and any exception from the pop is not seen here. Shell.Current must be
+        // non-null when the back button fires.
+        Task<Page> task = ((NavigableElement) Shell.Current).Navigation.PopAsync();
+        return null;
+      }
+    }
+
+    [Serializable]
+    internal sealed class CallbackEventSubscriber : FSharpFunc<FSharpHandler<object>, Unit>
+    {
+      [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+      public Callbacks eventTarget;
+      [DebuggerNonUserCode]
+      internal CallbackEventSubscriber(Callbacks eventTarget)
+      {
+        this.eventTarget = eventTarget;
+      }
+
+      /// <summary>
+      /// Adds the handler to the Callbacks F# event. Removal must pass this exact FSharpHandler
+      /// instance.
+      /// </summary>
+      public override Unit Invoke(FSharpHandler<object> eventDelegate)
+      {
+        Callbacks eventTarget = this.eventTarget;
+        var @event = eventTarget.@event;
+        ((IDelegateEvent<FSharpHandler<object>>) @event.Publish).AddHandler(eventDelegate);
+        return null;
+      }
+    }
+
+    [Serializable]
+    internal sealed class CallbackEventUnsubscriber : FSharpFunc<FSharpHandler<object>, Unit>
+    {
+      [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+      public Callbacks eventTarget;
+      [DebuggerNonUserCode]
+      internal CallbackEventUnsubscriber(Callbacks eventTarget)
+      {
+        this.eventTarget = eventTarget;
+      }
+
+      /// <summary>
+      /// Removes a handler from the same event. Passing a handler that was never added has no
+      /// effect.
+      /// </summary>
+      public override Unit Invoke(FSharpHandler<object> eventDelegate)
+      {
+        Callbacks eventTarget = this.eventTarget;
+        var @event = eventTarget.@event;
+        ((IDelegateEvent<FSharpHandler<object>>) @event.Publish).RemoveHandler(eventDelegate);
+        return null;
+      }
+    }
+
+    [Serializable, StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto), SpecialName, CompilationMapping(SourceConstructFlags.Closure)]
+    internal sealed class ObjectPairInvoker
+    {
+      [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+      public FSharpFunc<object, FSharpFunc<object, Unit>> callback;
+      public ObjectPairInvoker(FSharpFunc<object, FSharpFunc<object, Unit>> callback)
+      {
+        this.callback = callback;
+      }
+
+      internal void Invoke(object delegateArg0, object delegateArg1)
+      {
+        FSharpFunc<object, object>.InvokeFast<Unit>(this.callback, delegateArg0, delegateArg1);
+      }
+    }
+
+    [Serializable]
+    internal sealed class ObjectPairHandlerFactory : FSharpFunc<FSharpFunc<object, FSharpFunc<object, Unit>>, FSharpHandler<object>>
+    {
+      [DebuggerNonUserCode]
+      internal ObjectPairHandlerFactory()
+      {
+      }
+
+      /// <summary>
+      /// Adapts a curried two-argument F# function into the FSharpHandler delegate shape the
+      /// Callbacks event expects.
+      /// </summary>
+      public override FSharpHandler<object> Invoke(FSharpFunc<object, FSharpFunc<object, Unit>> callback)
+      {
+        return new FSharpHandler<object>(new ObjectPairInvoker(callback).Invoke);
+      }
+    }
+
+    [Serializable]
+    internal sealed class SubjectCallbackInvoker : FSharpFunc<object, Unit>
+    {
+      [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+      public StudentView @this;
+      /// <summary>
+      /// The argument is passed on untouched. Its expected type is whatever subjectCallbackAction
+      /// accepts, and nothing is checked here.
+      /// </summary>
+      public override Unit Invoke(object arg)
+      {
+        this.@this.subjectCallbackAction(arg);
+        return null;
+      }
+    }
+
+    [Serializable]
+    internal sealed class CallbackEventAttacher : FSharpFunc<FSharpHandler<object>, Unit>
+    {
+      [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+      public Callbacks eventTarget;
+      [DebuggerNonUserCode]
+      internal CallbackEventAttacher(Callbacks eventTarget)
+      {
+        this.eventTarget = eventTarget;
+      }
+
+      public override Unit Invoke(FSharpHandler<object> eventDelegate)
+      {
+        Callbacks eventTarget = this.eventTarget;
+        var @event = eventTarget.@event;
+        ((IDelegateEvent<FSharpHandler<object>>) @event.Publish).AddHandler(eventDelegate);
+        return null;
+      }
+    }
+
+    [Serializable]
+    internal sealed class CallbackEventRemover : FSharpFunc<FSharpHandler<object>, Unit>
+    {
+      [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+      public Callbacks eventTarget;
+      [DebuggerNonUserCode]
+      internal CallbackEventRemover(Callbacks eventTarget)
+      {
+        this.eventTarget = eventTarget;
+      }
+
+      public override Unit Invoke(FSharpHandler<object> eventDelegate)
+      {
+        Callbacks eventTarget = this.eventTarget;
+        var @event = eventTarget.@event;
+        ((IDelegateEvent<FSharpHandler<object>>) @event.Publish).RemoveHandler(eventDelegate);
+        return null;
+      }
+    }
+
+    [Serializable, StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto), SpecialName, CompilationMapping(SourceConstructFlags.Closure)]
+    internal sealed class ObjectPairDispatcher
+    {
+      [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+      public FSharpFunc<object, FSharpFunc<object, Unit>> callback;
+      public ObjectPairDispatcher(FSharpFunc<object, FSharpFunc<object, Unit>> callback)
+      {
+        this.callback = callback;
+      }
+
+      internal void Invoke(object delegateArg0, object delegateArg1)
+      {
+        FSharpFunc<object, object>.InvokeFast<Unit>(this.callback, delegateArg0, delegateArg1);
+      }
+    }
+
+    [Serializable]
+    internal sealed class ObjectPairHandlerBuilder : FSharpFunc<FSharpFunc<object, FSharpFunc<object, Unit>>, FSharpHandler<object>>
+    {
+      [DebuggerNonUserCode]
+      internal ObjectPairHandlerBuilder()
+      {
+      }
+
+      public override FSharpHandler<object> Invoke(FSharpFunc<object, FSharpFunc<object, Unit>> callback)
+      {
+        return new FSharpHandler<object>(new ObjectPairDispatcher(callback).Invoke);
+      }
+    }
+
+    [Serializable]
+    internal sealed class SpinnerCallbackInvoker : FSharpFunc<object, Unit>
+    {
+      [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+      public StudentView @this;
+      /// <summary>
+      /// Forwards the payload of the spinner callback. SpinnerVisibilityUpdater shows the value
+      /// used for visibility being a bool.
+      /// </summary>
+      public override Unit Invoke(object arg)
+      {
+        this.@this.spinnerCallbackAction(arg);
+        return null;
+      }
+    }
+
+    [Serializable]
+    internal sealed class CallbackEventBinder : FSharpFunc<FSharpHandler<object>, Unit>
+    {
+      [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+      public Callbacks eventTarget;
+      [DebuggerNonUserCode]
+      internal CallbackEventBinder(Callbacks eventTarget)
+      {
+        this.eventTarget = eventTarget;
+      }
+
+      public override Unit Invoke(FSharpHandler<object> eventDelegate)
+      {
+        Callbacks eventTarget = this.eventTarget;
+        var @event = eventTarget.@event;
+        ((IDelegateEvent<FSharpHandler<object>>) @event.Publish).AddHandler(eventDelegate);
+        return null;
+      }
+    }
+
+    [Serializable]
+    internal sealed class CallbackEventDetacher : FSharpFunc<FSharpHandler<object>, Unit>
+    {
+      [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+      public Callbacks eventTarget;
+      [DebuggerNonUserCode]
+      internal CallbackEventDetacher(Callbacks eventTarget)
+      {
+        this.eventTarget = eventTarget;
+      }
+
+      public override Unit Invoke(FSharpHandler<object> eventDelegate)
+      {
+        Callbacks eventTarget = this.eventTarget;
+        var @event = eventTarget.@event;
+        ((IDelegateEvent<FSharpHandler<object>>) @event.Publish).RemoveHandler(eventDelegate);
+        return null;
+      }
+    }
+
+    [Serializable, StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto), SpecialName, CompilationMapping(SourceConstructFlags.Closure)]
+    internal sealed class ObjectPairRelay
+    {
+      [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+      public FSharpFunc<object, FSharpFunc<object, Unit>> callback;
+      public ObjectPairRelay(FSharpFunc<object, FSharpFunc<object, Unit>> callback)
+      {
+        this.callback = callback;
+      }
+
+      internal void Invoke(object delegateArg0, object delegateArg1)
+      {
+        FSharpFunc<object, object>.InvokeFast<Unit>(this.callback, delegateArg0, delegateArg1);
+      }
+    }
+
+    [Serializable]
+    internal sealed class ObjectPairHandlerCreator : FSharpFunc<FSharpFunc<object, FSharpFunc<object, Unit>>, FSharpHandler<object>>
+    {
+      [DebuggerNonUserCode]
+      internal ObjectPairHandlerCreator()
+      {
+      }
+
+      public override FSharpHandler<object> Invoke(FSharpFunc<object, FSharpFunc<object, Unit>> callback)
+      {
+        return new FSharpHandler<object>(new ObjectPairRelay(callback).Invoke);
+      }
+    }
+
+    [Serializable]
+    internal sealed class KidClassCallbackInvoker : FSharpFunc<object, Unit>
+    {
+      [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+      public StudentView @this;
+      /// <summary>
+      /// Forwards the payload of the kid-class callback. ClassListUpdater unboxes the same kind of
+      /// payload as a bool, which decides whether to preselect.
+      /// </summary>
+      public override Unit Invoke(object arg)
+      {
+        this.@this.kidClassCallbackAction(arg);
+        return null;
+      }
+    }
+
+    [Serializable]
+    internal sealed class AddResultButtonClickHandler : FSharpFunc<EventHandler, Unit>
+    {
+      public Button resultBtn;
+      [DebuggerNonUserCode]
+      internal AddResultButtonClickHandler(Button resultBtn)
+      {
+        this.resultBtn = resultBtn;
+      }
+
+      /// <summary>
+      /// Attaches a handler to the results button. Detach must use the same delegate instance.
+      /// </summary>
+      public override Unit Invoke(EventHandler eventDelegate)
+      {
+        Button resultBtn = this.resultBtn;
+        resultBtn.Clicked += eventDelegate;
+        return null;
+      }
+    }
+
+    [Serializable]
+    internal sealed class RemoveResultButtonClickHandler : FSharpFunc<EventHandler, Unit>
+    {
+      public Button resultBtn;
+      [DebuggerNonUserCode]
+      internal RemoveResultButtonClickHandler(Button resultBtn)
+      {
+        this.resultBtn = resultBtn;
+      }
+
+      public override Unit Invoke(EventHandler eventDelegate)
+      {
+        Button resultBtn = this.resultBtn;
+        resultBtn.Clicked -= eventDelegate;
+        return null;
+      }
+    }
+
+    [Serializable, StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto), SpecialName, CompilationMapping(SourceConstructFlags.Closure)]
+    internal sealed class EventArgsCallbackWrapper
+    {
+      [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+      public FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback;
+      public EventArgsCallbackWrapper(FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback)
+      {
+        this.callback = callback;
+      }
+
+      internal void Invoke(object delegateArg0, EventArgs delegateArg1)
+      {
+        FSharpFunc<object, EventArgs>.InvokeFast<Unit>(this.callback, delegateArg0, delegateArg1);
+      }
+    }
+
+    [Serializable]
+    internal sealed class EventArgsHandlerFactory : FSharpFunc<FSharpFunc<object, FSharpFunc<EventArgs, Unit>>, EventHandler>
+    {
+      [DebuggerNonUserCode]
+      internal EventArgsHandlerFactory()
+      {
+      }
+
+      public override EventHandler Invoke(FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback)
+      {
+        return new EventHandler(new EventArgsCallbackWrapper(callback).Invoke);
+      }
+    }
+
+    [Serializable]
+    internal sealed class ShowResultViewHandler : FSharpFunc<EventArgs, Unit>
+    {
+      [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+      public StudentView @this;
+      /// <summary>
+      /// true shows the results panel; HideResultViewHandler passes false for the opposite state.
+      /// </summary>
+      public override Unit Invoke(EventArgs args)
+      {
+        this.@this.toogleResultView(true);
+        return null;
+      }
+    }
+
+    [Serializable]
+    internal sealed class ButtonClickSubscriber : FSharpFunc<EventHandler, Unit>
+    {
+      [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+      public Button eventTarget;
+      [DebuggerNonUserCode]
+      internal ButtonClickSubscriber(Button eventTarget)
+      {
+        this.eventTarget = eventTarget;
+      }
+
+      /// <summary>
+      /// Attaches to the Clicked of whichever Button was captured, which may be a different button
+      /// from resultBtn.
+      /// </summary>
+      public override Unit Invoke(EventHandler eventDelegate)
+      {
+        Button eventTarget = this.eventTarget;
+        eventTarget.Clicked += eventDelegate;
+        return null;
+      }
+    }
+
+    [Serializable]
+    internal sealed class ButtonClickUnsubscriber : FSharpFunc<EventHandler, Unit>
+    {
+      [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+      public Button eventTarget;
+      [DebuggerNonUserCode]
+      internal ButtonClickUnsubscriber(Button eventTarget)
+      {
+        this.eventTarget = eventTarget;
+      }
+
+      public override Unit Invoke(EventHandler eventDelegate)
+      {
+        Button eventTarget = this.eventTarget;
+        eventTarget.Clicked -= eventDelegate;
+        return null;
+      }
+    }
+
+    [Serializable, StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto), SpecialName, CompilationMapping(SourceConstructFlags.Closure)]
+    internal sealed class EventArgsCallbackRelay
+    {
+      [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+      public FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback;
+      public EventArgsCallbackRelay(FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback)
+      {
+        this.callback = callback;
+      }
+
+      internal void Invoke(object delegateArg0, EventArgs delegateArg1)
+      {
+        FSharpFunc<object, EventArgs>.InvokeFast<Unit>(this.callback, delegateArg0, delegateArg1);
+      }
+    }
+
+    [Serializable]
+    internal sealed class EventArgsHandlerBuilder : FSharpFunc<FSharpFunc<object, FSharpFunc<EventArgs, Unit>>, EventHandler>
+    {
+      [DebuggerNonUserCode]
+      internal EventArgsHandlerBuilder()
+      {
+      }
+
+      public override EventHandler Invoke(FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback)
+      {
+        return new EventHandler(new EventArgsCallbackRelay(callback).Invoke);
+      }
+    }
+
+    [Serializable]
+    internal sealed class HideResultViewHandler : FSharpFunc<EventArgs, Unit>
+    {
+      [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+      public StudentView @this;
+      public override Unit Invoke(EventArgs args)
+      {
+        this.@this.toogleResultView(false);
+        return null;
+      }
+    }
+
+    [Serializable]
+    internal sealed class SelectionChangedSubscriber : FSharpFunc<EventHandler<SelectionChangedEventArgs>, Unit>
+    {
+      [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+      public CollectionView eventTarget;
+      [DebuggerNonUserCode]
+      internal SelectionChangedSubscriber(CollectionView eventTarget)
+      {
+        this.eventTarget = eventTarget;
+      }
+
+      /// <summary>
+      /// Subscribes to SelectionChanged. Setting SelectedItem in code also raises this event, so
+      /// the preselection in ClassListUpdater can reach a handler attached here.
+      /// </summary>
+      public override Unit Invoke(EventHandler<SelectionChangedEventArgs> eventDelegate)
+      {
+        CollectionView eventTarget = this.eventTarget;
+        eventTarget.SelectionChanged += eventDelegate;
+        return null;
+      }
+    }
+
+    [Serializable]
+    internal sealed class SelectionChangedUnsubscriber : FSharpFunc<EventHandler<SelectionChangedEventArgs>, Unit>
+    {
+      [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+      public CollectionView eventTarget;
+      [DebuggerNonUserCode]
+      internal SelectionChangedUnsubscriber(CollectionView eventTarget)
+      {
+        this.eventTarget = eventTarget;
+      }
+
+      public override Unit Invoke(EventHandler<SelectionChangedEventArgs> eventDelegate)
+      {
+        CollectionView eventTarget = this.eventTarget;
+        eventTarget.SelectionChanged -= eventDelegate;
+        return null;
+      }
+    }
+
+    [Serializable, StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto), SpecialName, CompilationMapping(SourceConstructFlags.Closure)]
+    internal sealed class SelectionChangedCallbackWrapper
+    {
+      [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+      public FSharpFunc<object, FSharpFunc<SelectionChangedEventArgs, Unit>> callback;
+      public SelectionChangedCallbackWrapper(FSharpFunc<object, FSharpFunc<SelectionChangedEventArgs, Unit>> callback)
+      {
+        this.callback = callback;
+      }
+
+      internal void Invoke(object delegateArg0, SelectionChangedEventArgs delegateArg1)
+      {
+        FSharpFunc<object, SelectionChangedEventArgs>.InvokeFast<Unit>(this.callback, delegateArg0, delegateArg1);
+      }
+    }
+
+    [Serializable]
+    internal sealed class SelectionChangedHandlerFactory : FSharpFunc<FSharpFunc<object, FSharpFunc<SelectionChangedEventArgs, Unit>>, EventHandler<SelectionChangedEventArgs>>
+    {
+      [DebuggerNonUserCode]
+      internal SelectionChangedHandlerFactory()
+      {
+      }
+
+      public override EventHandler<SelectionChangedEventArgs> Invoke(FSharpFunc<object, FSharpFunc<SelectionChangedEventArgs, Unit>> callback)
+      {
+        return new EventHandler<SelectionChangedEventArgs>(new SelectionChangedCallbackWrapper(callback).Invoke);
+      }
+    }
+
+    [Serializable, StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto), SpecialName, CompilationMapping(SourceConstructFlags.Closure)]
+    internal sealed class SubjectSelectionInvoker
+    {
+      [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+      public StudentView @this;
+      /// <summary>
+      /// Passes sender and args as they are. The handler reads the new selection from the args,
+      /// which may be empty after a deselection.
+      /// </summary>
+      internal void Invoke(object delegateArg0, SelectionChangedEventArgs delegateArg1)
+      {
+        this.@this.subjectColAction(delegateArg0, delegateArg1);
+      }
+    }
+
+    [Serializable]
+    internal sealed class SelectionChangedAttacher : FSharpFunc<EventHandler<SelectionChangedEventArgs>, Unit>
+    {
+      [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+      public CollectionView eventTarget;
+      [DebuggerNonUserCode]
+      internal SelectionChangedAttacher(CollectionView eventTarget)
+      {
+        this.eventTarget = eventTarget;
+      }
+
+      public override Unit Invoke(EventHandler<SelectionChangedEventArgs> eventDelegate)
+      {
+        CollectionView eventTarget = this.eventTarget;
+        eventTarget.SelectionChanged += eventDelegate;
+        return null;
+      }
+    }
+
+    [Serializable]
+    internal sealed class SelectionChangedDetacher : FSharpFunc<EventHandler<SelectionChangedEventArgs>, Unit>
+    {
+      [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+      public CollectionView eventTarget;
+      [DebuggerNonUserCode]
+      internal SelectionChangedDetacher(CollectionView eventTarget)
+      {
+        this.eventTarget = eventTarget;
+      }
+
+      public override Unit Invoke(EventHandler<SelectionChangedEventArgs> eventDelegate)
+      {
+        CollectionView eventTarget = this.eventTarget;
+        eventTarget.SelectionChanged -= eventDelegate;
+        return null;
+      }
+    }
+
+    [Serializable, StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto), SpecialName, CompilationMapping(SourceConstructFlags.Closure)]
+    internal sealed class SelectionChangedCallbackRelay
+    {
+      [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+      public FSharpFunc<object, FSharpFunc<SelectionChangedEventArgs, Unit>> callback;
+      public SelectionChangedCallbackRelay(FSharpFunc<object, FSharpFunc<SelectionChangedEventArgs, Unit>> callback)
+      {
+        this.callback = callback;
+      }
+
+      internal void Invoke(object delegateArg0, SelectionChangedEventArgs delegateArg1)
+      {
+        FSharpFunc<object, SelectionChangedEventArgs>.InvokeFast<Unit>(this.callback, delegateArg0, delegateArg1);
+      }
+    }
+
+    [Serializable]
+    internal sealed class SelectionChangedHandlerBuilder : FSharpFunc<FSharpFunc<object, FSharpFunc<SelectionChangedEventArgs, Unit>>, EventHandler<SelectionChangedEventArgs>>
+    {
+      [DebuggerNonUserCode]
+      internal SelectionChangedHandlerBuilder()
+      {
+      }
+
+      public override EventHandler<SelectionChangedEventArgs> Invoke(FSharpFunc<object, FSharpFunc<SelectionChangedEventArgs, Unit>> callback)
+      {
+        return new EventHandler<SelectionChangedEventArgs>(new SelectionChangedCallbackRelay(callback).Invoke);
+      }
+    }
+
+    [Serializable, StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto), SpecialName, CompilationMapping(SourceConstructFlags.Closure)]
+    internal sealed class ClassSelectionInvoker
+    {
+      [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+      public StudentView @this;
+      /// <summary>
+      /// Forwards class-list selection changes. A programmatic preselection arrives here the same
+      /// way a user tap does.
+      /// </summary>
+      internal void Invoke(object delegateArg0, SelectionChangedEventArgs delegateArg1)
+      {
+        this.@this.classColAction(delegateArg0, delegateArg1);
+      }
+    }
+
+    /// <summary>
+    /// Holds the result and view captured for a deferred update of the subject list. It is invoked
+    /// with no arguments, presumably on the UI thread.
+    /// </summary>
+    [Serializable, StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto), SpecialName, CompilationMapping(SourceConstructFlags.Closure)]
+    internal sealed class SubjectListUpdater
+    {
+      [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+      public StudentView @this;
+      public ResultType data;
+      internal void Invoke()
+      {
+        // An Error result leaves the subject list bound to whatever it showed before rather than
+        // clearing it. Any other case rebinds ItemsSource to the current student's subjects.
+        if (data is ResultType.Error)
+        {
+          return;
+        }
+        // The collection is bound by reference, so later adds and removes on m_subjects reach the
+        // CollectionView through ObservableCollection change notifications. The FSharpRef only
+        // holds it for the next line.
+        FSharpRef<ObservableCollection<Subject>> subjectsref = new FSharpRef<ObservableCollection<Subject>>(this.@this.vm.currentStudent.m_subjects);
+        ((ItemsView) this.@this.subjectCol).ItemsSource = (IEnumerable) subjectsref.contents;
+      }
+    }
+
+    [Serializable, StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto), SpecialName, CompilationMapping(SourceConstructFlags.Closure)]
+    internal sealed class KidClassMatchPredicate
+    {
+      public Student kid;
+      public KidClassMatchPredicate(Student kid)
+      {
+        this.kid = kid;
+      }
+
+      internal bool Invoke(KidClass e)
+      {
+        // Equals compares the class id with the student's current class value, so both must have
+        // the same runtime type for a match. For example, an int 5 never equals a long 5.
+        return e.m_id.Equals(this.kid.m_current_class);
+      }
+    }
+
+    /// <summary>
+    /// Captures the callback payload so the class list can be rebound and the preselection done
+    /// later in a single step.
+    /// </summary>
+    [Serializable, StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto), SpecialName, CompilationMapping(SourceConstructFlags.Closure)]
+    internal sealed class ClassListUpdater
+    {
+      [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+      public StudentView @this;
+      public object arg;
+      internal void Invoke()
+      {
+        ((ItemsView) this.@this.classCol).ItemsSource = (IEnumerable) this.@this.vm.kidClassCol;
+        // arg is unboxed straight to bool, so the callback payload must be a boxed bool. A null or
+        // any other type throws here, after ItemsSource has already been assigned.
+        if (!(bool) this.arg)
+        {
+          return;
+        }
+        FSharpRef<Student> kid = new FSharpRef<Student>(this.@this.vm.currentStudent);
+        // The collection is copied into a List only to use List.Find. The copy is a snapshot, so
+        // later changes to kidClassCol do not affect this lookup.
+        List<KidClass> klasses = Enumerable.ToList<KidClass>((IEnumerable<KidClass>) this.@this.vm.kidClassCol);
+        // Find returns null when no class in kidClassCol has an m_id equal to the child's
+        // m_current_class, so SelectedItem is then set to null and nothing is preselected. With
+        // duplicate ids, List.Find takes the first match in collection order.
+        FSharpRef<KidClass> k = new FSharpRef<KidClass>(klasses.Find(new Predicate<KidClass>(new KidClassMatchPredicate(kid.contents).Invoke)));
+        ((SelectableItemsView) this.@this.classCol).SelectedItem = (object) k.contents;
+        return;
+      }
+    }
+
+    [Serializable, StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto), SpecialName, CompilationMapping(SourceConstructFlags.Closure)]
+    internal sealed class SpinnerVisibilityUpdater
+    {
+      [DebuggerBrowsable(DebuggerBrowsableState.Never)]
+      public StudentView @this;
+      public bool spin;
+      /// <summary>
+      /// The spinner's visibility follows the flag directly: true shows it and false hides it, with
+      /// no counting of overlapping loads.
+      /// </summary>
+      internal void Invoke()
+      {
+        ((VisualElement) this.@this.spinnerView).IsVisible = spin;
+      }
+    }
+  }
+}

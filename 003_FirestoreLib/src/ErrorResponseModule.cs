@@ -1,0 +1,31 @@
+using System;
+using Newtonsoft.Json;
+using System.Runtime.CompilerServices;
+using Microsoft.FSharp.Core;
+
+namespace FirestoreLib
+{
+    public static class ErrorResponseModule
+    {
+        /// <summary>
+        /// Serializable so instances can cross serialization boundaries; the single field holds the
+        /// nested error object.
+        /// </summary>
+        [Serializable]
+        public class ErrorDocument
+        {
+            internal ErrorResp m_error;
+        }
+
+        /// <summary>
+        /// Fields are internal, so only this assembly can set or read them directly.
+        /// </summary>
+        [Serializable]
+        public class ErrorResp
+        {
+            internal string m_code;
+            internal string m_msg;
+            internal string m_status;
+        }
+    }
+}

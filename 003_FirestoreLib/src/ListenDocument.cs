@@ -1,0 +1,669 @@
+using Newtonsoft.Json;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using Microsoft.FSharp.Core;
+using Microsoft.FSharp.Collections;
+using static FirestoreLib.FireQueryModule;
+
+namespace FirestoreLib
+{
+    /// <summary>
+    /// Builders for the body of a listen request. Each struct keeps its fields as F# options, and a
+    /// None field is left out of the map rather than written as null.
+    /// </summary>
+    public static class ListenDocument
+    {
+        //Listen----------------------------------------------
+        [Serializable]
+        public struct DocumentsTarget : IEquatable<DocumentsTarget>, IStructuralEquatable, IComparable<DocumentsTarget>, IComparable, IStructuralComparable
+        {
+            /// <summary>
+            /// A null option means the whole "documents" key is left out; Some of an empty array
+            /// still writes "documents" with an empty list.
+            /// </summary>
+            internal FSharpOption<String[]> _items;
+            public FSharpOption<String[]> items { get { return _items; } }
+
+            /// <summary>
+            /// Ordering follows F# generic comparison of the option, so None sorts before any Some
+            /// and arrays compare element by element.
+            /// </summary>
+            public int CompareTo(DocumentsTarget obj)
+            {
+                var dummyName = obj;
+                return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<String[]>>(LanguagePrimitives.GenericComparer, _items, dummyName._items);
+            }
+            public Int32 CompareTo(Object obj)
+            {
+                // The cast throws InvalidCastException for a null or a foreign type instead of
+                // returning a sign.
+                return this.CompareTo((DocumentsTarget)obj);
+            }
+            public Int32 CompareTo(Object obj, System.Collections.IComparer comp)
+            {
+                var dummyName = (DocumentsTarget)obj;
+                return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<String[]>>(comp, _items, dummyName._items);
+            }
+            /// <summary>
+            /// Uses the same mixing step as the other structs' hashes. With num starting at 0, the
+            /// shift terms are 0, so the result is -1640531527 plus the item hash, wrapping on
+            /// overflow in the default unchecked context.
+            /// </summary>
+            public Int32 GetHashCode(System.Collections.IEqualityComparer comp)
+            {
+                int num = 0;
+                // Hashing goes through the supplied comparer so that structural equality on the
+                // array contents gives equal hashes.
+                num = (-1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<String[]>>(comp, _items) + ((num << 6) + (num >> 2))));
+                return num;
+            }
+            public override Int32 GetHashCode()
+            {
+                // Routes through the structural overload so that two targets with equal array
+                // contents hash alike, matching Equals.
+                return ((IStructuralEquatable)this).GetHashCode(LanguagePrimitives.GenericEqualityComparer);
+            }
+            public Boolean Equals(Object obj, System.Collections.IEqualityComparer comp)
+            {
+                // A boxed value of any other type, or null, is simply unequal; it never throws.
+                if (obj is DocumentsTarget)
+                {
+                    var dummyName = (DocumentsTarget)obj;
+                    return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<String[]>>(comp, this._items, dummyName._items);
+                }
+                else
+                {
+                    return false;
+                }
+            }
+
+            public DocumentsTarget(FSharpOption<String[]> itemsVal)
+            {
+                this._items = itemsVal;
+            }
+
+            /// <summary>
+            /// Builds { "documents": [ { "items": s1 }, { "items": s2 }, ... ] }, one single-key
+            /// map per name in array order. For ["a", "b"] that is two maps, each holding the key
+            /// "items".
+            /// </summary>
+            public Dictionary<String, Object> getDocumentsTarget()
+            {
+                Dictionary<String, Object> dDict = new Dictionary<string, object>();
+                List<Dictionary<String, Object>> list = new List<Dictionary<string, object>>();
+                // Option None is represented as null, so this test is the None check. A Some that
+                // wraps a null array would throw in the loop.
+                if (this._items != null)
+                {
+                    String[] arr = this._items.Value;
+                    // Duplicate names are kept as separate entries; nothing is merged or sorted.
+                    foreach (String str in arr)
+                    {
+                        Dictionary<String, Object> dic2 = new Dictionary<string, object>();
+                        Tuple<String, String> tpl = new Tuple<String, String>("items", str);
+
+                        String key = tpl.Item1;
+                        String val = tpl.Item2;
+                        dic2.Add(key, val);
+                        Dictionary<String, Object> dic3 = dic2;
+                        List<Dictionary<String, Object>> list2 = list;
+                        Dictionary<String, Object> dic4 = dic3;
+                        list2.Add(dic4);
+                    }
+                    // The list is copied to an array, so later changes to the list do not reach
+                    // the map.
+                    Tuple<String, Dictionary<String, Object>[]> tpl3 = new Tuple<String, Dictionary<String, Object>[]>("documents", list.ToArray());
+                    Dictionary<String, Object> dic5 = dDict;
+                    Tuple<String, Dictionary<String, Object>[]> tpl4 = tpl3;
+
+                    String key0 = tpl4.Item1; Dictionary<String, Object>[] val0 = tpl4.Item2; dic5.Add(key0, val0);
+                }
+                
+               
+                // Returns an empty map when there are no items, and the caller still stores it
+                // under "documents".
+                return dDict;
+            }
+            public bool Equals(DocumentsTarget obj)
+            {
+                var dummyName = obj;
+                // The ER form of equality treats NaN as equal to itself. That has no effect on
+                // strings, but it keeps this call consistent with the other structs.
+                return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<String[]>>(this._items, dummyName._items);
+            }
+            public override bool Equals(Object obj)
+            {
+                if (obj is DocumentsTarget)
+                {
+                    var dummyName = (DocumentsTarget)obj;
+                    return this.Equals(dummyName);
+                }
+                else
+                {
+                    return false;
+                }
+            }
+        }
+
+
+        /// <summary>
+        /// A query target: an optional parent path plus an optional structured query. Unlike
+        /// DocumentsTarget, it has no ordering.
+        /// </summary>
+        [Serializable]
+        public struct QueryTarget : IEquatable<QueryTarget>, IStructuralEquatable
+        {
+            internal FSharpOption<String> _parent;
+            internal FSharpOption<QueryField> _structuredQuery;
+            public FSharpOption<String> parent { get { return _parent; } }
+            public FSharpOption<QueryField> structuredQuery { get { return _structuredQuery; } }
+           
+            
+            /// <summary>
+            /// Fields are mixed in reverse declaration order (structuredQuery first, then parent),
+            /// so swapping these lines changes every hash value.
+            /// </summary>
+            public Int32 GetHashCode(System.Collections.IEqualityComparer comp)
+            {
+                int num = 0;
+                num = (-1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<QueryField>>(comp, _structuredQuery) + ((num << 6) + (num >> 2))));
+                num = (-1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<String>>(comp, _parent) + ((num << 6) + (num >> 2))));
+                return num;
+            }
+            public override Int32 GetHashCode()
+            {
+                return ((IStructuralEquatable)this).GetHashCode(LanguagePrimitives.GenericEqualityComparer);
+            }
+            public Boolean Equals(Object obj, System.Collections.IEqualityComparer comp)
+            {
+                if (obj is QueryTarget)
+                {
+                    var dummyName = (QueryTarget)obj;
+                    // Parent is compared first, so structuredQuery is only compared when the
+                    // parents match.
+                    if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<String>>(comp, this._parent, dummyName._parent))
+                    {
+                        return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<QueryField>>(comp, this._structuredQuery, dummyName._structuredQuery);
+                    }
+                    else
+                    {
+                        return false;
+                    }
+                }
+                else
+                {
+                    return false;
+                }
+            }
+
+            public QueryTarget(FSharpOption<String> par, FSharpOption<QueryField> query)
+            {
+                this._parent = par;
+                this._structuredQuery = query;
+            }
+
+            public void getQueryTarget()
+            {
+                Dictionary<String, Object> dDict = new Dictionary<string, object>();
+                if (this._parent != null)
+                {
+                    FSharpOption<String> strOpt = this._parent;
+                    String str = strOpt.Value;
+                    Tuple<String, String> tpl = new Tuple<String, String>("parent", str);
+                    Dictionary<String, Object> dic = dDict;
+                    Tuple<String, String> tpl3 = tpl;
+
+                    String key0 = tpl3.Item1; String val0 = tpl3.Item2;
+                    dic.Add(key0, val0);
+                }
+
+                if (this._structuredQuery != null)
+                {
+                    FSharpOption<QueryField> qryOpt = this._structuredQuery;
+                    QueryField qryfld = qryOpt.Value;
+                    // The nested query map comes from QueryField.getQueryField, whose contents are
+                    // produced outside this struct.
+                    Tuple<String, Dictionary<String, Object>> tpl4 = new Tuple<String, Dictionary<String, Object>>("structuredQuery", qryfld.getQueryField());
+                    Dictionary<String, Object> dic2 = dDict;
+
+                    String key0 = tpl4.Item1; Dictionary<String, Object> val0 = tpl4.Item2;
+                    dic2.Add(key0, val0);
+                }
+            }
+           
+            
+            public bool Equals(QueryTarget obj)
+            {
+                var dummyName = obj;
+                if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<String>>(this._parent, dummyName._parent))
+                {
+                    return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<QueryField>>(this._structuredQuery, dummyName._structuredQuery);
+                }
+                else
+                {
+                    return false;
+                }
+            }
+            public override bool Equals(Object obj)
+            {
+                if (obj is QueryTarget)
+                {
+                    var dummyName = (QueryTarget)obj;
+                    return this.Equals(dummyName);
+                }
+                else
+                {
+                    return false;
+                }
+            }
+        }
+
+
+        /// <summary>
+        /// One watch target. It carries resume state (resumeToken or readTime), the selection
+        /// (query or documents), a once flag and a numeric id, each optional.
+        /// </summary>
+        [Serializable]
+        public struct Target : IEquatable<Target>, IStructuralEquatable
+        {
+            internal FSharpOption<String> _resumeToken;
+            internal FSharpOption<QueryTarget> _query;
+            internal FSharpOption<Boolean> _once;
+            internal FSharpOption<Int32> _targetId;
+
+            internal FSharpOption<DocumentsTarget> _documents;
+            internal FSharpOption<String> _readTime;
+
+            public FSharpOption<String> resumeToken { get { return _resumeToken; } }
+            public FSharpOption<QueryTarget> query { get { return _query; } }
+            public FSharpOption<Boolean> once { get { return _once; } }
+            public FSharpOption<Int32> targetId { get { return _targetId; } }
+            public FSharpOption<DocumentsTarget> documents { get { return _documents; } }
+            public FSharpOption<String> readTime { get { return _readTime; } }
+            /// <summary>
+            /// Hash mixing runs from readTime back to resumeToken, the reverse of the field order.
+            /// The six steps feed into each other, so reordering them changes the result.
+            /// </summary>
+            public Int32 GetHashCode(System.Collections.IEqualityComparer comp)
+            {
+                int num = 0;
+                num = (-1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<String>>(comp, _readTime) + ((num << 6) + (num >> 2))));
+                num = (-1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<DocumentsTarget>>(comp, _documents) + ((num << 6) + (num >> 2))));
+                num = (-1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<Int32>>(comp, _targetId) + ((num << 6) + (num >> 2))));
+                num = (-1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<Boolean>>(comp, _once) + ((num << 6) + (num >> 2))));
+                num = (-1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<QueryTarget>>(comp, _query) + ((num << 6) + (num >> 2))));
+                num = (-1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<String>>(comp, _resumeToken) + ((num << 6) + (num >> 2))));
+                return num;
+            }
+            public override Int32 GetHashCode()
+            {
+                return ((IStructuralEquatable)this).GetHashCode(LanguagePrimitives.GenericEqualityComparer);
+            }
+            public Boolean Equals(Object obj, System.Collections.IEqualityComparer comp)
+            {
+                if (obj is Target)
+                {
+                    var dummyName = (Target)obj;
+                    // Equality checks fields in declaration order and stops at the first mismatch.
+                    if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<String>>(comp, this._resumeToken, dummyName._resumeToken))
+                    {
+                        if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<QueryTarget>>(comp, this._query, dummyName._query))
+                        {
+                            if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<Boolean>>(comp, this._once, dummyName._once))
+                            {
+                                if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<Int32>>(comp, this._targetId, dummyName._targetId))
+                                {
+                                    if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<DocumentsTarget>>(comp, this._documents, dummyName._documents))
+                                    {
+                                        return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<String>>(comp, this._readTime, dummyName._readTime);
+                                    }
+                                    else
+                                    {
+                                        return false;
+                                    }
+                                }
+                                else
+                                {
+                                    return false;
+                                }
+                            }
+                            else
+                            {
+                                return false;
+                            }
+                        }
+                        else
+                        {
+                            return false;
+                        }
+                    }
+                    else
+                    {
+                        return false;
+                    }
+                }
+                else
+                {
+                    return false;
+                }
+            }
+
+            /// <summary>
+            /// Every argument may be None, and no combination is rejected here. A target holding
+            /// both query and documents, or both resumeToken and readTime, is built as given.
+            /// </summary>
+            public Target(FSharpOption<String> tokenVal, FSharpOption<QueryTarget> queryVal, FSharpOption<Boolean> onceVal, FSharpOption<Int32> targetIdVal, FSharpOption<DocumentsTarget> docVal, FSharpOption<String> readVal)
+            {
+                this._resumeToken = tokenVal;
+                this._query = queryVal;
+                this._once = onceVal;
+                this._targetId = targetIdVal;
+                this._documents = docVal;
+                this._readTime = readVal;
+            }
+
+            /// <summary>
+            /// Keys are added in a fixed order (resumeToken, query, once, targetId, documents,
+            /// readTime), which Dictionary usually keeps when no keys are removed. Each key appears
+            /// at most once, so Add cannot throw on a duplicate here.
+            /// </summary>
+            public Dictionary<String, Object> getTarget()
+            {
+                Dictionary<String, Object> dicPost = new Dictionary<string, object>();
+                if (this._resumeToken != null)
+                {
+                    FSharpOption<String> strOpt = this._resumeToken;
+                    String tokStr = strOpt.Value;
+                    Tuple<String, String> tpl = new Tuple<String, String>("resumeToken", tokStr);
+                    Dictionary<String, Object> dic = dicPost;
+                    Tuple<String, String> tpl3 = tpl;
+
+                    String key0 = tpl3.Item1; String val0 = tpl3.Item2; dic.Add(key0, val0);
+                }
+                if (this._query != null)
+                {
+                    FSharpOption<QueryTarget> qryOpt = this._query;
+                    QueryTarget qry = qryOpt.Value;
+                    qry.getQueryTarget();
+                    Tuple<String, Unit> tpl = new Tuple<String, Unit>("query", null);
+                    Dictionary<String, Object> dic = dicPost;
+                    Tuple<String, Unit> tpl3 = tpl;
+
+                    String key0 = tpl3.Item1; Unit val0 = tpl3.Item2; dic.Add(key0, null);
+                }
+                if (this._once != null)
+                {
+                    FSharpOption<Boolean> onceOpt = this._once;
+                    Boolean boolVal = onceOpt.Value;
+                    // The boolean is boxed into the map as is. Some(false) still writes "once":
+                    // false, unlike None, which omits the key.
+                    Tuple<String, Boolean> tpl = new Tuple<String, Boolean>("once", boolVal);
+                    Dictionary<String, Object> dic = dicPost;
+                    Tuple<String, Boolean> tpl3 = tpl;
+
+
+                    String key0 = tpl3.Item1; Boolean val0 = tpl3.Item2; dic.Add(key0, val0);
+                }
+                if (this._targetId != null)
+                {
+                    FSharpOption<Int32> targetOpt = this._targetId;
+                    Int32 targetId = targetOpt.Value;
+                    // The id is written as given, with no range check; zero and negative values
+                    // pass through.
+                    Tuple<String, Int32> tpl = new Tuple<String, Int32>("targetId", targetId);
+                    Dictionary<String, Object> dic = dicPost;
+                    Tuple<String, Int32> tpl3 = tpl;
+
+
+                    String key0 = tpl3.Item1; Int32 val0 = tpl3.Item2; dic.Add(key0, val0);
+                }
+                if (this._documents != null)
+                {
+                    FSharpOption<DocumentsTarget> docOpt = this._documents;
+                    DocumentsTarget doc = docOpt.Value;
+                    // Documents are nested as the full map from getDocumentsTarget, so the result
+                    // has a "documents" key inside another "documents" key.
+                    Tuple<String, Dictionary<String, Object>> tpl = new Tuple<String, Dictionary<String, Object>>("documents", doc.getDocumentsTarget());
+                    Dictionary<String, Object> dic = dicPost;
+                    Tuple<String, Dictionary<String, Object>> tpl3 = tpl;
+
+
+                    String key0 = tpl3.Item1; Dictionary<String, Object> val0 = tpl3.Item2; dic.Add(key0, val0);
+                }
+                if (this._readTime != null)
+                {
+                    FSharpOption<String> timeOpt = this._readTime;
+                    String time = timeOpt.Value;
+                    // The read time string is passed through unparsed; its format is up to the
+                    // caller.
+                    Tuple<String, String> tpl = new Tuple<String, String>("readTime", time);
+                    Dictionary<String, Object> dic = dicPost;
+                    Tuple<String, String> tpl3 = tpl;
+
+
+                    String key0 = tpl3.Item1; String val0 = tpl3.Item2; dic.Add(key0, val0);
+                }
+                return dicPost;
+            }
+            public bool Equals(Target obj)
+            {
+                var dummyName = obj;
+                if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<String>>(this._resumeToken, dummyName._resumeToken))
+                {
+                    if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<QueryTarget>>(this._query, dummyName._query))
+                    {
+                        if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<Boolean>>(this._once, dummyName._once))
+                        {
+                            if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<Int32>>(this._targetId, dummyName._targetId))
+                            {
+                                if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<DocumentsTarget>>(this._documents, dummyName._documents))
+                                {
+                                    return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<String>>(this._readTime, dummyName._readTime);
+                                }
+                                else
+                                {
+                                    return false;
+                                }
+                            }
+                            else
+                            {
+                                return false;
+                            }
+                        }
+                        else
+                        {
+                            return false;
+                        }
+                    }
+                    else
+                    {
+                        return false;
+                    }
+                }
+                else
+                {
+                    return false;
+                }
+            }
+            public override bool Equals(Object obj)
+            {
+                if (obj is Target)
+                {
+                    var dummyName = (Target)obj;
+                    return this.Equals(dummyName);
+                }
+                else
+                {
+                    return false;
+                }
+            }
+        }
+
+
+        /// <summary>
+        /// The top-level listen request, which can add a target, remove one by id, or both, plus
+        /// one label value.
+        /// </summary>
+        [Serializable]
+        public struct ListenRequest : IEquatable<ListenRequest>, IStructuralEquatable
+        {
+            internal FSharpOption<Int32> _removeTarget;
+            internal FSharpOption<String> _additionalProperties;
+            internal FSharpOption<Target> _addTarget;
+            public FSharpOption<Int32> removeTarget { get { return _removeTarget; } }
+            public FSharpOption<String> additionalProperties { get { return _additionalProperties; } }
+            public FSharpOption<Target> addTarget { get { return _addTarget; } }
+            /// <summary>
+            /// Mixing order is addTarget, additionalProperties, removeTarget, the reverse of the
+            /// field order.
+            /// </summary>
+            public Int32 GetHashCode(System.Collections.IEqualityComparer comp)
+            {
+                int num = 0;
+                num = (-1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<Target>>(comp, _addTarget) + ((num << 6) + (num >> 2))));
+                num = (-1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<String>>(comp, _additionalProperties) + ((num << 6) + (num >> 2))));
+                num = (-1640531527 + (LanguagePrimitives.HashCompare.GenericHashWithComparerIntrinsic<FSharpOption<Int32>>(comp, _removeTarget) + ((num << 6) + (num >> 2))));
+                return num;
+            }
+            public override Int32 GetHashCode()
+            {
+                return ((IStructuralEquatable)this).GetHashCode(LanguagePrimitives.GenericEqualityComparer);
+            }
+            public Boolean Equals(Object obj, System.Collections.IEqualityComparer comp)
+            {
+                if (obj is ListenRequest)
+                {
+                    var dummyName = (ListenRequest)obj;
+                    if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<Int32>>(comp, this._removeTarget, dummyName._removeTarget))
+                    {
+                        if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<String>>(comp, this._additionalProperties, dummyName._additionalProperties))
+                        {
+                            return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<Target>>(comp, this._addTarget, dummyName._addTarget);
+                        }
+                        else
+                        {
+                            return false;
+                        }
+                    }
+                    else
+                    {
+                        return false;
+                    }
+                }
+                else
+                {
+                    return false;
+                }
+            }
+
+            /// <summary>
+            /// A request with all three options as None is allowed and yields an empty map.
+            /// </summary>
+            public ListenRequest(FSharpOption<Int32> remTar, FSharpOption<String> addProps, FSharpOption<Target> addTar)
+            {
+                this._removeTarget = remTar;
+                this._additionalProperties = addProps;
+                this._addTarget = addTar;
+            }
+
+            /// <summary>
+            /// Builds the top-level map with optional "removeTarget", "labels" and "addTarget"
+            /// keys, in that order.
+            /// </summary>
+            public Dictionary<String, Object> getListenRequest()
+            {
+                Dictionary<String, Object> pt = new Dictionary<string, object>();
+                if (this._removeTarget != null)
+                {
+                    String key = "removeTarget";
+                    FSharpOption<Int32> fInt = this._removeTarget;
+                    Int32 num = fInt.Value;
+                    Tuple<String, Int32> tpl6 = new Tuple<String, Int32>(key, num);
+                    
+                    Dictionary<String, Object> dic = pt;
+                    Tuple<String, Int32> tpl = tpl6;
+
+                    String key0 = tpl.Item1; Int32 val0 = tpl.Item2; dic.Add(key0, val0);
+                }
+                if (this._additionalProperties != null)
+                {
+                    // The single label string is wrapped as { "labels": { "additionalProperties":
+                    // str } }. Only one label value can be expressed this way.
+                    Dictionary<String, Object> pt2 = new Dictionary<string, object>();
+                    FSharpOption<String> strOpt = this._additionalProperties;
+                    String str = strOpt.Value;
+                    Tuple<String, String> tpl3 = new Tuple<String, String>("additionalProperties", str);
+                    
+                    Dictionary<String, Object> dic2 = pt2;
+                    Tuple<String, String> tpl2 = tpl3;
+
+                    String key02 = tpl2.Item1; String val02 = tpl2.Item2; dic2.Add(key02, val02);
+                    Tuple<String, Dictionary<String, Object>> tpl4 = new Tuple<String, Dictionary<String, Object>>("labels", pt2);
+                    Dictionary<String, Object> dic = pt;
+                    Tuple<String, Dictionary<String, Object>> tpl = tpl4;
+
+                    String key0 = tpl.Item1; Dictionary<String, Object> val0 = tpl.Item2; dic.Add(key0, val0);
+                }
+                if (this._addTarget != null)
+                {
+                    FSharpOption<Target> targetOpt = this._addTarget;
+                    Target target = targetOpt.Value;
+                    // The add-target map is built fresh on each call, so calling this twice gives
+                    // two independent dictionaries.
+                    Tuple<String, Dictionary<String, Object>> tpl = new Tuple<String, Dictionary<String, Object>>("addTarget", target.getTarget());
+                    Dictionary<String, Object> dic = pt;
+                    Tuple<String, Dictionary<String, Object>> tpl3 = tpl;
+
+                    String key0 = tpl3.Item1; Dictionary<String, Object> val0 = tpl3.Item2; dic.Add(key0, val0);
+                }
+                return pt;
+            }
+            public bool Equals(ListenRequest obj)
+            {
+                var dummyName = obj;
+                if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<Int32>>(this._removeTarget, dummyName._removeTarget))
+                {
+                    if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<String>>(this._additionalProperties, dummyName._additionalProperties))
+                    {
+                        return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<Target>>(this._addTarget, dummyName._addTarget);
+                    }
+                    else
+                    {
+                        return false;
+                    }
+                }
+                else
+                {
+                    return false;
+                }
+            }
+            public override bool Equals(Object obj)
+            {
+                if (obj is ListenRequest)
+                {
+                    var dummyName = (ListenRequest)obj;
+                    return this.Equals(dummyName);
+                }
+                else
+                {
+                    return false;
+                }
+            }
+        }
+
+
+        /// <summary>
+        /// Holder for a built request map. The getter hands out the same dictionary instance, not a
+        /// copy, so callers who change it change the stored state.
+        /// </summary>
+        [Serializable]
+        public class ListenValue
+        {
+            internal Dictionary<String, Object> lDict;
+            public Dictionary<String, Object> getRequestMask { get { return lDict; } }
+        }
+    }
+
+}
