@@ -15,6 +15,13 @@ namespace FirestoreLib
         public class ErrorDocument
         {
             internal ErrorResp m_error;
+
+            public ErrorResp error { get { return m_error; } }
+
+            public ErrorDocument(ErrorResp error)
+            {
+                m_error = error;
+            }
         }
 
         /// <summary>
@@ -26,6 +33,17 @@ namespace FirestoreLib
             internal string m_code;
             internal string m_msg;
             internal string m_status;
+
+            public string code { get { return m_code; } }
+            public string message { get { return m_msg; } }
+            public string status { get { return m_status; } }
+
+            public ErrorResp(string code, string message, string status)
+            {
+                m_code = code;
+                m_msg = message;
+                m_status = status;
+            }
         }
     }
 }

@@ -233,6 +233,12 @@ namespace FirestoreLib
             internal string m_expiresIn;
 
             internal string m_localId;
+
+            public string idToken { get { return m_idToken; } set { m_idToken = value; } }
+            public string email { get { return m_email; } set { m_email = value; } }
+            public string refreshToken { get { return m_refreshToken; } set { m_refreshToken = value; } }
+            public string expiresIn { get { return m_expiresIn; } set { m_expiresIn = value; } }
+            public string localId { get { return m_localId; } set { m_localId = value; } }
         }
 
         /// <summary>
@@ -244,6 +250,9 @@ namespace FirestoreLib
         {
             internal string m_id_token;
             internal string m_refresh_token;
+
+            public string id_token { get { return m_id_token; } set { m_id_token = value; } }
+            public string refresh_token { get { return m_refresh_token; } set { m_refresh_token = value; } }
         }
     }
 }

@@ -3460,12 +3460,41 @@ namespace FirestoreLib {
       public global::System.Collections.Generic.Dictionary<string,object> fields { get { return this.m_fieldsDict; } }
       
       internal global::System.Collections.Generic.Dictionary<string,object> m_fieldsDict;
+      
+      /// <summary>
+      /// A document body: {"fields": {name: {typeKey: payload}}}.
+      /// </summary>
+      public DocumentMask(global::FirestoreLib.FireDocument.Field[] fields) {
+        this.m_fieldsDict = new global::System.Collections.Generic.Dictionary<string,object>();
+        this.m_fieldsDict.Add("fields", (object) global::FirestoreLib.FireDocument.documentField(fields));
+      }
     }
     
     [global::System.Serializable]
     [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.ObjectType)]
     public class UpdateMask {
       internal string m_param;
+      
+      public string fields { get { return this.m_param; } }
+      
+      public UpdateMask(global::FirestoreLib.FireDocument.Field[] fields) {
+        this.m_param = global::FirestoreLib.FireDocument.getUpdateMask(fields);
+      }
+    }
+    
+    /// <summary>
+    /// The field paths of a read mask as the value of the first mask.fieldPaths option: ["a","b"]
+    /// gives "a&amp;mask.fieldPaths=b".
+    /// </summary>
+    [global::System.Serializable]
+    public class Mask {
+      internal string m_param;
+      
+      public string fields { get { return this.m_param; } }
+      
+      public Mask(string[] fields) {
+        this.m_param = string.Join("&mask.fieldPaths=", fields);
+      }
     }
     
     /// <summary>

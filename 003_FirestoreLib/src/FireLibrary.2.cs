@@ -145,6 +145,12 @@ namespace FirestoreLib
 
             public FSharpAsyncBuilder AsyncBuilder;
 
+            internal ListenResponseMapper(RootNode @this, FSharpAsyncBuilder asyncBuilder)
+            {
+                this.@this = @this;
+                this.AsyncBuilder = asyncBuilder;
+            }
+
             public override FSharpAsync<ResponseType> Invoke(HttpResponseMessage httpResponse)
             {
                 HttpResponseMessage httprespPar = httpResponse;
@@ -187,6 +193,13 @@ namespace FirestoreLib
             public ListenRequest req;
 
             public FSharpAsyncBuilder AsyncBuilder;
+
+            internal ListenPostAction(RootNode @this, ListenRequest req, FSharpAsyncBuilder asyncBuilder)
+            {
+                this.@this = @this;
+                this.req = req;
+                this.AsyncBuilder = asyncBuilder;
+            }
 
             public override FSharpAsync<ResponseType> Invoke(Microsoft.FSharp.Core.Unit unitVar)
             {
@@ -240,6 +253,12 @@ namespace FirestoreLib
 
             public FSharpAsyncBuilder AsyncBuilder;
 
+            internal GetResponseMapper(RootNode @this, FSharpAsyncBuilder asyncBuilder)
+            {
+                this.@this = @this;
+                this.AsyncBuilder = asyncBuilder;
+            }
+
             public override FSharpAsync<ResponseType> Invoke(HttpResponseMessage httpResponse)
             {
                 HttpResponseMessage httprespPar = httpResponse;
@@ -277,6 +296,12 @@ namespace FirestoreLib
             public RootNode @this;
 
             public FSharpAsyncBuilder AsyncBuilder;
+
+            internal GetDocumentAction(RootNode @this, FSharpAsyncBuilder asyncBuilder)
+            {
+                this.@this = @this;
+                this.AsyncBuilder = asyncBuilder;
+            }
 
             public override FSharpAsync<ResponseType> Invoke(Microsoft.FSharp.Core.Unit unitVar)
             {
@@ -317,6 +342,12 @@ namespace FirestoreLib
             public RootNode @this;
 
             public FSharpAsyncBuilder AsyncBuilder;
+
+            internal QueryResponseMapper(RootNode @this, FSharpAsyncBuilder asyncBuilder)
+            {
+                this.@this = @this;
+                this.AsyncBuilder = asyncBuilder;
+            }
 
             public override FSharpAsync<ResponseType> Invoke(HttpResponseMessage httpResponse)
             {
@@ -360,6 +391,13 @@ namespace FirestoreLib
             public QueryValue query;
 
             public FSharpAsyncBuilder AsyncBuilder;
+
+            internal QueryPostAction(RootNode @this, QueryValue query, FSharpAsyncBuilder asyncBuilder)
+            {
+                this.@this = @this;
+                this.query = query;
+                this.AsyncBuilder = asyncBuilder;
+            }
 
             public override FSharpAsync<ResponseType> Invoke(Microsoft.FSharp.Core.Unit unitVar)
             {
@@ -407,6 +445,12 @@ namespace FirestoreLib
             public RootNode @this;
 
             public FSharpAsyncBuilder AsyncBuilder;
+
+            internal DocumentResponseMapper(RootNode @this, FSharpAsyncBuilder asyncBuilder)
+            {
+                this.@this = @this;
+                this.AsyncBuilder = asyncBuilder;
+            }
 
             public override FSharpAsync<ResponseType> Invoke(HttpResponseMessage httpResponse)
             {

@@ -95,6 +95,15 @@ namespace FirestoreLib
             public Uri uri;
             public FormUrlEncodedContent content;
 
+            [DebuggerNonUserCode]
+            internal PostFormContinuation(FireAuth @this, FSharpAsyncBuilder builder, Uri uri, FormUrlEncodedContent content)
+            {
+                this.@this = @this;
+                this.Builder = builder;
+                this.uri = uri;
+                this.content = content;
+            }
+
             public override FSharpAsync<ResponseType> Invoke(Unit unitVar)
             {
                 HttpClient httpClient = FireLibrary.client;
@@ -230,6 +239,14 @@ namespace FirestoreLib
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FSharpAsyncBuilder Builder;
             public Uri uri;
+
+            [DebuggerNonUserCode]
+            internal RefreshRequestBuilder(FireAuth @this, FSharpAsyncBuilder builder, Uri uri)
+            {
+                this.@this = @this;
+                this.Builder = builder;
+                this.uri = uri;
+            }
 
             public override FSharpAsync<ResponseType> Invoke(Unit unitVar)
             {
@@ -422,6 +439,38 @@ namespace FirestoreLib
             internal string m_database;
             internal string m_documents;
             internal string m_baseStorage;
+
+            /// <summary>
+            /// The Google hosts, unless the setting PRINENEX_BACKEND (an environment variable)
+            /// names a base address such as http://127.0.0.1:9000: then every host is that one
+            /// back end, with the path layout of the Firebase emulator suite.
+            /// </summary>
+            public Constants()
+            {
+                string backend = Environment.GetEnvironmentVariable(BackendSetting);
+                bool local = !string.IsNullOrEmpty(backend);
+                this.m_authUrl = (local ? backend + "/identitytoolkit.googleapis.com" : "https://identitytoolkit.googleapis.com") + "/v1/accounts:";
+                this.m_signIn = "signInWithPassword";
+                this.m_signUp = "signUp";
+                this.m_forgotPassword = "sendOobCode";
+                this.m_update = "update";
+                this.m_refreshUrl = (local ? backend + "/securetoken.googleapis.com" : "https://securetoken.googleapis.com") + "/v1/token";
+                this.m_firestoreBaseUrl = (local ? backend : "https://firestore.googleapis.com") + "/v1/";
+                this.m_proj = "projects/";
+                this.m_database = "/databases/(default)/";
+                this.m_documents = "documents";
+                this.m_baseStorage = (local ? backend : "https://firebasestorage.googleapis.com") + "/v0/b/";
+            }
+
+            public const string BackendSetting = "PRINENEX_BACKEND";
+
+            public string signInUrl => this.m_authUrl + this.m_signIn;
+
+            public string signUpUrl => this.m_authUrl + this.m_signUp;
+
+            public string forgotPasswordUrl => this.m_authUrl + this.m_forgotPassword;
+
+            public string refreshTokenUrl => this.m_refreshUrl;
 
             public string baseUrl
             {

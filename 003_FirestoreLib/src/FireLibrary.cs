@@ -17,10 +17,13 @@ namespace FirestoreLib
         /// all requests.
         /// </summary>
         internal static System.Net.Http.HttpClient client { get; }
+            = Session.SessionState.PrimaryHttpClient;
 
         internal static System.Net.Http.HttpClient storageClient { get; }
+            = Session.SessionState.SecondaryHttpClient;
 
         internal static ServiceUtils.Constants utils { get; }
+            = Session.SessionState.UrlConstants;
 
         /// <summary>
         /// projectId, authKey, env and accessToken are process-wide static values shared by all
@@ -36,6 +39,45 @@ namespace FirestoreLib
 
         internal static FireAuthModel.AuthResponse authResponse { get; set; }
 
+        /// <summary>
+        /// Request bodies are JSON, and path segments are joined with a slash.
+        /// </summary>
+        internal static string mediaType = "application/json";
+
+        internal static string slash = "/";
+
+        /// <summary>
+        /// Chooses the Firebase project and its web API key for every later request.
+        /// </summary>
+        public static void init(string projectId, string apiKey, string env)
+        {
+            FireLibrary.projectId = projectId;
+            FireLibrary.authKey = apiKey;
+            FireLibrary.env = env;
+        }
+
+        /// <summary>
+        /// Puts the current id token on the shared clients. The header is replaced, not added, so
+        /// a refreshed token takes the place of the old one.
+        /// </summary>
+        internal static void authenticate()
+        {
+            client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", accessToken);
+        }
+
+        internal static void authenticateStorage()
+        {
+            storageClient.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", accessToken);
+        }
+
+        /// <summary>
+        /// The path, query and storage objects that every caller builds from.
+        /// </summary>
+        public interface IRoot : ICollection, IDocument
+        {
+            ICollection Root();
+        }
+
         [Serializable]
         public partial class RootNode : FireLibrary.IRoot
         {
@@ -49,6 +91,19 @@ namespace FirestoreLib
             
             internal string databaseUrl;
 
+            /// <summary>
+            /// A new node stands at the project's documents root, so each path is built on a
+            /// fresh node. References are full resource names ("projects/…") read from refUrl.
+            /// </summary>
+            public RootNode()
+            {
+                this.@this = new Microsoft.FSharp.Core.FSharpRef<FireLibrary.RootNode>(null);
+                this.url = FireLibrary.utils.baseUrl + FireLibrary.projectId + FireLibrary.utils.documentStr;
+                this.databaseUrl = this.url;
+                this.refUrl = FireLibrary.utils.m_firestoreBaseUrl;
+                this.@this.contents = this;
+            }
+
             public FireLibrary.ICollection Root()
             {
                 // Returns this node through its self-reference. CheckThis throws if the reference
@@ -59,7 +114,7 @@ namespace FirestoreLib
             public void addFilter<T>(FireDocument.FilterParam q, T v, FireDocument.ParamType p)
             {
                 // Boxes v to object so the shared filter function can take values of any type.
-                FSharpFunc<Tuple<FireDocument.FilterParam, object, FireDocument.ParamType>, Microsoft.FSharp.Core.Unit> filter = new FireLibrary.AddFilterFunc(this);
+                FSharpFunc<Tuple<FireDocument.FilterParam, object, FireDocument.ParamType>, Microsoft.FSharp.Core.Unit> filter = new FireLibrary.FilterAction(this);
                 filter.Invoke(new Tuple<FireDocument.FilterParam, object, FireDocument.ParamType>(q, (object)v, p));
             }
 
@@ -211,7 +266,7 @@ namespace FirestoreLib
 
             internal string getParamType(FireDocument.ParamType param)
             {
-                if (param.IsPfirst)
+                if (param.IsFirst)
                 {
                     return "?";
                 }
@@ -257,8 +312,8 @@ namespace FirestoreLib
                 else if (q.IsMask)
                 {
                     // The mask value must be a string[], because any other type makes this cast
-                    // throw.
-                    this.addFilterParam("mask", (new FireDocument.Mask((string[])v)).fields, param);
+                    // throw. Each field path after the first comes with its own parameter name.
+                    this.addFilterParam("mask.fieldPaths", (new FireDocument.Mask((string[])v)).fields, param);
                     return;
                 }
                 else if (q.IsShowMissing)
@@ -276,7 +331,7 @@ namespace FirestoreLib
             internal void addConsistencySelectorAction(FireDocument.ConsistencySel c, string v, FireDocument.ParamType param)
             {
                 // Any selector that is not ReadTime is sent as "transaction".
-                if (c.IsReadTime)
+                if (c.IsReadtime)
                 {
                     this.addFilterParam("readTime", v, param);
                     return;
@@ -321,7 +376,7 @@ namespace FirestoreLib
                 // Delay defers all work until the async is started. The request is therefore built
                 // from url as it stands at start time, not at this call, and starting it twice
                 // sends two requests.
-                return builder.Delay<FireDocument.ResponseType>(new FireLibrary.ListenActionDelay(this, req, builder));
+                return builder.Delay<FireDocument.ResponseType>(new FireLibrary.ListenPostAction(this, req, builder));
             }
 
             internal FSharpAsync<FireDocument.ResponseType> getDocumentsAction()
@@ -329,43 +384,43 @@ namespace FirestoreLib
                 FSharpAsyncBuilder builder = ExtraTopLevelOperators.DefaultAsyncBuilder;
                 // As with listenAction, nothing is sent until the returned async is run, and url
                 // is read at run time.
-                return builder.Delay<FireDocument.ResponseType>(new FireLibrary.GetDocumentsActionDelay(this, builder));
+                return builder.Delay<FireDocument.ResponseType>(new FireLibrary.GetDocumentAction(this, builder));
             }
 
             internal FSharpAsync<FireDocument.ResponseType> runQueryAction(FireQueryModule.QueryValue query)
             {
                 FSharpAsyncBuilder builder = ExtraTopLevelOperators.DefaultAsyncBuilder;
-                return builder.Delay<FireDocument.ResponseType>(new FireLibrary.RunQueryActionDelay(this, query, builder));
+                return builder.Delay<FireDocument.ResponseType>(new FireLibrary.QueryPostAction(this, query, builder));
             }
 
             internal FSharpAsync<FireDocument.ResponseType> updateDocumentAction(FireDocument.Field[] fields)
             {
                 FSharpAsyncBuilder builder = ExtraTopLevelOperators.DefaultAsyncBuilder;
-                return builder.Delay<FireDocument.ResponseType>(new FireLibrary.UpdateDocumentActionDelay(this, fields, builder));
+                return builder.Delay<FireDocument.ResponseType>(new FireLibrary.FieldsAction(this, fields, builder));
             }
             
             internal FSharpAsync<FireDocument.ResponseType> createDocumentAction(FSharpOption<string> id, FireDocument.Field[] fields)
             {
                 FSharpAsyncBuilder builder = ExtraTopLevelOperators.DefaultAsyncBuilder;
-                return builder.Delay<FireDocument.ResponseType>(new FireLibrary.CreateDocumentActionDelay(this, id, fields, builder));
+                return builder.Delay<FireDocument.ResponseType>(new FireLibrary.CreateDocumentComputation(this, id, fields, builder));
             }
             
             internal FSharpAsync<FireDocument.ResponseType> deleteDocumentAction()
             {
                 FSharpAsyncBuilder builder = ExtraTopLevelOperators.DefaultAsyncBuilder;
-                return builder.Delay<FireDocument.ResponseType>(new FireLibrary.DeleteDocumentActionDelay(this, builder));
+                return builder.Delay<FireDocument.ResponseType>(new FireLibrary.DeleteDocumentComputation(this, builder));
             }
             
             internal FSharpAsync<FireDocument.ResponseType> getDataFromReferenceAction(string refParam)
             {
                 FSharpAsyncBuilder builder = ExtraTopLevelOperators.DefaultAsyncBuilder;
-                return builder.Delay<FireDocument.ResponseType>(new FireLibrary.GetDataFromReferenceActionDelay(this, refParam, builder));
+                return builder.Delay<FireDocument.ResponseType>(new FireLibrary.GetDocumentComputation(this, refParam, builder));
             }
 
             internal FSharpAsync<FireDocument.ResponseType> setDataToReferenceAction(string refParam, FireDocument.Field[] fields)
             {
                 FSharpAsyncBuilder builder = ExtraTopLevelOperators.DefaultAsyncBuilder;
-                return builder.Delay<FireDocument.ResponseType>(new FireLibrary.SetDataToReferenceActionDelay(this, refParam, fields, builder));
+                return builder.Delay<FireDocument.ResponseType>(new FireLibrary.PatchDocumentRequest(this, refParam, fields, builder));
             }
         }
     }

@@ -85,14 +85,12 @@ namespace FirestoreLib
             }
 
             /// <summary>
-            /// Builds { "documents": [ { "items": s1 }, { "items": s2 }, ... ] }, one single-key
-            /// map per name in array order. For ["a", "b"] that is two maps, each holding the key
-            /// "items".
+            /// Builds { "documents": [ s1, s2, ... ] }, the document names in array order.
             /// </summary>
             public Dictionary<String, Object> getDocumentsTarget()
             {
                 Dictionary<String, Object> dDict = new Dictionary<string, object>();
-                List<Dictionary<String, Object>> list = new List<Dictionary<string, object>>();
+                List<String> list = new List<String>();
                 // Option None is represented as null, so this test is the None check. A Some that
                 // wraps a null array would throw in the loop.
                 if (this._items != null)
@@ -101,24 +99,16 @@ namespace FirestoreLib
                     // Duplicate names are kept as separate entries; nothing is merged or sorted.
                     foreach (String str in arr)
                     {
-                        Dictionary<String, Object> dic2 = new Dictionary<string, object>();
-                        Tuple<String, String> tpl = new Tuple<String, String>("items", str);
-
-                        String key = tpl.Item1;
-                        String val = tpl.Item2;
-                        dic2.Add(key, val);
-                        Dictionary<String, Object> dic3 = dic2;
-                        List<Dictionary<String, Object>> list2 = list;
-                        Dictionary<String, Object> dic4 = dic3;
-                        list2.Add(dic4);
+                        List<String> list2 = list;
+                        list2.Add(str);
                     }
                     // The list is copied to an array, so later changes to the list do not reach
                     // the map.
-                    Tuple<String, Dictionary<String, Object>[]> tpl3 = new Tuple<String, Dictionary<String, Object>[]>("documents", list.ToArray());
+                    Tuple<String, String[]> tpl3 = new Tuple<String, String[]>("documents", list.ToArray());
                     Dictionary<String, Object> dic5 = dDict;
-                    Tuple<String, Dictionary<String, Object>[]> tpl4 = tpl3;
+                    Tuple<String, String[]> tpl4 = tpl3;
 
-                    String key0 = tpl4.Item1; Dictionary<String, Object>[] val0 = tpl4.Item2; dic5.Add(key0, val0);
+                    String key0 = tpl4.Item1; String[] val0 = tpl4.Item2; dic5.Add(key0, val0);
                 }
                 
                
@@ -204,7 +194,7 @@ namespace FirestoreLib
                 this._structuredQuery = query;
             }
 
-            public void getQueryTarget()
+            public Dictionary<String, Object> getQueryTarget()
             {
                 Dictionary<String, Object> dDict = new Dictionary<string, object>();
                 if (this._parent != null)
@@ -231,6 +221,7 @@ namespace FirestoreLib
                     String key0 = tpl4.Item1; Dictionary<String, Object> val0 = tpl4.Item2;
                     dic2.Add(key0, val0);
                 }
+                return dDict;
             }
            
             
@@ -386,12 +377,11 @@ namespace FirestoreLib
                 {
                     FSharpOption<QueryTarget> qryOpt = this._query;
                     QueryTarget qry = qryOpt.Value;
-                    qry.getQueryTarget();
-                    Tuple<String, Unit> tpl = new Tuple<String, Unit>("query", null);
+                    Tuple<String, Dictionary<String, Object>> tpl = new Tuple<String, Dictionary<String, Object>>("query", qry.getQueryTarget());
                     Dictionary<String, Object> dic = dicPost;
-                    Tuple<String, Unit> tpl3 = tpl;
+                    Tuple<String, Dictionary<String, Object>> tpl3 = tpl;
 
-                    String key0 = tpl3.Item1; Unit val0 = tpl3.Item2; dic.Add(key0, null);
+                    String key0 = tpl3.Item1; Dictionary<String, Object> val0 = tpl3.Item2; dic.Add(key0, val0);
                 }
                 if (this._once != null)
                 {
@@ -663,6 +653,11 @@ namespace FirestoreLib
         {
             internal Dictionary<String, Object> lDict;
             public Dictionary<String, Object> getRequestMask { get { return lDict; } }
+
+            public ListenValue(ListenRequest req)
+            {
+                this.lDict = req.getListenRequest();
+            }
         }
     }
 

@@ -761,5 +761,18 @@ namespace FirestoreLib
                 }
             }
         }
+
+        /// <summary>
+        /// The metadata that Cloud Storage answers an upload with. downloadTokens is the token a
+        /// download address carries.
+        /// </summary>
+        [System.Serializable]
+        public class StorageResponse
+        {
+            public string name { get; set; }
+            public string bucket { get; set; }
+            public string contentType { get; set; }
+            public string downloadTokens { get; set; }
+        }
     }
 }
