@@ -63,6 +63,12 @@ namespace FirebaseStub
             }
         }
 
+        /// <summary>The paths of the documents that exist now directly in a collection.</summary>
+        public List<string> Documents(string collection)
+        {
+            lock (gate) return LivePaths(null).Where(p => Parent(p) == collection).ToList();
+        }
+
         Version VersionAt(string path, DateTime? at)
         {
             if (!docs.TryGetValue(path, out List<Version> versions)) return null;

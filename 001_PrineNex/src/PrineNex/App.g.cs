@@ -26,6 +26,21 @@ namespace PrineNex
 
         internal int initCount;
 
+        /// <summary>
+        /// Shows a blank page until the saved session is checked; the check's answer on
+        /// authCallback sets the real first page.
+        /// </summary>
+        public App()
+        {
+            app = new FSharpRef<App>(null);
+            app.contents = this;
+            base.MainPage = new ContentPage();
+            Callbacks authCallback = Services.ServiceModule.sharedInstance.authService.authCallback;
+            View.EventSubscription.subscribe(new xaml.EventSubscriber(authCallback), new xaml.EventUnsubscriber(authCallback), new xaml.EventHandlerFactory(), new xaml.AppCallbackForwarder { @this = this });
+            FSharpAsync.Start(Services.ServiceModule.sharedInstance.authService.checkSessionAction(), null);
+            initCount = 1;
+        }
+
         internal void setPage(FSharpOption<AuthError> authError)
         {
             if (initCount < 1)
@@ -137,7 +152,7 @@ namespace Bridge
         internal sealed class AppCallbackForwarder : FSharpFunc<object, Unit>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public App @this;
+            public PrineNex.App @this;
 
             public override Unit Invoke(object arg)
             {
@@ -152,7 +167,7 @@ namespace Bridge
         internal sealed class AuthResultHandler
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public App @this;
+            public PrineNex.App @this;
 
             public object[] data;
 

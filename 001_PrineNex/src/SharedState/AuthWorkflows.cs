@@ -5,10 +5,10 @@ namespace SharedState
     using static PrineNex.Model.UserModule;
     using PrineNex.Services;
     using PrineNex.Utils;
-    using FirestoreLib.FireAuthModel;
-    using FirestoreLib.FireDocument;
-    using FirestoreLib.FireLibrary;
-    using FirestoreLib.FireQueryModule;
+    using static FirestoreLib.FireAuthModel;
+    using static FirestoreLib.FireDocument;
+    using static FirestoreLib.FireLibrary;
+    using static FirestoreLib.FireQueryModule;
     using Microsoft.FSharp.Control;
     using Microsoft.FSharp.Core;
     using Newtonsoft.Json;

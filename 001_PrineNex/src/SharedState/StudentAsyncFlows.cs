@@ -1,13 +1,13 @@
-using PrineNex.Model.AssessmentModule;
-using PrineNex.Model.KidClassModule;
-using PrineNex.Model.ReportModule;
-using PrineNex.Model.SessionAssessmentModule;
-using PrineNex.Model.StudentModule;
-using PrineNex.Model.SubjectModule;
+using static PrineNex.Model.AssessmentModule;
+using static PrineNex.Model.KidClassModule;
+using static PrineNex.Model.ReportModule;
+using static PrineNex.Model.SessionAssessmentModule;
+using static PrineNex.Model.StudentModule;
+using static PrineNex.Model.SubjectModule;
 using PrineNex.Services;
 using PrineNex.Utils;
-using FirestoreLib.FireDocument;
-using FirestoreLib.FireLibrary;
+using static FirestoreLib.FireDocument;
+using static FirestoreLib.FireLibrary;
 using Microsoft.FSharp.Control;
 using Microsoft.FSharp.Core;
 using Newtonsoft.Json;
@@ -102,6 +102,14 @@ namespace SharedState
             public Callbacks callback;
             public ObservableCollection<Student> kids;
             public ObservableCollection<Student> kidsResp;
+
+            internal KidLoadStep(StudentService @this, Callbacks callback, ObservableCollection<Student> kids, ObservableCollection<Student> kidsResp)
+            {
+                this.@this = @this;
+                this.callback = callback;
+                this.kids = kids;
+                this.kidsResp = kidsResp;
+            }
 
             public override FSharpAsync<Unit> Invoke(Student kid)
             {
@@ -641,6 +649,18 @@ namespace SharedState
             public string path;
             public ObservableCollection<SessionAssessment> assessmentCol;
 
+            internal AssessmentItemStep(StudentService @this, KidClass kidClass, Subject subject, AssessmentType assessmentType, ObservableCollection<Assessment> assessments, Callbacks callback, string path, ObservableCollection<SessionAssessment> assessmentCol)
+            {
+                this.@this = @this;
+                this.kidClass = kidClass;
+                this.subject = subject;
+                this.assessmentType = assessmentType;
+                this.assessments = assessments;
+                this.callback = callback;
+                this.path = path;
+                this.assessmentCol = assessmentCol;
+            }
+
             public override FSharpAsync<Unit> Invoke(Assessment assessment)
             {
                 RootNode root = this.@this.fireRoot();
@@ -846,6 +866,13 @@ namespace SharedState
             public object[] paramObj;
             public Callbacks callback;
 
+            internal FinalReportStarter(StudentService @this, object[] paramObj, Callbacks callback)
+            {
+                this.@this = @this;
+                this.paramObj = paramObj;
+                this.callback = callback;
+            }
+
             public override FSharpAsync<Unit> Invoke(bool authenticated)
             {
                 if (authenticated)
@@ -887,6 +914,14 @@ namespace SharedState
             public object[] paramObj;
             public Callbacks callback;
             public Subject subject;
+
+            internal FinalReportResponseHandler(StudentService @this, object[] paramObj, Callbacks callback, Subject subject)
+            {
+                this.@this = @this;
+                this.paramObj = paramObj;
+                this.callback = callback;
+                this.subject = subject;
+            }
 
             public override FSharpAsync<Unit> Invoke(ResponseType response)
             {

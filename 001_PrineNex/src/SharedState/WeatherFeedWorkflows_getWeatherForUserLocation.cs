@@ -5,7 +5,7 @@ using System.Diagnostics;
 using System.Globalization;
 using System.Linq;
 using PrineNex.Services;
-using PrineNex.Model.WeatherModule;
+using static PrineNex.Model.WeatherModule;
 using PrineNex.Utils;
 using Newtonsoft.Json;
 using Xamarin.Essentials;

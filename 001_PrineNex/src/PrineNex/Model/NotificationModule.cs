@@ -109,9 +109,12 @@ namespace PrineNex.Model
         /// </summary>
         public class Fields
         {
+            [Newtonsoft.Json.JsonProperty("notification_body")]
             internal FireDocument.StringVal m_notification_body;
             internal FireDocument.DateVal m_notification_date;
+            [Newtonsoft.Json.JsonProperty("notification_title")]
             internal FireDocument.StringVal m_notification_title;
+            [Newtonsoft.Json.JsonProperty("notification_img")]
             internal FireDocument.StringVal m_notification_img;
             internal string m_day;
             internal string m_month;
@@ -136,7 +139,9 @@ namespace PrineNex.Model
 
         public class NotificationDocument
         {
+            [Newtonsoft.Json.JsonProperty("fields")]
             internal Fields m_fields;
+            [Newtonsoft.Json.JsonProperty("exists", DefaultValueHandling = Newtonsoft.Json.DefaultValueHandling.Populate), System.ComponentModel.DefaultValue(true)]
             internal bool m_exists;
 
             internal NotificationFeeds doc()
@@ -156,6 +161,7 @@ namespace PrineNex.Model
 
         public class Documents
         {
+            [Newtonsoft.Json.JsonProperty("documents")]
             internal NotificationDocument[] m_documents;
 
             public ObservableCollection<NotificationFeeds> getDocCol()
@@ -171,11 +177,11 @@ namespace PrineNex.Model
 
             /// <summary>
             /// Despite the name, this only drops documents whose exists flag is false; input order
-            /// is kept. A null array throws.
+            /// is kept. An empty collection (no document array) gives none.
             /// </summary>
             internal NotificationDocument[] getSortedDoc()
             {
-                return Array.FindAll(m_documents, e => e.m_exists);
+                return Array.FindAll(m_documents ?? new NotificationDocument[0], e => e.m_exists);
             }
         }
     }

@@ -11,8 +11,11 @@ namespace PrineNex.Model
         [Serializable, CompilationMapping(SourceConstructFlags.ObjectType)]
         public class ReportDocument
         {
+            [Newtonsoft.Json.JsonProperty("fields")]
             internal Fields m_fields;
+            [Newtonsoft.Json.JsonProperty("name")]
             internal string m_name;
+            [Newtonsoft.Json.JsonProperty("exists", DefaultValueHandling = Newtonsoft.Json.DefaultValueHandling.Populate), System.ComponentModel.DefaultValue(true)]
             internal bool m_exists;
 
             /// <summary>
@@ -38,9 +41,13 @@ namespace PrineNex.Model
 
         [Serializable, CompilationMapping(SourceConstructFlags.ObjectType)]
         public class Fields {
+            [Newtonsoft.Json.JsonProperty("assignment")]
             internal FirestoreLib.FireDocument.IntVal m_assignment;
+            [Newtonsoft.Json.JsonProperty("test")]
             internal FirestoreLib.FireDocument.IntVal m_test;
+            [Newtonsoft.Json.JsonProperty("exam")]
             internal FirestoreLib.FireDocument.IntVal m_exam;
+            [Newtonsoft.Json.JsonProperty("total")]
             internal FirestoreLib.FireDocument.IntVal m_total;
         }
 
@@ -50,6 +57,11 @@ namespace PrineNex.Model
             internal double m_test;
             internal double m_exam;
             internal double m_total;
+
+            public double assignment => m_assignment;
+            public double test => m_test;
+            public double exam => m_exam;
+            public double total => m_total;
         }
     }
 }

@@ -7,25 +7,44 @@ namespace PrineNex.Model
     {
         public class Fields
         {
+            [Newtonsoft.Json.JsonProperty("current_session")]
             internal FireDocument.StringVal m_currentSession;
+            [Newtonsoft.Json.JsonProperty("current_term")]
             internal FireDocument.StringVal m_currentTerm;
+            [Newtonsoft.Json.JsonProperty("no_staff")]
             internal FireDocument.IntVal m_noStaff;
+            [Newtonsoft.Json.JsonProperty("no_student")]
             internal FireDocument.IntVal m_noStudent;
+            [Newtonsoft.Json.JsonProperty("no_parent")]
             internal FireDocument.IntVal m_noParent;
+            [Newtonsoft.Json.JsonProperty("no_terms")]
             internal FireDocument.IntVal m_noTerms;
+            [Newtonsoft.Json.JsonProperty("parent_bg")]
             internal FireDocument.StringVal m_parentBg;
 
+            [Newtonsoft.Json.JsonProperty("address")]
             internal FireDocument.StringVal m_address;
+            [Newtonsoft.Json.JsonProperty("city")]
             internal FireDocument.StringVal m_city;
+            [Newtonsoft.Json.JsonProperty("state")]
             internal FireDocument.StringVal m_state;
+            [Newtonsoft.Json.JsonProperty("email")]
             internal FireDocument.StringVal m_email;
+            [Newtonsoft.Json.JsonProperty("id")]
             internal FireDocument.StringVal m_id;
+            [Newtonsoft.Json.JsonProperty("logo")]
             internal FireDocument.StringVal m_logo;
+            [Newtonsoft.Json.JsonProperty("name")]
             internal FireDocument.StringVal m_name;
+            [Newtonsoft.Json.JsonProperty("tel")]
             internal FireDocument.StringVal m_tel;
+            [Newtonsoft.Json.JsonProperty("website")]
             internal FireDocument.StringVal m_website;
+            [Newtonsoft.Json.JsonProperty("terms")]
             internal FireDocument.StrArrayVal m_terms;
+            [Newtonsoft.Json.JsonProperty("admin_access")]
             internal FireDocument.StringVal m_adminAccess;
+            [Newtonsoft.Json.JsonProperty("subscription")]
             internal FireDocument.StringVal m_subscription;
         }
 
@@ -56,6 +75,7 @@ namespace PrineNex.Model
         /// </summary>
         public class SchoolDocument
         {
+            [Newtonsoft.Json.JsonProperty("fields")]
             internal Fields m_field;
 
             public string getImgStr()

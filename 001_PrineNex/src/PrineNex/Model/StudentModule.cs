@@ -98,8 +98,11 @@ namespace PrineNex.Model
         [Serializable, CompilationMapping(SourceConstructFlags.ObjectType)]
         public partial class StudentDocuments
         {
+            [Newtonsoft.Json.JsonProperty("fields")]
             internal Fields m_fields;
+            [Newtonsoft.Json.JsonProperty("name")]
             internal string m_name;
+            [Newtonsoft.Json.JsonProperty("exists", DefaultValueHandling = Newtonsoft.Json.DefaultValueHandling.Populate), System.ComponentModel.DefaultValue(true)]
             internal bool m_exists;
 
             /// <summary>
@@ -119,6 +122,7 @@ namespace PrineNex.Model
         [Serializable, CompilationMapping(SourceConstructFlags.ObjectType)]
         public class Documents
         {
+            [Newtonsoft.Json.JsonProperty("documents")]
             internal StudentDocuments[] m_documents;
 
             /// <summary>
@@ -139,12 +143,12 @@ namespace PrineNex.Model
 
             /// <summary>
             /// Despite the name, this only drops documents whose exists flag is false; the
-            /// remaining documents keep their order. A null document array makes the F# filter
-            /// throw.
+            /// remaining documents keep their order. An empty collection (no document array) gives
+            /// none.
             /// </summary>
             internal StudentDocuments[] getSortedDoc()
             {
-                return Microsoft.FSharp.Collections.ArrayModule.Filter<StudentDocuments>(new StudentExistsFilter(), m_documents);
+                return Microsoft.FSharp.Collections.ArrayModule.Filter<StudentDocuments>(new StudentExistsFilter(), m_documents ?? new StudentDocuments[0]);
             }
         }
 
@@ -167,6 +171,7 @@ namespace PrineNex.Model
 
         [Serializable, CompilationMapping(SourceConstructFlags.ObjectType)]
         public class Fields {
+            [Newtonsoft.Json.JsonProperty("student_ref")]
             internal FirestoreLib.FireDocument.RefVal m_ref;
         }
     }

@@ -20,6 +20,10 @@ namespace PrineNex.Model
             internal string m_classIn;
             internal ReportModule.Report m_report;
 
+            public string subject => m_subject;
+            public string classIn => m_classIn;
+            public ReportModule.Report report => m_report;
+
             /// <summary>
             /// A subject id with three or more underscore parts joins the first two into the
             /// subject name and takes the third as the class. For example, "further_maths_10A"
@@ -47,8 +51,11 @@ namespace PrineNex.Model
         [Serializable, CompilationMapping(SourceConstructFlags.ObjectType)]
         public partial class StudentDocument
         {
+            [Newtonsoft.Json.JsonProperty("fields")]
             internal Fields m_fields;
+            [Newtonsoft.Json.JsonProperty("name")]
             internal string m_name;
+            [Newtonsoft.Json.JsonProperty("exists", DefaultValueHandling = Newtonsoft.Json.DefaultValueHandling.Populate), System.ComponentModel.DefaultValue(true)]
             internal bool m_exists;
 
             /// <summary>
@@ -68,6 +75,7 @@ namespace PrineNex.Model
         [Serializable, CompilationMapping(SourceConstructFlags.ObjectType)]
         public class Documents
         {
+            [Newtonsoft.Json.JsonProperty("documents")]
             internal StudentDocument[] m_documents;
 
             public ObservableCollection<Subject> getDocCol()
@@ -87,7 +95,7 @@ namespace PrineNex.Model
             /// </summary>
             internal StudentDocument[] getSortedDoc()
             {
-                return Microsoft.FSharp.Collections.ArrayModule.Filter<StudentDocument>(new SubjectExistsFilter(), m_documents);
+                return Microsoft.FSharp.Collections.ArrayModule.Filter<StudentDocument>(new SubjectExistsFilter(), m_documents ?? new StudentDocument[0]);
             }
         }
 
@@ -109,6 +117,7 @@ namespace PrineNex.Model
 
         [Serializable, CompilationMapping(SourceConstructFlags.ObjectType)]
         public class Fields {
+            [Newtonsoft.Json.JsonProperty("class_info")]
             internal FirestoreLib.FireDocument.RefVal m_classInfo;
         }
     }

@@ -37,25 +37,47 @@ namespace PrineNex.Model
                 };
                 return f;
             }
+
+            /// <summary>
+            /// The authorized-user document: which account, school and category this user is.
+            /// </summary>
+            internal FireDocument.Field[] getAuthFieldsAction()
+            {
+                return new FireDocument.Field[]
+                {
+                    new FireDocument.Field("userId", FireDocument.FireType.StringValue, uid),
+                    new FireDocument.Field("schoolId", FireDocument.FireType.StringValue, school_id),
+                    new FireDocument.Field("firstName", FireDocument.FireType.StringValue, firstName),
+                    new FireDocument.Field("cat", FireDocument.FireType.StringValue, m_cat ?? user_category?.ToString())
+                };
+            }
         }
 
         public class Document
         {
+            [Newtonsoft.Json.JsonProperty("document")]
             internal UserDocument m_documents;
         }
 
         public class Fields
         {
+            [Newtonsoft.Json.JsonProperty("userId")]
             internal FireDocument.StringVal m_userId;
+            [Newtonsoft.Json.JsonProperty("schoolId")]
             internal FireDocument.StringVal m_schoolId;
+            [Newtonsoft.Json.JsonProperty("firstName")]
             internal FireDocument.StringVal m_firstName;
+            [Newtonsoft.Json.JsonProperty("cat")]
             internal FireDocument.StringVal m_cat;
         }
 
         public partial class UserDocument
         {
+            [Newtonsoft.Json.JsonProperty("fields")]
             internal Fields m_fields;
+            [Newtonsoft.Json.JsonProperty("name")]
             internal string m_name;
+            [Newtonsoft.Json.JsonProperty("exists", DefaultValueHandling = Newtonsoft.Json.DefaultValueHandling.Populate), System.ComponentModel.DefaultValue(true)]
             internal bool m_exists;
 
             internal User doc()

@@ -81,6 +81,7 @@ namespace PrineNex.Model
 
         public class WeekWeather
         {
+            [Newtonsoft.Json.JsonProperty("data")]
             internal DailyWeather[] m_data;
 
             /// <summary>
@@ -95,6 +96,15 @@ namespace PrineNex.Model
                 }
                 return data;
             }
+        }
+
+        /// <summary>The forecast reply: its daily part holds one entry per day.</summary>
+        public class WeatherObject
+        {
+            [Newtonsoft.Json.JsonProperty("daily")]
+            internal WeekWeather m_daily;
+
+            public WeekWeather daily => m_daily;
         }
     }
 }

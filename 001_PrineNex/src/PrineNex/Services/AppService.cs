@@ -5,8 +5,8 @@ namespace PrineNex.Services {
     using System;
     using PrineNex.Model;
     using PrineNex.Storage;
-    using PrineNex.Model.UserModule;
-    using PrineNex.Model.FirebaseModule;
+    using static PrineNex.Model.UserModule;
+    using static PrineNex.Model.FirebaseModule;
     using Microsoft.FSharp.Control;
 
     public static partial class AppServiceModule {

@@ -9,6 +9,18 @@ namespace PrineNex.Services
     public class ProfileService
     {
         internal AppServiceModule.AppService appService;
+
+        public ProfileService()
+        {
+            appService = AppServiceModule.sharedAppService;
+        }
+
+        internal FirestoreLib.FireLibrary.RootNode getLoggedInUserNode() => appService.getLoggedInUserNode();
+
+        /// <summary>The parent's own folder, so each parent's photo has its own place.</summary>
+        internal FirestoreLib.FireLibrary.FireStorage getLogoFolder() => appService.profileFolder();
+
+        public void getProfileData(Utils.Callbacks callback) => FSharpAsync.Start(getProfileDataAction(callback), null);
         /// <summary>
         /// Each method only builds a delayed async; nothing runs until the returned FSharpAsync is
         /// started, so calling it alone fetches or uploads nothing.

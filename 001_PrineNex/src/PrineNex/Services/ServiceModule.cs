@@ -37,6 +37,19 @@ namespace PrineNex.Services
                 var appService = studentService.appService;
                 return appService.schoolInfo;
             }
+
+            /// <summary>Each of these starts its service's load; the result comes on the callback.</summary>
+            public void getKidClass(StudentModule.Student kid, Utils.Callbacks callback) => Microsoft.FSharp.Control.FSharpAsync.Start(studentService.getKidClassAction(kid, callback), null);
+
+            public void addKid(StudentModule.Student kid, Utils.Callbacks callback) => Microsoft.FSharp.Control.FSharpAsync.Start(studentService.addKidAction(kid, callback), null);
+
+            public void getStudentSubjects(Utils.Callbacks callback, string classId, StudentModule.Student kid) => Microsoft.FSharp.Control.FSharpAsync.Start(studentService.getKidSubjectAction(callback, classId, kid), null);
+
+            public void getFinalReport(object[] paramObj, Utils.Callbacks callback) => Microsoft.FSharp.Control.FSharpAsync.Start(studentService.getFinalReportAction(paramObj, callback), null);
+
+            public void updateProfile(UserDetailsModule.UserDetails user, Utils.Callbacks callback) => Microsoft.FSharp.Control.FSharpAsync.Start(profileService.updateUserProfile(user, callback), null);
+
+            public void uploadImg(object[] logoObj, Utils.Callbacks callback) => Microsoft.FSharp.Control.FSharpAsync.Start(profileService.uploadImgLogo(logoObj, callback), null);
         }
     }
 }

@@ -1,6 +1,8 @@
 using System;
 using Microsoft.FSharp.Core;
 using Xamarin.Forms;
+using Averages = global::App.Averages.AverageEventBindings;
+using Xamarin.Forms.Xaml;
 
 namespace PrineNex.View
 {
@@ -15,6 +17,22 @@ namespace PrineNex.View
         internal Label highLbl;
         internal Label lowLbl;
         internal Label avLbl;
+
+        public AverageView()
+        {
+            this.LoadFromXaml(typeof(AverageView));
+            titleLbl = this.FindByName<Label>("titleLbl");
+            termLbl = this.FindByName<Label>("termLbl");
+            highestStack = this.FindByName<StackLayout>("highestStack");
+            lowestStack = this.FindByName<StackLayout>("lowestStack");
+            averageStack = this.FindByName<StackLayout>("averageStack");
+            highLbl = this.FindByName<Label>("highLbl");
+            lowLbl = this.FindByName<Label>("lowLbl");
+            avLbl = this.FindByName<Label>("avLbl");
+            EventSubscription.addHandler(new Averages.BindingContextAttachHandler(highestStack), new Averages.BindingContextDetachHandler(highestStack), new Averages.EventCallbackConverter4(), new EventHandler(new Averages.HighestPercentageHandler { @this = this }.Invoke));
+            EventSubscription.addHandler(new Averages.BindingContextAttachHandler2(lowestStack), new Averages.BindingContextDetachHandler2(lowestStack), new Averages.EventCallbackConverter5(), new EventHandler(new Averages.LowestPercentageHandler { @this = this }.Invoke));
+            EventSubscription.addHandler(new Averages.BindingContextAttachHandler3(averageStack), new Averages.BindingContextDetachHandler3(averageStack), new Averages.EventCallbackConverter6(), new EventHandler(new Averages.AveragePercentageHandler { @this = this }.Invoke));
+        }
 
         public StackLayout HighestStack 
         {

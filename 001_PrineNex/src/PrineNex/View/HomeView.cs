@@ -92,9 +92,8 @@ namespace PrineNex.View
         /// </summary>
         internal void submitBtnAction() {
 
-            // Disable button and display loader on click
+            // Disable button and display loader on click; the reply enables it again.
             submitBtn.IsEnabled = false;
-            // The button is not re-enabled in this code after the request finishes.
             spinnerView.IsVisible = true;
 
             // Add kid to view
@@ -111,35 +110,13 @@ namespace PrineNex.View
         internal void addStudentCallbackAction(Object arg) {
 
             var data = (bool)arg;
-            MainThread.BeginInvokeOnMainThread(() => {
-
-                switch (data) {
-                    case true:
-                        toogleAddKidAction(false);
-                        break;
-
-                    default:
-                        break;
-                }
-                
-            });
+            MainThread.BeginInvokeOnMainThread(new global::App.Wiring.EventWiring.UpdateSubmitStateHandler { @this = this, data = data }.Invoke);
         }
 
         internal void studentsCallbackAction(object arg) {
 
             var data = (Object[])arg;
-            MainThread.BeginInvokeOnMainThread(() =>
-            {
-                switch ((ResultType)data[0])
-                {
-                    case ResultType.Success:
-
-                        break;
-                    default:
-                        break;
-                }
-
-            });
+            MainThread.BeginInvokeOnMainThread(new global::App.Wiring.EventWiring.BindStudentListHandler { @this = this, resultType = (ResultType)data[0] }.Invoke);
         }
 
         /// <summary>
@@ -150,9 +127,7 @@ namespace PrineNex.View
 
             var data = (Object[])arg;
             if ((bool)data[0]) {
-                MainThread.BeginInvokeOnMainThread(() => {
-                    
-                });
+                MainThread.BeginInvokeOnMainThread(new global::App.Wiring.EventWiring.RebuildNotificationsHandler { @this = this }.Invoke);
             }
         }
 
@@ -185,11 +160,7 @@ namespace PrineNex.View
         internal void spinnerCallbackAction(Object arg) {
             var data = (Boolean)arg;
 
-            MainThread.BeginInvokeOnMainThread(() => {
-                spinnerView.IsVisible = false;
-            
-
-            });
+            MainThread.BeginInvokeOnMainThread(new global::App.Wiring.EventWiring.SetSpinnerVisibleHandler { @this = this, spin = data }.Invoke);
         }
     }
 }

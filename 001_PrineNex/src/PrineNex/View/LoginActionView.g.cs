@@ -8,6 +8,7 @@ using Microsoft.FSharp.Core.CompilerServices;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
+using Xamarin.Forms.Xaml;
 using static PrineNex.Model.UserModule;
 
 namespace PrineNex.View
@@ -53,6 +54,36 @@ namespace PrineNex.View
         internal int loginCount = 0;
 
 		internal PrineNex.ViewModel.LoginViewModelModule.LoginViewModel viewModel;
+
+        public LoginActionView(AuthProcess authProcess)
+        {
+            this.LoadFromXaml(typeof(LoginActionView));
+            this.authProcess = authProcess;
+            view = this;
+            usernameEntry = this.FindByName<Entry>("usernameEntry");
+            firstnameEntry = this.FindByName<Entry>("firstnameEntry");
+            lastnameEntry = this.FindByName<Entry>("lastnameEntry");
+            passwordEntry = this.FindByName<Entry>("passwordEntry");
+            repasswordEntry = this.FindByName<Entry>("repasswordEntry");
+            schoolIdEntry = this.FindByName<Entry>("schoolIdEntry");
+            loginBut = this.FindByName<Button>("loginBut");
+            forgotPasswordLabel = this.FindByName<Label>("forgotPasswordLabel");
+            errorLbl = this.FindByName<Label>("errorLbl");
+            spinnerView = this.FindByName<StackLayout>("spinnerView");
+            ImageButton backButton = this.FindByName<ImageButton>("backButton");
+            TapGestureRecognizer forgotPasswordTap = this.FindByName<TapGestureRecognizer>("forgotPasswordTap");
+            viewCallback = new Callbacks("loginViewCallback");
+            passwordCallback = new Callbacks("passwordCallback");
+            parentCallback = new Callbacks("parentCallback");
+            viewModel = new PrineNex.ViewModel.LoginViewModelModule.LoginViewModel();
+            cat = UserCategory.Parent;
+            EventSubscription.subscribe(new EventWiring.CallbackAddHandlerA(viewCallback), new EventWiring.CallbackRemoveHandlerA(viewCallback), new EventWiring.ObjectPairHandlerFactoryA(), new EventWiring.LoginActionViewCallbackForwarder { @this = this });
+            EventSubscription.subscribe(new EventWiring.CallbackAddHandlerB(passwordCallback), new EventWiring.CallbackRemoveHandlerB(passwordCallback), new EventWiring.ObjectPairHandlerFactoryB(), new EventWiring.LoginActionViewPasswordForwarder { @this = this });
+            EventSubscription.subscribe(new EventWiring.ImageButtonClickSubscriber(backButton), new EventWiring.ImageButtonClickUnsubscriber(backButton), new EventWiring.EventArgsHandlerFactoryA(), new EventWiring.LoginActionViewBackForwarder { @this = this });
+            EventSubscription.subscribe(new EventWiring.TapGestureSubscriber(forgotPasswordTap), new EventWiring.TapGestureUnsubscriber(forgotPasswordTap), new EventWiring.EventArgsHandlerFactoryB(), new EventWiring.LoginActionViewForgotPasswordForwarder { @this = this });
+            EventSubscription.subscribe(new EventWiring.ButtonClickSubscriber(loginBut), new EventWiring.ButtonClickUnsubscriber(loginBut), new EventWiring.EventArgsHandlerFactoryC(), new EventWiring.LoginActionViewLoginForwarder { @this = this });
+            init();
+        }
 
         public Callbacks ParentCallback
         {
@@ -174,8 +205,9 @@ namespace PrineNex.View
 
         internal void viewCallbackEvent(object arg)
         {
-            ResultType resultType = LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<ResultType>(arg);
-            Action act = new EventWiring.LoginResultHandler(this, resultType).Invoke;
+            // The services report [AuthProcess, ResultType].
+            ResultType resultType = LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<ResultType>(((object[])arg)[1]);
+            Action act = new EventWiring.LoginResultHandler { @this = this, resultType = resultType }.Invoke;
 
             MainThread.BeginInvokeOnMainThread(act);            
         }
@@ -184,7 +216,7 @@ namespace PrineNex.View
         {
             object[] objArray = (object[])arg;
             ResultType resultType = LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<ResultType>(objArray[0]);
-            Action act = new EventWiring.ForgotPasswordResultHandler(this, resultType).Invoke;
+            Action act = new EventWiring.ForgotPasswordResultHandler { @this = this, resultType = resultType }.Invoke;
 
             MainThread.BeginInvokeOnMainThread(act);
         }

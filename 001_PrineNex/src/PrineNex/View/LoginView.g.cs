@@ -5,6 +5,7 @@ using Microsoft.FSharp.Core;
 using Microsoft.FSharp.Core.CompilerServices;
 using Xamarin.Essentials;
 using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
 
 namespace PrineNex.View
 {
@@ -13,6 +14,28 @@ namespace PrineNex.View
     public class LoginView : ContentPage
     {
         internal ContentPage view;
+
+        public LoginView()
+        {
+            this.LoadFromXaml(typeof(LoginView));
+            view = this;
+            Button loginBut = this.FindByName<Button>("loginBut");
+            Button signUpBut = this.FindByName<Button>("signUpBut");
+            EventSubscription.subscribe(new EventWiring.LoginButtonClickSubscriber(loginBut), new EventWiring.LoginButtonClickUnsubscriber(loginBut), new EventWiring.EventArgsHandlerFactoryD(), new EventWiring.LoginViewLoginForwarder { @this = this });
+            EventSubscription.subscribe(new EventWiring.SignUpButtonClickSubscriber(signUpBut), new EventWiring.SignUpButtonClickUnsubscriber(signUpBut), new EventWiring.EventArgsHandlerFactoryE(), new EventWiring.LoginViewSignUpForwarder { @this = this });
+        }
+
+        /// <summary>
+        /// The login form closed after a success: when this page was reached through the shell,
+        /// it leaves the shell's stack too.
+        /// </summary>
+        internal void viewCallbackAction(object arg)
+        {
+            if (Shell.Current != null)
+            {
+                MainThread.BeginInvokeOnMainThread(new Action(EventWiring.ShellPopper.Invoke));
+            }
+        }
 
         internal void loginAction()
         {
@@ -23,7 +46,7 @@ namespace PrineNex.View
                     new EventWiring.CallbackAddHandlerC(parentCallback),
                     new EventWiring.CallbackRemoveHandlerC(parentCallback),
                     new EventWiring.ObjectPairHandlerFactoryC()),
-                new EventWiring.LoginViewCallbackForwarder(this));
+                new EventWiring.LoginViewCallbackForwarder { @this = this });
             view.Navigation.PushModalAsync(loginActionView);
         }
 
@@ -36,7 +59,7 @@ namespace PrineNex.View
                     new EventWiring.CallbackAddHandlerD(parentCallback),
                     new EventWiring.CallbackRemoveHandlerD(parentCallback),
                     new EventWiring.ObjectPairHandlerFactoryD()),
-                new EventWiring.LoginViewCallbackRelay(this));
+                new EventWiring.LoginViewCallbackRelay { @this = this });
             view.Navigation.PushModalAsync(loginActionView);
         }
     }

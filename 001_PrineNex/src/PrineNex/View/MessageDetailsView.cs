@@ -14,6 +14,7 @@ namespace PrineNex.View
     using Utils;
     using Storage;
     using Xamarin.Forms;
+    using Xamarin.Forms.Xaml;
 
     using Xamarin.Essentials;
 
@@ -31,8 +32,7 @@ namespace PrineNex.View
         internal Editor editor;
         internal StackLayout editorStack;
         /// <summary>
-        /// Filled from the conversation on a successful callback; viewCallbackEvent throws if the
-        /// conversation's message list is null, since ToList runs before the null check.
+        /// Filled from the conversation on a successful callback.
         /// </summary>
         internal List<MessageDetail> currentMsgs;
 
@@ -55,6 +55,24 @@ namespace PrineNex.View
         /// Flag to determine timer state
         /// </summary>
         internal bool refresh;
+
+        /// <summary>The conversation msg, loaded and kept up to date.</summary>
+        public MessageDetailsView(Message msg)
+        {
+            this.LoadFromXaml(typeof(MessageDetailsView));
+            this.msg = msg;
+            view = this;
+            msgView = this.FindByName<StackLayout>("msgView");
+            editor = this.FindByName<Editor>("editor");
+            editorStack = this.FindByName<StackLayout>("editorStack");
+            Button sendBtn = this.FindByName<Button>("sendBtn");
+            TapGestureRecognizer editorTap = this.FindByName<TapGestureRecognizer>("editorTap");
+            vm = new ViewModel.MessageViewModelModule.MessageViewModel(msg);
+            vm.ViewCallback.@event.Publish.AddHandler((sender, arg) => viewCallbackEvent(arg));
+            sendBtn.Clicked += (sender, e) => sendBtnEvent();
+            editorTap.Tapped += (sender, e) => editorTapEvent();
+            vm.getMessages();
+        }
 
                 
          /// <summary>
@@ -88,10 +106,9 @@ namespace PrineNex.View
 
                             // Update view only if current view has less message than incoming message
                             if (tempMsgView.Children.Count > msgView.Children.Count) {
+                                // Only the message list is swapped; the editor below it stays.
+                                ((ScrollView)msgView.Parent).Content = tempMsgView;
                                 msgView = tempMsgView;
-                                // Swaps the whole page content, so anything else set as Content,
-                                // such as the editor stack, is replaced by the message list.
-                                view.Content = msgView;
                             }
                         }
                     }
@@ -245,32 +262,22 @@ namespace PrineNex.View
             var data = (ResultType)arg;
             MainThread.BeginInvokeOnMainThread(() =>
             {
-                switch (data)
+                if (data == ResultType.Success)
                 {
-                    case ResultType.Success:
-
-
-                        // Update data and UI
-                        
-                        msg = vm.getMessages().m_data[0];
-                        // Keeps a snapshot of the loaded messages separate from the displayed
-                        // views.
-                        currentMsgs = msg.m_messages.ToList();
+                        // Update data and UI: the list is rebuilt from the loaded conversation.
+                        msg = vm.conversation;
                         if (msg.m_messages != null)
                         {
-                            // Appends to the existing list without clearing it, so a second
-                            // successful callback shows the messages twice.
+                            // Keeps a snapshot of the loaded messages separate from the displayed
+                            // views.
+                            currentMsgs = msg.m_messages.ToList();
+                            msgView.Children.Clear();
                             foreach (var detail in msg.m_messages)
                             {
                                 var view = getMsgView(detail);
                                 msgView.Children.Add(view);
                             }
                         }
-
-                        break;
-
-                    default:
-                        break;
                 }
 
             });

@@ -40,19 +40,7 @@ namespace PrineNex.View
         internal void viewCallbackEvent(Object arg) {
 
             var data = (ResultType)arg;
-            MainThread.BeginInvokeOnMainThread(() =>
-            {
-                switch (data)
-                {
-                    case ResultType.Success:
-                        // Update data and UI
-                        break;
-
-                    default:
-                        break;
-                }
-
-            });
+            MainThread.BeginInvokeOnMainThread(new global::App.Messages.EventBindings.MessageListRefresher { @this = this, resultType = data }.Invoke);
         }
 
 
@@ -80,10 +68,10 @@ namespace PrineNex.View
 
                 var selectedContact = (Message)e.CurrentSelection[0];
                 var list = vm.msgCol;
-                // Find returns null when the contact has no conversation yet; calling Equals on
-                // that null throws, and the catch then adds the contact, so both paths add a
-                // missing contact once.
-                var result = list.ToList().Find(x => x.Equals(selectedContact));
+                // Find returns null when the contact has no conversation yet (conversations are
+                // matched by id); calling Equals on that null throws, and the catch then adds the
+                // contact, so both paths add a missing contact once.
+                var result = list.ToList().Find(new global::App.Messages.EventBindings.MessageIdMatcher(selectedContact).Invoke);
 
                 try {
 

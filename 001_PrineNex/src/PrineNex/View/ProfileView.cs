@@ -22,6 +22,24 @@ namespace PrineNex.View
         internal Label addressLbl;
         internal ViewModel.ProfileViewModelModule.ProfileViewModel vm;
 
+        /// <summary>Asks for the parent's profile as soon as it is made.</summary>
+        public ProfileView()
+        {
+            this.LoadFromXaml(typeof(ProfileView));
+            nameLbl = this.FindByName<Label>("nameLbl");
+            profileImg = this.FindByName<ImageButton>("profileImg");
+            kidsCountLbl = this.FindByName<Label>("kidsCountLbl");
+            contactLbl = this.FindByName<Label>("contactLbl");
+            emailLbl = this.FindByName<Label>("emailLbl");
+            addressLbl = this.FindByName<Label>("addressLbl");
+            Button signOutBtn = this.FindByName<Button>("signOutBtn");
+            vm = ViewModel.ProfileViewModelModule.sharedInstance;
+            vm.ViewCallback.@event.Publish.AddHandler((sender, arg) => profileCallbackEvent(arg));
+            profileImg.Clicked += (sender, e) => openPicker();
+            signOutBtn.Clicked += (sender, e) => signOut();
+            vm.getProfile();
+        }
+
         /// <summary>
         /// Empty phone, email or address strings leave the label's previous text in place rather
         /// than blanking it.

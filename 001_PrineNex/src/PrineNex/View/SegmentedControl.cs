@@ -1,6 +1,8 @@
 using System;
 using Microsoft.FSharp.Core;
 using Xamarin.Forms;
+using Gestures = global::App.Gestures.GestureEventBindings;
+using Xamarin.Forms.Xaml;
 using PrineNex.Utils;
 
 namespace PrineNex.View
@@ -26,6 +28,29 @@ namespace PrineNex.View
         internal TapGestureRecognizer secondStackTap;
         internal TapGestureRecognizer thirdStackTap;
         internal SegmentSteps step;
+
+        public SegmentedControl()
+        {
+            @this = new FSharpRef<SegmentedControl>(null);
+            FirstLblTextProp = BindableProperty.Create("FirstLblText", typeof(string), typeof(SegmentedControl), null);
+            SecondLblTextProp = BindableProperty.Create("SecondLblText", typeof(string), typeof(SegmentedControl), null);
+            ThirdLblTextProp = BindableProperty.Create("ThirdLblText", typeof(string), typeof(SegmentedControl), null);
+            this.LoadFromXaml(typeof(SegmentedControl));
+            @this.contents = this;
+            shadowFrame = this.FindByName<Frame>("shadowFrame");
+            segmentLayout = this.FindByName<AbsoluteLayout>("segmentLayout");
+            firstLbl = this.FindByName<Label>("firstLbl");
+            secondLbl = this.FindByName<Label>("secondLbl");
+            thirdLbl = this.FindByName<Label>("thirdLbl");
+            firstStackTap = this.FindByName<TapGestureRecognizer>("firstStackTap");
+            secondStackTap = this.FindByName<TapGestureRecognizer>("secondStackTap");
+            thirdStackTap = this.FindByName<TapGestureRecognizer>("thirdStackTap");
+            step = SegmentSteps.StepOne;
+            EventSubscription.subscribe(new Gestures.TapAttachHandler(firstStackTap), new Gestures.TapDetachHandler(firstStackTap), new Gestures.EventCallbackConverter(), new Gestures.AssignTapActionHandler { @this = this });
+            EventSubscription.subscribe(new Gestures.TapAttachHandler2(secondStackTap), new Gestures.TapDetachHandler2(secondStackTap), new Gestures.EventCallbackConverter2(), new Gestures.TestTapActionHandler { @this = this });
+            EventSubscription.subscribe(new Gestures.TapAttachHandler3(thirdStackTap), new Gestures.TapDetachHandler3(thirdStackTap), new Gestures.EventCallbackConverter3(), new Gestures.ExamTapActionHandler { @this = this });
+            init();
+        }
 
         public string FirstLblText
         {

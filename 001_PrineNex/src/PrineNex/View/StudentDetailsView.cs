@@ -35,8 +35,7 @@ namespace PrineNex.View
         internal void assessmentCallbackEvent(object arg) {
 
             var data = (bool)arg;
-            MainThread.BeginInvokeOnMainThread(() => {
-            });
+            MainThread.BeginInvokeOnMainThread(new global::App.Views.StudentDetailsBindings.StudentDetailsRefresher { @this = this }.Invoke);
         }
 
         /// <summary>

@@ -65,16 +65,7 @@ namespace PrineNex.View
         internal void subjectCallbackAction(object arg) {
 
             var data = (ResultType)arg;
-            MainThread.BeginInvokeOnMainThread(() => {
-                switch (data) {
-                    case ResultType.Success:
-
-                        break;
-
-                    default:
-                        break;
-                }
-            });
+            MainThread.BeginInvokeOnMainThread(new ViewWiring.ViewEventWiring.SubjectListUpdater { @this = this, data = data }.Invoke);
         }
 
                 /// <summary>
@@ -124,25 +115,15 @@ namespace PrineNex.View
 
         internal void kidClassCallbackAction( object arg) {
 
-            MainThread.BeginInvokeOnMainThread(
-                () => {
-                    // Expects an object array whose first element is the Student; the cast runs on
-                    // the main thread.
-                    var data = (Object[])arg;
-                    var kid = (Student)data[0];
-                    this.setUI(kid);
-                }
-            );
+            // arg is the view model's boxed bool: the classes loaded or not.
+            MainThread.BeginInvokeOnMainThread(new ViewWiring.ViewEventWiring.ClassListUpdater { @this = this, arg = arg }.Invoke);
 
         }
 
         internal void spinnerCallbackAction(Object arg) {
             var data = (bool)arg;
 
-            MainThread.BeginInvokeOnMainThread(() => {
-
-                spinnerView.IsVisible = false;
-            });
+            MainThread.BeginInvokeOnMainThread(new ViewWiring.ViewEventWiring.SpinnerVisibilityUpdater { @this = this, spin = data }.Invoke);
         }
     }
 }

@@ -95,6 +95,8 @@ namespace PrineNex.ViewModel
             {
                 get { return view_notificationCallback; }
             }
+
+            public System.Collections.Generic.List<NotificationModule.NotificationFeeds> getNotifications => new System.Collections.Generic.List<NotificationModule.NotificationFeeds>(notificationCol);
             #endregion
         }
     }

@@ -19,6 +19,14 @@ namespace PrineNex.ViewModel {
       internal global::PrineNex.Utils.Callbacks viewCallback;
       internal global::PrineNex.Utils.Callbacks profileInfoCallback;
       internal global::PrineNex.Utils.Callbacks vm_imgCallback;
+      public ProfileViewModel() {
+        service = global::PrineNex.Services.ServiceModule.sharedInstance;
+        viewCallback = new global::PrineNex.Utils.Callbacks("profileViewCallback");
+        profileInfoCallback = new global::PrineNex.Utils.Callbacks("profileInfoCallback");
+        vm_imgCallback = new global::PrineNex.Utils.Callbacks("imgCallback");
+        global::PrineNex.View.EventSubscription.subscribe(new CallbackAddHandler(profileInfoCallback), new CallbackRemoveHandler(profileInfoCallback), new CallbackToHandlerFactory(), new ProfileInfoCallbackInvoker { @this = this });
+        global::PrineNex.View.EventSubscription.subscribe(new ImageAddHandler(vm_imgCallback), new ImageRemoveHandler(vm_imgCallback), new HandlerFactory(), new ImageCallbackInvoker { @this = this });
+      }
       /// <summary>
       /// Result comes back through profileInfoCallback, not as a return value; the view learns of
       /// success only via viewCallback.

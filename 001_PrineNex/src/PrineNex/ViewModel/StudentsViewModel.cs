@@ -60,6 +60,33 @@ namespace PrineNex.ViewModel
 
             internal Callbacks reportCallback;
 
+            public StudentsViewModel()
+            {
+                service = ServiceModule.sharedInstance;
+                studCol = new ObservableCollection<Student>();
+                kidClassCol = new ObservableCollection<KidClass>();
+                sessionAssessment = new ObservableCollection<SessionAssessment>();
+                view_callback = new Callbacks("studentsViewCallback");
+                view_subjectCallback = new Callbacks("subjectViewCallback");
+                view_spinnerCallback = new Callbacks("spinnerViewCallback");
+                view_addKidCallback = new Callbacks("addKidViewCallback");
+                view_kidClassCallback = new Callbacks("kidClassViewCallback");
+                view_assessmentCallback = new Callbacks("assessmentViewCallback");
+                view_reportCallback = new Callbacks("reportViewCallback");
+                kidsCallback = new Callbacks("kidsCallback");
+                subjectsCallback = new Callbacks("subjectsCallback");
+                addKidCallback = new Callbacks("addKidCallback");
+                kidClassCallback = new Callbacks("kidClassCallback");
+                assessmentCallback = new Callbacks("assessmentCallback");
+                reportCallback = new Callbacks("reportCallback");
+                kidsCallback.@event.Publish.AddHandler((sender, arg) => kidsCallbackEvent(arg));
+                subjectsCallback.@event.Publish.AddHandler((sender, arg) => subjectsCallbackEvent(arg));
+                addKidCallback.@event.Publish.AddHandler((sender, arg) => addKidCallbackEvent(arg));
+                kidClassCallback.@event.Publish.AddHandler((sender, arg) => kidClassCallbackAction(arg));
+                assessmentCallback.@event.Publish.AddHandler((sender, arg) => assessmentCallbackAction(arg));
+                reportCallback.@event.Publish.AddHandler((sender, arg) => vm_reportCallbackAction(arg));
+            }
+
 
             public Student CurrentStudent
             {
@@ -145,15 +172,18 @@ namespace PrineNex.ViewModel
 
                 studCol = (ObservableCollection<Student>)result[1];
 
-                // An empty success list throws here, since index 0 is read without a length check.
-                currentStudent = studCol[0];
+                // With no kids there is no current kid, and no classes to load.
+                currentStudent = studCol.Count > 0 ? studCol[0] : null;
 
                 var student = currentStudent;
                 var kidClassCB = kidClassCallback;
                 var srv = service;
                 // Loading the first child's classes is started before the view is told the kids
                 // arrived, so the class list may still be stale when ViewCallback fires.
-                srv.getKidClass(student, kidClassCB);
+                if (student != null)
+                {
+                    srv.getKidClass(student, kidClassCB);
+                }
 
                 object res = new object[] {resultType};
                 var vmCB = view_callback;

@@ -22,15 +22,15 @@ using Microsoft.FSharp.Core;
 
 using Xamarin.Forms;
 
-using PrineNex.Model.SubjectModule;
+using static PrineNex.Model.SubjectModule;
 
 using PrineNex.Utils;
 
 using PrineNex.View;
 
-using PrineNex.Model.KidClassModule;
+using static PrineNex.Model.KidClassModule;
 
-using PrineNex.Model.StudentModule;
+using static PrineNex.Model.StudentModule;
 
 namespace PrineNex.ViewWiring
 {
