@@ -45,6 +45,7 @@ namespace PrineNex.Tests
 
             HomeView home = WaitFor<HomeView>();
             Until(() => home.FindByName<Label>("nameLbl").Text == "Hi, Bola", "the greeting");
+            Until(() => home.FindByName<CollectionView>("studentCol").ItemsSource is System.Collections.ICollection kids && kids.Count == 0, "the empty kids list");
             Assert.True(backend.HasAccount("bola.ade@example.com"));
             string parentId = backend.Documents("school_collections/" + School + "/parents").Single(p => (string)backend.Read(p)["firstname"]["stringValue"] == "Bola").Split('/').Last();
             Assert.Equal("Ade", (string)backend.Read("school_collections/" + School + "/parents/" + parentId)["lastname"]["stringValue"]);

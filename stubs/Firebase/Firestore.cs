@@ -69,6 +69,15 @@ namespace FirebaseStub
             lock (gate) return LivePaths(null).Where(p => Parent(p) == collection).ToList();
         }
 
+        /// <summary>Deletes a document, as a DELETE does.</summary>
+        public void Delete(string path)
+        {
+            lock (gate)
+            {
+                if (VersionAt(path, null) != null) docs[path].Add(new Version { time = Now() });
+            }
+        }
+
         Version VersionAt(string path, DateTime? at)
         {
             if (!docs.TryGetValue(path, out List<Version> versions)) return null;
@@ -168,7 +177,7 @@ namespace FirebaseStub
             }
             if (method == "DELETE" && isDoc)
             {
-                if (VersionAt(path, null) != null) docs[path].Add(new Version { time = Now() });
+                Delete(path);
                 return Json(200, new JObject());
             }
             return Error(400, "INVALID_ARGUMENT", method + " is not valid on " + prefix + path);
