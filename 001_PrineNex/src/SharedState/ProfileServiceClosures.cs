@@ -376,9 +376,10 @@ namespace SharedState
 					object[] array = (object[])item;
 					int num = (int)array[0];
 					// On 401 the whole upload is restarted from logoObj after signing in again, so
-					// the stream in logoObj is read a second time; its position is not reset here.
+					// the stream in logoObj is read a second time, from its start.
 					if (num.Equals(401))
 					{
+						stream.Position = 0;
 						FSharpAsync<bool> computation = @this.appService.reAuth();
 						FSharpFunc<bool, FSharpAsync<Unit>> binder = new UploadLogoStarter(@this, logoObj, callback);
 						return AsyncPrimitives.MakeAsync<Unit>(new UploadLogoBindAsync(computation, binder));
