@@ -9,5 +9,5 @@ dotnet run --no-build --project stubs/Firebase -- --urls "http://127.0.0.1:$port
 backend=$!
 trap 'kill $backend 2>/dev/null' EXIT
 until (exec 3<>"/dev/tcp/127.0.0.1/$port") 2>/dev/null; do sleep 0.2; done
-export PRINENEX_BACKEND="http://127.0.0.1:$port"
+export PRINENEX_BACKEND="http://127.0.0.1:$port" PRINENEX_WEATHER_KEY="${PRINENEX_WEATHER_KEY:-local-weather-key}"
 dotnet run --no-build --project stubs/Android/Phone

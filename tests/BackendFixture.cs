@@ -22,6 +22,7 @@ namespace PrineNex.Tests
         {
             Backend = Backend.StartAsync(new[] { "--urls", "http://127.0.0.1:0" }).GetAwaiter().GetResult();
             Environment.SetEnvironmentVariable(ServiceUtils.Constants.BackendSetting, Backend.Address);
+            Environment.SetEnvironmentVariable("PRINENEX_WEATHER_KEY", Backend.WeatherKey);
             Environment.SetEnvironmentVariable("ESSENTIALS_PREFERENCES", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "prinenex-tests-" + Environment.ProcessId + ".json"));
             FireLibrary.init(ProjectId, Backend.ApiKey, "test");
         }

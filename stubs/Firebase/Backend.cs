@@ -56,6 +56,7 @@ namespace FirebaseStub
             {
                 Write(doc.Name, (JObject)doc.Value);
             }
+            weather = (JObject)seed["weather"];
         }
 
         internal async Task Handle(HttpContext ctx)
@@ -100,6 +101,10 @@ namespace FirebaseStub
             if (path.StartsWith("/v0/b/"))
             {
                 return Storage(req, path.Substring("/v0/b/".Length), bytes);
+            }
+            if (path.StartsWith("/forecast/"))
+            {
+                return Forecast(path.Substring("/forecast/".Length));
             }
             return Error(404, "NOT_FOUND", "No such endpoint: " + path);
         }

@@ -101,10 +101,9 @@ namespace PrineNex.Model
         /// <summary>The forecast reply: its daily part holds one entry per day.</summary>
         public class WeatherObject
         {
-            [Newtonsoft.Json.JsonProperty("daily")]
             internal WeekWeather m_daily;
 
-            public WeekWeather daily => m_daily;
+            public WeekWeather daily { get => m_daily; set => m_daily = value; }
         }
     }
 }
