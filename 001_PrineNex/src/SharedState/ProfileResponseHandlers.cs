@@ -53,11 +53,11 @@ namespace SharedState
             {
                 if (response is ResponseType.Error error)
                 {
-                    if ((int)((object[])error.Item)[0] == 401)
+                    if (StudentAsyncFlows.Unauthorised(error))
                     {
                         return AsyncPrimitives.MakeAsync(new ProfileDataBindAsync(@this.appService.reAuth(), new ProfileDataStarter(@this, callback)));
                     }
-                    callback.@event.Trigger(new object[] { ResultType.NewError((string)((object[])error.Item)[1]) });
+                    callback.@event.Trigger(new object[] { ResultType.NewError(AuthWorkflows.ErrorMessage(error)) });
                     return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
                 }
                 string json = (string)((ResponseType.Success)response).Item;
@@ -80,11 +80,11 @@ namespace SharedState
             {
                 if (response is ResponseType.Error error)
                 {
-                    if ((int)((object[])error.Item)[0] == 401)
+                    if (StudentAsyncFlows.Unauthorised(error))
                     {
                         return AsyncPrimitives.MakeAsync(new UpdateProfileBindAsync(@this.appService.reAuth(), new UpdateUserProfileStarter(@this, user, callback)));
                     }
-                    callback.@event.Trigger(new object[] { ResultType.NewError((string)((object[])error.Item)[1]) });
+                    callback.@event.Trigger(new object[] { ResultType.NewError(AuthWorkflows.ErrorMessage(error)) });
                     return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
                 }
                 callback.@event.Trigger(new object[] { ResultType.Success, user });

@@ -87,7 +87,7 @@ namespace SharedState
                     {
                         return AsyncPrimitives.MakeAsync(new BoolBindForKidsCol(@this.appService.reAuth(), new KidsColStarter { @this = @this, callback = callback }));
                     }
-                    return Report(callback, ResultType.NewError((string)((object[])error.Item)[1]));
+                    return Report(callback, ResultType.NewError(AuthWorkflows.ErrorMessage(error)));
                 }
                 string json = (string)((ResponseType.Success)response).Item;
                 ObservableCollection<Student> kids = JsonConvert.DeserializeObject<PrineNex.Model.StudentModule.Documents>(json).getDocCol();
@@ -120,7 +120,7 @@ namespace SharedState
                     {
                         return AsyncPrimitives.MakeAsync(new BoolBindForKidSubject(@this.appService.reAuth(), new KidSubjectStarter { @this = @this, callback = callback, classId = classId, kid = kid }));
                     }
-                    return Report(callback, ResultType.NewError((string)((object[])error.Item)[1]));
+                    return Report(callback, ResultType.NewError(AuthWorkflows.ErrorMessage(error)));
                 }
                 string json = (string)((ResponseType.Success)response).Item;
                 return Report(callback, ResultType.Success, JsonConvert.DeserializeObject<PrineNex.Model.SubjectModule.Documents>(json).getDocCol());
@@ -153,7 +153,7 @@ namespace SharedState
                     {
                         return AsyncPrimitives.MakeAsync(new BoolBindForKidAdd(@this.appService.reAuth(), new KidAddStarter { @this = @this, kid = kid, callback = callback }));
                     }
-                    return Report(callback, ResultType.NewError((string)((object[])error.Item)[1]));
+                    return Report(callback, ResultType.NewError(AuthWorkflows.ErrorMessage(error)));
                 }
                 string studentRef = JsonConvert.DeserializeObject<StudentInfoDocument>((string)((ResponseType.Success)response).Item).m_name;
                 Field[] fields = { new Field("student_ref", FireType.Reference, studentRef) };
@@ -185,7 +185,7 @@ namespace SharedState
                     {
                         return AsyncPrimitives.MakeAsync(new BoolBindForKidClass(@this.appService.reAuth(), new KidClassStarter { @this = @this, kid = kid, callback = callback }));
                     }
-                    return Report(callback, ResultType.NewError((string)((object[])error.Item)[1]));
+                    return Report(callback, ResultType.NewError(AuthWorkflows.ErrorMessage(error)));
                 }
                 string json = (string)((ResponseType.Success)response).Item;
                 return Report(callback, ResultType.Success, JsonConvert.DeserializeObject<PrineNex.Model.KidClassModule.Documents>(json).getDocCol());
@@ -221,7 +221,7 @@ namespace SharedState
                     {
                         return AsyncPrimitives.MakeAsync(new BoolBindForAssessmentAction(@this.appService.reAuth(), new AssessmentActionStarter { @this = @this, param = param }));
                     }
-                    return Report(callback, ResultType.NewError((string)((object[])error.Item)[1]));
+                    return Report(callback, ResultType.NewError(AuthWorkflows.ErrorMessage(error)));
                 }
                 string json = (string)((ResponseType.Success)response).Item;
                 ObservableCollection<Assessment> assessments = JsonConvert.DeserializeObject<PrineNex.Model.AssessmentModule.Documents>(json).getDocCol();
