@@ -111,6 +111,11 @@ namespace PrineNex.Tests
             home.FindByName<CollectionView>("studentCol").SelectedItem = Kids(home).First(k => k.name == "Tobi Obi");
             StudentView page = WaitFor<StudentView>();
             Assert.Equal("Tobi", page.FindByName<Label>("firstLbl").Text);
+
+            page.FindByName<ImageButton>("backBtn").SendClicked();
+            Assert.Same(home, WaitFor<HomeView>());
+            home.FindByName<CollectionView>("studentCol").SelectedItem = Kids(home).First(k => k.name == "Tobi Obi");
+            Assert.NotSame(page, WaitFor<StudentView>());
         }
 
         static void UiLoop() => Xamarin.Forms.Platform.Android.UiLoop.Drain();

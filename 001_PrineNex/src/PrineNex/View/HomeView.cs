@@ -38,6 +38,8 @@ namespace PrineNex.View
             
             // Set Default view stuffs
             base.OnAppearing();
+            // Resetting the selection lets the same kid be tapped again after coming back.
+            studentCol.SelectedItem = null;
             this.setWelcome();
             getData();
         }
