@@ -4,7 +4,7 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 port=${PORT:-9000}
-dotnet build PrineNex.slnx -v q -nologo
+dotnet build PrineNex.slnx -v q -nologo -clp:ErrorsOnly
 dotnet run --no-build --project stubs/Firebase -- --urls "http://127.0.0.1:$port" &
 backend=$!
 trap 'kill $backend 2>/dev/null' EXIT
