@@ -30,7 +30,7 @@ namespace PrineNex.Tests
             return home;
         }
 
-        internal static Student[] Kids(HomeView home) => (home.FindByName<CollectionView>("studentCol").ItemsSource as IEnumerable)?.Cast<Student>().ToArray() ?? new Student[0];
+        internal static Student[] Kids(HomeView home) => Items<Student>(home, "studentCol");
 
         [Fact]
         public void GreetsAndShowsTheSchool()
@@ -94,7 +94,7 @@ namespace PrineNex.Tests
             Assert.Equal("PTA MEETING", newest.FindByName<Label>("titleLbl").Text);
 
             ((TapGestureRecognizer)newest.GestureRecognizers[0]).SendTapped(newest);
-            UiLoop();
+            Drain();
             Assert.True(home.FindByName<StackLayout>("notificationDetailView").IsVisible);
             Assert.Equal("PTA MEETING", home.FindByName<Label>("notificationTitleLbl").Text);
             Assert.Equal("The PTA meets on Saturday at 10am in the school hall.", home.FindByName<Label>("notificationBodyLbl").Text);
@@ -117,7 +117,5 @@ namespace PrineNex.Tests
             home.FindByName<CollectionView>("studentCol").SelectedItem = Kids(home).First(k => k.name == "Tobi Obi");
             Assert.NotSame(page, WaitFor<StudentView>());
         }
-
-        static void UiLoop() => Xamarin.Forms.Platform.Android.UiLoop.Drain();
     }
 }

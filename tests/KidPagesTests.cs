@@ -16,8 +16,6 @@ namespace PrineNex.Tests
     {
         public KidPagesTests(BackendFixture fixture) { }
 
-        static T[] Items<T>(Element page, string name) => (page.FindByName<CollectionView>(name).ItemsSource as IEnumerable)?.Cast<T>().ToArray() ?? new T[0];
-
         static StudentView OpenTobi()
         {
             HomeView home = HomeTests.OpenHome();
@@ -97,11 +95,11 @@ namespace PrineNex.Tests
             Until(() => Items<Subject>(report, "reportCol").Select(s => s.subject).SequenceEqual(new[] { "further maths", "maths" }), "the second term's report");
 
             terms.SelectedItem = "Third Term";
-            Xamarin.Forms.Platform.Android.UiLoop.RunUntil(() => false, System.TimeSpan.FromSeconds(1));
+            Settle();
             Assert.Empty(Items<Subject>(report, "reportCol"));
 
             report.FindByName<Button>("closeBtn").SendClicked();
-            Xamarin.Forms.Platform.Android.UiLoop.Drain();
+            Drain();
             Assert.False(frame.IsVisible);
         }
     }

@@ -22,7 +22,7 @@ namespace PrineNex.Tests
             backend = fixture.Backend;
         }
 
-        static Message[] Listed(MessagesView page) => (page.FindByName<CollectionView>("messageCol").ItemsSource as IEnumerable)?.Cast<Message>().ToArray() ?? new Message[0];
+        static Message[] Listed(MessagesView page) => Items<Message>(page, "messageCol");
 
         static MessagesView OpenMessages()
         {
@@ -52,13 +52,13 @@ namespace PrineNex.Tests
             Assert.Equal(3, staff.Length);
 
             contacts.SelectedItem = staff.First(m => m.name == "Ngozi Okafor");
-            UiLoopDrain();
+            Drain();
             Assert.Equal(3, Listed(page).Length);
             Assert.False(page.FindByName<StackLayout>("contactView").IsVisible);
 
             Click(page, "openContactBtn");
             contacts.SelectedItem = staff.First(m => m.name == "Grace Eze");
-            UiLoopDrain();
+            Drain();
             Assert.Equal(3, Listed(page).Length);
         }
 
@@ -112,7 +112,5 @@ namespace PrineNex.Tests
                 backend.Delete(Conversations + "STF01/messages/M99");
             }
         }
-
-        static void UiLoopDrain() => Xamarin.Forms.Platform.Android.UiLoop.Drain();
     }
 }

@@ -40,6 +40,14 @@ namespace PrineNex.Tests
             return (T)Front;
         }
 
+        /// <summary>The items a list shows.</summary>
+        public static T[] Items<T>(Element page, string name) => (page.FindByName<CollectionView>(name).ItemsSource as System.Collections.IEnumerable)?.Cast<T>().ToArray() ?? new T[0];
+
+        public static void Drain() => UiLoop.Drain();
+
+        /// <summary>Lets background work that should change nothing run for a second.</summary>
+        public static void Settle() => UiLoop.RunUntil(() => false, TimeSpan.FromSeconds(1));
+
         public static void Click(Page page, string name)
         {
             page.FindByName<Button>(name).SendClicked();

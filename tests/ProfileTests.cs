@@ -54,7 +54,7 @@ namespace PrineNex.Tests
 
                 Environment.SetEnvironmentVariable("ESSENTIALS_PICKED_FILE", null);
                 image.SendClicked();
-                Xamarin.Forms.Platform.Android.UiLoop.RunUntil(() => false, TimeSpan.FromSeconds(1));
+                Settle();
                 Assert.Equal("", (string)backend.Read(Parent)["photoUrl"]["stringValue"]);
 
                 // The token has run out: the upload is refused, then sent again in full.

@@ -770,7 +770,6 @@ namespace FirestoreLib
         public class StorageResponse
         {
             public string name { get; set; }
-            public string bucket { get; set; }
             public string contentType { get; set; }
             public string downloadTokens { get; set; }
         }

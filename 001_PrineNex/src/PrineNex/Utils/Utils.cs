@@ -35,8 +35,6 @@ namespace PrineNex.Utils
 
         public static ResultType NewError(string item) => new Error(item);
 
-        public int Tag => this is Error ? 1 : 0;
-
         [Serializable]
         internal sealed class SuccessCase : ResultType { }
 
@@ -63,16 +61,14 @@ namespace PrineNex.Utils
         public static AuthProcess ForgotPassword { get; } = new AuthProcess(2);
     }
 
-    /// <summary>Why the app starts at the login page: no session was saved, or the user signed out.</summary>
+    /// <summary>Why the app shows the login page: no session was saved.</summary>
     [Serializable]
     [CompilationMapping(SourceConstructFlags.SumType)]
     public sealed class AuthError
     {
         internal AuthError(int tag) { Tag = tag; }
         public int Tag { get; }
-        public static AuthError Unknown { get; } = new AuthError(0);
         public static AuthError NotSignedIn { get; } = new AuthError(1);
-        public static AuthError SignedOut { get; } = new AuthError(2);
     }
 
     [Serializable]
