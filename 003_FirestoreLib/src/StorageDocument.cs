@@ -769,8 +769,6 @@ namespace FirestoreLib
         [System.Serializable]
         public class StorageResponse
         {
-            public string name { get; set; }
-            public string contentType { get; set; }
             public string downloadTokens { get; set; }
         }
     }

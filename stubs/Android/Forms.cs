@@ -16,14 +16,11 @@ namespace Xamarin.Forms
 {
     public static class Forms
     {
-        public static bool IsInitialized { get; private set; }
-
         public static void Init(global::Android.Content.Context activity, global::Android.OS.Bundle bundle)
         {
             Device.PlatformServices = new Platform.Android.HeadlessPlatformServices();
             DependencyService.Register<ISystemResourcesProvider, Platform.Android.SystemResources>();
             Xamarin.Essentials.MainThread.Dispatcher = Platform.Android.UiLoop.Post;
-            IsInitialized = true;
         }
     }
 }

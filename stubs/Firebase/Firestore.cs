@@ -270,7 +270,6 @@ namespace FirebaseStub
             JObject where = (JObject)query["where"];
             if (where != null) paths = paths.Where(p => Matches(where, VersionAt(p, at), prefix + p));
             if (query["orderBy"] is JArray orders && orders.Count > 0) paths = Order(prefix, paths, orders, at);
-            if (query["offset"] != null) paths = paths.Skip((int)query["offset"]);
             if (query["limit"] != null) paths = paths.Take((int)query["limit"]);
             return paths.ToList();
         }

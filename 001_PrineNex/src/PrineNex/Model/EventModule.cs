@@ -121,12 +121,9 @@ namespace PrineNex.Model
         /// </summary>
         public class Fields
         {
-            [Newtonsoft.Json.JsonProperty("event_name")]
             internal FireDocument.StringVal m_eventName;
             internal FireDocument.DateVal m_eventDate;
-            [Newtonsoft.Json.JsonProperty("event_venue")]
             internal FireDocument.StringVal m_eventVenue;
-            [Newtonsoft.Json.JsonProperty("event_img")]
             internal FireDocument.StringVal m_eventImg;
             internal string m_day;
             internal string m_month;
@@ -151,9 +148,7 @@ namespace PrineNex.Model
 
         public class EventDocument
         {
-            [Newtonsoft.Json.JsonProperty("fields")]
             internal Fields m_fields;
-            [Newtonsoft.Json.JsonProperty("exists", DefaultValueHandling = Newtonsoft.Json.DefaultValueHandling.Populate), System.ComponentModel.DefaultValue(true)]
             internal bool m_exists;
 
             internal EventFeeds doc()
@@ -171,7 +166,6 @@ namespace PrineNex.Model
 
         public class Documents
         {
-            [Newtonsoft.Json.JsonProperty("documents")]
             internal EventDocument[] m_documents;
 
             /// <summary>
@@ -194,7 +188,7 @@ namespace PrineNex.Model
             /// </summary>
             internal EventDocument[] getSortedDoc()
             {
-                return Array.FindAll(m_documents ?? new EventDocument[0], e => e.m_exists);
+                return Array.FindAll(m_documents, e => e.m_exists);
             }
         }
     }

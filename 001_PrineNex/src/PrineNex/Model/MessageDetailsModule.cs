@@ -20,9 +20,6 @@ namespace PrineNex.Model
             internal DateTime m_time;
             internal bool m_isReply;
 
-            public string body => m_body;
-            public bool isReply => m_isReply;
-
             internal Field[] getFields() => new[]
             {
                 new Field("body", FireType.StringValue, m_body),

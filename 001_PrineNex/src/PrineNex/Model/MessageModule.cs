@@ -29,7 +29,6 @@ namespace PrineNex.Model
 
             public string name => m_first + " " + m_last;
             public string subject => m_subject;
-            public string cat => m_cat;
             public Color catColor => m_catColor;
             public string lastMessage => m_messages?.LastOrDefault()?.m_body;
 
