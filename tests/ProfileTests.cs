@@ -86,5 +86,14 @@ namespace PrineNex.Tests
             WaitFor<LoginView>();
             Assert.IsType<LoginView>(Application.Current.MainPage);
         }
+
+        [Fact]
+        public void TheLoginPageAfterSignOutCoversTheTabsAndLogsInAgain()
+        {
+            Click(OpenProfile(), "signOutBtn");
+            Assert.False(Shell.GetTabBarIsVisible(WaitFor<LoginView>()));
+            LogIn(SignInTests.School, SignInTests.ParentEmail, SignInTests.ParentPassword);
+            Until(() => Front is HomeView home && HomeTests.Kids(home).Length == 2, "the kids after logging in again");
+        }
     }
 }

@@ -126,5 +126,21 @@ namespace PrineNex.Tests
             Until(() => home.FindByName<Label>("schLbl").Text == "Lanra Model College", "the school name after the refresh");
             Assert.NotEqual(expired, Xamarin.Essentials.Preferences.Get("auth.idToken", null));
         }
+
+        [Fact]
+        public void ASavedSessionTheBackEndDoesNotKnowOpensTheLoginPage()
+        {
+            StartFresh();
+            LogIn(School, ParentEmail, ParentPassword);
+            WaitFor<HomeView>();
+
+            Xamarin.Essentials.Preferences.Set("auth.idToken", "unknown-id-token");
+            Xamarin.Essentials.Preferences.Set("auth.refreshToken", "unknown-refresh-token");
+            Start();
+            LogIn(School, ParentEmail, ParentPassword);
+            HomeView home = WaitFor<HomeView>();
+            Until(() => home.FindByName<Label>("schLbl").Text == "Lanra Model College", "the school name");
+            Assert.NotEqual("unknown-id-token", Xamarin.Essentials.Preferences.Get("auth.idToken", null));
+        }
     }
 }

@@ -119,7 +119,6 @@ namespace FirebaseStub
             {
                 return Error(400, "INVALID_ARGUMENT", "INVALID_REFRESH_TOKEN");
             }
-            refreshTokens.Remove(token);
             (string idToken, string refreshToken) = Issue(localId);
             return Json(200, new JObject
             {

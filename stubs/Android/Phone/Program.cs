@@ -5,7 +5,7 @@
 //   type NAME TEXT   enter text      click NAME        press a button
 //   tap NAME         tap a gesture   select NAME N     pick item N (from 0) of a list or picker
 //   show NAME        print a label's text or a list's items
-//   go ROUTE         switch tab (//home, //messages, //profile)
+//   go ROUTE         switch tab (//home, //messages, //profile) where the front page shows the tab bar
 using System;
 using System.Collections;
 using System.Linq;
@@ -47,7 +47,9 @@ namespace Phone
             if (words.Length < 2) return;
             if (words[0] == "go")
             {
-                Shell.Current?.GoToAsync(words[1]);
+                // Only a tab bar on the front page can switch tabs, as with a finger.
+                if (Shell.Current != null && Shell.GetTabBarIsVisible(UiLoop.FrontPage)) Shell.Current.GoToAsync(words[1]);
+                else Console.WriteLine("no tab bar on " + UiLoop.FrontPage?.GetType().Name);
                 return;
             }
             object control = UiLoop.FrontPage?.FindByName<object>(words[1]);

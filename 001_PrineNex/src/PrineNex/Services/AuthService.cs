@@ -72,7 +72,7 @@ namespace PrineNex.Services
 
         /// <summary>
         /// At start: a saved session is restored (user, tokens, school) and reported signed in;
-        /// otherwise the login page is asked for.
+        /// otherwise the login page is asked for, NotSignedIn or SessionExpired.
         /// </summary>
         internal FSharpAsync<Unit> checkSessionAction()
         {
@@ -86,10 +86,12 @@ namespace PrineNex.Services
                 localUser = storage.getCurrentUserAction();
                 appService.localUser = localUser;
                 fireAuth.restore(storage.getTokenAction());
-                // The saved token may have run out since: refresh it once and read again.
-                if (!getSchoolInfoAction() && FSharpAsync.RunSynchronously(appService.reAuth(), null, null))
+                // The saved token may have run out since: refresh it once and read again. When
+                // neither works, the session can't be restored and the login page is asked for.
+                if (!getSchoolInfoAction() && !(FSharpAsync.RunSynchronously(appService.reAuth(), null, null) && getSchoolInfoAction()))
                 {
-                    getSchoolInfoAction();
+                    authCallback.@event.Trigger(new object[] { false, AuthError.SessionExpired });
+                    return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
                 }
                 shellLoaded = true;
                 authCallback.@event.Trigger(new object[] { true, localUser });

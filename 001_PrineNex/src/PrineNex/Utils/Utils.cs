@@ -61,7 +61,10 @@ namespace PrineNex.Utils
         public static AuthProcess ForgotPassword { get; } = new AuthProcess(2);
     }
 
-    /// <summary>Why the app shows the login page: no session was saved.</summary>
+    /// <summary>
+    /// Why the app shows the login page: no session was saved, or the saved one could not be
+    /// restored (its tokens or its school could not be read).
+    /// </summary>
     [Serializable]
     [CompilationMapping(SourceConstructFlags.SumType)]
     public sealed class AuthError
@@ -69,6 +72,7 @@ namespace PrineNex.Utils
         internal AuthError(int tag) { Tag = tag; }
         public int Tag { get; }
         public static AuthError NotSignedIn { get; } = new AuthError(1);
+        public static AuthError SessionExpired { get; } = new AuthError(2);
     }
 
     [Serializable]
