@@ -22,6 +22,9 @@ namespace PrineNex.Tests
             home.FindByName<CollectionView>("studentCol").SelectedItem = HomeTests.Kids(home).First(k => k.name == "Tobi Obi");
             StudentView page = WaitFor<StudentView>();
             Until(() => Items<KidClass>(page, "classCol").Length == 2 && Items<Subject>(page, "subjectCol").Length == 3, "the classes and the current class's subjects");
+            // Pages opened before stay subscribed to the shared view model and load the subjects
+            // again: let those loads end, as they do before a finger touches the page.
+            Settle();
             return page;
         }
 
@@ -94,6 +97,8 @@ namespace PrineNex.Tests
             terms.SelectedItem = "Second Term";
             Until(() => Items<Subject>(report, "reportCol").Select(s => s.subject).SequenceEqual(new[] { "further maths", "maths" }), "the second term's report");
 
+            // Third Term, picked before First Term's replies are in, lists none of them.
+            terms.SelectedItem = "First Term";
             terms.SelectedItem = "Third Term";
             Settle();
             Assert.Empty(Items<Subject>(report, "reportCol"));
@@ -101,6 +106,20 @@ namespace PrineNex.Tests
             report.FindByName<Button>("closeBtn").SendClicked();
             Drain();
             Assert.False(frame.IsVisible);
+        }
+
+        [Fact]
+        public void TermReportOfAKidWithNoClassesShowsNoRows()
+        {
+            HomeView home = HomeTests.OpenHome();
+            home.FindByName<CollectionView>("studentCol").SelectedItem = HomeTests.Kids(home).First(k => k.name == "Kemi Obi");
+            StudentView page = WaitFor<StudentView>();
+            Click(page, "resultBtn");
+            ReportView report = page.FindByName<ReportView>("reportView");
+            report.FindByName<Picker>("termPicker").SelectedItem = "First Term";
+            Settle();
+            Assert.Empty(Items<Subject>(report, "reportCol"));
+            Assert.Same(page, Front);
         }
     }
 }

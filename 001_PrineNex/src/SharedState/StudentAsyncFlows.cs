@@ -950,9 +950,9 @@ namespace SharedState
                 string json = (string)success.Item;
                 ReportDocument reportDocument = JsonConvert.DeserializeObject<ReportDocument>(json);
                 object[] result;
-                // A missing report is still a Success. The subject comes back with m_report left
-                // as it was before this call.
-                if (reportDocument.m_exists)
+                // A missing report, or one for a term no longer picked, is still a Success. The
+                // subject comes back with m_report left as it was before this call.
+                if (reportDocument.m_exists && (string)paramObj[2] == subject.m_reportTerm)
                 {
                     Report report = reportDocument.getDocAction();
                     subject.m_report = report;

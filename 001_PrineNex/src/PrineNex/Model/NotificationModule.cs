@@ -141,8 +141,14 @@ namespace PrineNex.Model
         {
             [Newtonsoft.Json.JsonProperty("fields")]
             internal Fields m_fields;
-            [Newtonsoft.Json.JsonProperty("exists", DefaultValueHandling = Newtonsoft.Json.DefaultValueHandling.Populate), System.ComponentModel.DefaultValue(true)]
+            [Newtonsoft.Json.JsonProperty("exists")]
             internal bool m_exists;
+
+            /// <summary>A document exists unless its JSON says otherwise.</summary>
+            public NotificationDocument()
+            {
+                m_exists = true;
+            }
 
             internal NotificationFeeds doc()
             {

@@ -15,8 +15,14 @@ namespace PrineNex.Model
             internal Fields m_fields;
             [Newtonsoft.Json.JsonProperty("name")]
             internal string m_name;
-            [Newtonsoft.Json.JsonProperty("exists", DefaultValueHandling = Newtonsoft.Json.DefaultValueHandling.Populate), System.ComponentModel.DefaultValue(true)]
+            [Newtonsoft.Json.JsonProperty("exists")]
             internal bool m_exists;
+
+            /// <summary>A document exists unless its JSON says otherwise.</summary>
+            public ReportDocument()
+            {
+                m_exists = true;
+            }
 
             /// <summary>
             /// Each score field is read from either its double or its integer slot, whichever is

@@ -102,8 +102,14 @@ namespace PrineNex.Model
             internal Fields m_fields;
             [Newtonsoft.Json.JsonProperty("name")]
             internal string m_name;
-            [Newtonsoft.Json.JsonProperty("exists", DefaultValueHandling = Newtonsoft.Json.DefaultValueHandling.Populate), System.ComponentModel.DefaultValue(true)]
+            [Newtonsoft.Json.JsonProperty("exists")]
             internal bool m_exists;
+
+            /// <summary>A document exists unless its JSON says otherwise.</summary>
+            public StudentDocuments()
+            {
+                m_exists = true;
+            }
 
             /// <summary>
             /// Only the id and the student reference are filled in. Every other Student field keeps

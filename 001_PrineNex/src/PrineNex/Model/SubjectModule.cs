@@ -19,6 +19,8 @@ namespace PrineNex.Model
             internal string m_subject;
             internal string m_classIn;
             internal ReportModule.Report m_report;
+            /// <summary>The term whose report was last asked for; only its reply sets m_report.</summary>
+            internal string m_reportTerm;
 
             public string subject => m_subject;
             public string classIn => m_classIn;
@@ -55,8 +57,14 @@ namespace PrineNex.Model
             internal Fields m_fields;
             [Newtonsoft.Json.JsonProperty("name")]
             internal string m_name;
-            [Newtonsoft.Json.JsonProperty("exists", DefaultValueHandling = Newtonsoft.Json.DefaultValueHandling.Populate), System.ComponentModel.DefaultValue(true)]
+            [Newtonsoft.Json.JsonProperty("exists")]
             internal bool m_exists;
+
+            /// <summary>A document exists unless its JSON says otherwise.</summary>
+            public StudentDocument()
+            {
+                m_exists = true;
+            }
 
             /// <summary>
             /// setInfo must run after the id is assigned because it parses that id. The report
