@@ -36,7 +36,8 @@ namespace Xamarin.Essentials
 
         static Dictionary<string, string> Load()
         {
-            return File.Exists(FilePath) ? JsonConvert.DeserializeObject<Dictionary<string, string>>(File.ReadAllText(FilePath)) : new Dictionary<string, string>();
+            // A missing or empty file holds no preferences.
+            return (File.Exists(FilePath) ? JsonConvert.DeserializeObject<Dictionary<string, string>>(File.ReadAllText(FilePath)) : null) ?? new Dictionary<string, string>();
         }
 
         public static string Get(string key, string defaultValue)

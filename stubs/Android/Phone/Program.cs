@@ -1,11 +1,15 @@
 // Stand-in for the phone: creates the app's MainActivity, calls OnCreate as Android does, then runs
 // the UI thread (queued work and due timers) until stopped, printing each page that comes to the
 // front. Lines on standard input stand in for the touch screen, on the named controls of the page
-// at the front:
+// at the front, and of the views with their own names inside it:
 //   type NAME TEXT   enter text      click NAME        press a button
 //   tap NAME         tap a gesture   select NAME N     pick item N (from 0) of a list or picker
-//   show NAME        print a label's text or a list's items
+//   tap NAME N       tap item N (from 0) of a layout through its own tap gesture
+//   show NAME        print what the screen shows: a label's, entry's or editor's text, an image's
+//                    source, a list's or layout's items (or another view) with their labels'
+//                    texts, or (hidden)
 //   go ROUTE         switch tab (//home, //messages, //profile) where the front page shows the tab bar
+//   back             press the phone's back button
 using System;
 using System.Collections;
 using System.Linq;
@@ -44,6 +48,7 @@ namespace Phone
         static void Touch(string line)
         {
             string[] words = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+            if (line.Trim() == "back") UiLoop.App?.MainPage?.SendBackButtonPressed();
             if (words.Length < 2) return;
             if (words[0] == "go")
             {
@@ -52,7 +57,7 @@ namespace Phone
                 else Console.WriteLine("no tab bar on " + UiLoop.FrontPage?.GetType().Name);
                 return;
             }
-            object control = UiLoop.FrontPage?.FindByName<object>(words[1]);
+            object control = UiLoop.FrontPage == null ? null : Find(UiLoop.FrontPage, words[1]);
             string rest = words.Length > 2 ? words[2] : "";
             switch (words[0], control)
             {
@@ -60,17 +65,64 @@ namespace Phone
                 case ("click", Button button): button.SendClicked(); break;
                 case ("click", ImageButton button): button.SendClicked(); break;
                 case ("tap", TapGestureRecognizer tap): tap.SendTapped((Xamarin.Forms.View)tap.Parent); break;
+                case ("tap", Layout<Xamarin.Forms.View> layout) when int.TryParse(rest, out int n) && n < layout.Children.Count:
+                    Xamarin.Forms.View child = layout.Children[n];
+                    child.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(child);
+                    break;
                 case ("select", CollectionView list): list.SelectedItem = ((IEnumerable)list.ItemsSource).Cast<object>().ElementAt(int.Parse(rest)); break;
                 case ("select", Picker picker): picker.SelectedIndex = int.Parse(rest); break;
-                case ("show", Label label): Console.WriteLine(words[1] + ": " + (label.IsVisible ? label.Text : "(hidden)")); break;
+                case ("show", Element element) when !OnScreen(element): Console.WriteLine(words[1] + ": (hidden)"); break;
+                case ("show", Label label): Console.WriteLine(words[1] + ": " + label.Text); break;
+                case ("show", InputView input): Console.WriteLine(words[1] + ": " + input.Text); break;
+                case ("show", Image image): Console.WriteLine(words[1] + ": " + Source(image.Source)); break;
+                case ("show", ImageButton image): Console.WriteLine(words[1] + ": " + Source(image.Source)); break;
                 case ("show", CollectionView list):
                     foreach (object item in (IEnumerable)list.ItemsSource ?? new object[0])
                     {
-                        Console.WriteLine("  " + string.Join(" | ", item.GetType().GetProperties().Where(p => p.PropertyType == typeof(string) && p.GetIndexParameters().Length == 0).Select(p => p.Name + "=" + p.GetValue(item))));
+                        Console.WriteLine("  " + (list.ItemTemplate == null
+                            ? string.Join(" | ", item.GetType().GetProperties().Where(p => p.PropertyType == typeof(string) && p.GetIndexParameters().Length == 0).Select(p => p.Name + "=" + p.GetValue(item)))
+                            : Texts(Shown(list, item))));
                     }
                     break;
+                case ("show", Layout<Xamarin.Forms.View> layout):
+                    foreach (Xamarin.Forms.View item in layout.Children.Where(c => c.IsVisible)) Console.WriteLine("  " + Texts(item));
+                    break;
+                case ("show", Xamarin.Forms.View view): Console.WriteLine(words[1] + ": " + Texts(view)); break;
                 default: Console.WriteLine("no " + words[0] + " for " + words[1] + " on " + UiLoop.FrontPage?.GetType().Name); break;
             }
+        }
+
+        /// <summary>A name of the element's own XAML, else of the views with their own XAML inside it.</summary>
+        static object Find(Element element, string name)
+        {
+            object found = element.FindByName<object>(name);
+            foreach (Element child in ((IElementController)element).LogicalChildren)
+            {
+                found = found ?? Find(child, name);
+            }
+            return found;
+        }
+
+        /// <summary>On screen: the element and each view that holds it are visible.</summary>
+        static bool OnScreen(Element element) => element == null || (!(element is VisualElement visual) || visual.IsVisible) && OnScreen(element.Parent);
+
+        static string Source(ImageSource source) => source is UriImageSource uri ? uri.Uri.ToString() : source is FileImageSource file ? file.File : "(none)";
+
+        /// <summary>The view a list's template makes for one item, as the list shows it.</summary>
+        static Element Shown(CollectionView list, object item)
+        {
+            DataTemplate template = list.ItemTemplate is DataTemplateSelector selector ? selector.SelectTemplate(item, list) : list.ItemTemplate;
+            Element view = (Element)template.CreateContent();
+            view.BindingContext = item;
+            return view;
+        }
+
+        /// <summary>The texts of the visible labels (and images' sources) in a view, in order.</summary>
+        static string Texts(Element view)
+        {
+            if (view is VisualElement visual && !visual.IsVisible) return "";
+            string own = view is Label label ? label.Text : view is Image image ? Source(image.Source) : null;
+            return string.Join(" | ", new[] { own }.Concat(((IElementController)view).LogicalChildren.Select(Texts)).Where(t => !string.IsNullOrEmpty(t)));
         }
     }
 }
