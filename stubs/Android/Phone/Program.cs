@@ -7,11 +7,13 @@
 //   tap NAME N       tap item N (from 0) of a layout through its own tap gesture
 //   show NAME        print what the screen shows: a label's, entry's or editor's text, an image's
 //                    source, a list's or layout's items (or another view) with their labels'
-//                    texts, or (hidden)
+//                    texts, or (hidden) for what is off screen or no longer on the page
+//   show             print the visible labels' texts and images' sources of the whole page, in order
 //   go ROUTE         switch tab (//home, //messages, //profile) where the front page shows the tab bar
 //   back             press the phone's back button
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using LanraNo.Droid;
@@ -49,6 +51,10 @@ namespace Phone
         {
             string[] words = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
             if (line.Trim() == "back") UiLoop.App?.MainPage?.SendBackButtonPressed();
+            if (line.Trim() == "show" && UiLoop.FrontPage != null)
+            {
+                foreach (string text in Leaves(UiLoop.FrontPage)) Console.WriteLine("  " + text);
+            }
             if (words.Length < 2) return;
             if (words[0] == "go")
             {
@@ -103,8 +109,8 @@ namespace Phone
             return found;
         }
 
-        /// <summary>On screen: the element and each view that holds it are visible.</summary>
-        static bool OnScreen(Element element) => element == null || (!(element is VisualElement visual) || visual.IsVisible) && OnScreen(element.Parent);
+        /// <summary>On screen: the element and each view that holds it, up to the front page, are visible.</summary>
+        static bool OnScreen(Element element) => element == UiLoop.FrontPage || element != null && (!(element is VisualElement visual) || visual.IsVisible) && OnScreen(element.Parent);
 
         static string Source(ImageSource source) => source is UriImageSource uri ? uri.Uri.ToString() : source is FileImageSource file ? file.File : "(none)";
 
@@ -118,11 +124,13 @@ namespace Phone
         }
 
         /// <summary>The texts of the visible labels (and images' sources) in a view, in order.</summary>
-        static string Texts(Element view)
+        static string Texts(Element view) => string.Join(" | ", Leaves(view));
+
+        static IEnumerable<string> Leaves(Element view)
         {
-            if (view is VisualElement visual && !visual.IsVisible) return "";
+            if (view is VisualElement visual && !visual.IsVisible) return new string[0];
             string own = view is Label label ? label.Text : view is Image image ? Source(image.Source) : null;
-            return string.Join(" | ", new[] { own }.Concat(((IElementController)view).LogicalChildren.Select(Texts)).Where(t => !string.IsNullOrEmpty(t)));
+            return new[] { own }.Concat(((IElementController)view).LogicalChildren.SelectMany(Leaves)).Where(t => !string.IsNullOrEmpty(t));
         }
     }
 }
