@@ -75,8 +75,10 @@ namespace Phone
                     Xamarin.Forms.View child = layout.Children[n];
                     child.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(child);
                     break;
-                case ("select", CollectionView list): list.SelectedItem = ((IEnumerable)list.ItemsSource).Cast<object>().ElementAt(int.Parse(rest)); break;
-                case ("select", Picker picker): picker.SelectedIndex = int.Parse(rest); break;
+                case ("select", CollectionView list) when int.TryParse(rest, out int n) && n >= 0 && ((IEnumerable)list.ItemsSource ?? new object[0]).Cast<object>().Skip(n).Any():
+                    list.SelectedItem = ((IEnumerable)list.ItemsSource).Cast<object>().ElementAt(n);
+                    break;
+                case ("select", Picker picker) when int.TryParse(rest, out int n) && n >= 0 && n < picker.Items.Count: picker.SelectedIndex = n; break;
                 case ("show", Element element) when !OnScreen(element): Console.WriteLine(words[1] + ": (hidden)"); break;
                 case ("show", Label label): Console.WriteLine(words[1] + ": " + label.Text); break;
                 case ("show", InputView input): Console.WriteLine(words[1] + ": " + input.Text); break;
@@ -101,7 +103,7 @@ namespace Phone
         /// <summary>A name of the element's own XAML, else of the views with their own XAML inside it.</summary>
         static object Find(Element element, string name)
         {
-            object found = element.FindByName<object>(name);
+            object found = Xamarin.Forms.Internals.NameScope.GetNameScope(element) == null ? null : element.FindByName<object>(name);
             foreach (Element child in ((IElementController)element).LogicalChildren)
             {
                 found = found ?? Find(child, name);
