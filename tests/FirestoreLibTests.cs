@@ -92,6 +92,9 @@ namespace PrineNex.Tests
             object[] missing = Fail(Run(new RootNode().Collection("lib_read").Document("nope").getDocuments()));
             Assert.Equal(404, missing[0]);
             Assert.Contains("lib_read/nope", (string)missing[1]);
+            string tooLong = new string('x', 9000);
+            Assert.Equal(new object[] { 414, "URI Too Long" }, Fail(Run(new RootNode().Collection(tooLong).getDocuments())));
+            Assert.Equal(new object[] { 414, "URI Too Long" }, Fail(Run(new RootNode().Collection(tooLong).getObjectDocument(new TitleDoc()))));
         }
 
         [Fact]
@@ -213,6 +216,8 @@ namespace PrineNex.Tests
             Assert.Equal("made", (string)backend.Read("lib_create/" + id)["title"]["stringValue"]);
 
             Assert.Equal(409, Fail(Run(new RootNode().Collection("lib_create").createDocument(FSharpOption<string>.Some("given"), fields)))[0]);
+            Ok(Run(collection.createDocument("second", fields)));
+            Assert.Equal("made", (string)backend.Read("lib_create/second")["title"]["stringValue"]);
         }
 
         [Fact]

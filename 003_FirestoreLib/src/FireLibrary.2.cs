@@ -57,10 +57,10 @@ namespace FirestoreLib
                         errorResponse = documentDeserialized[0];
                     }
                     // Consumers read the payload by position: index 0 is the int status, and index
-                    // 1 is the message string.
+                    // 1 is the message string, the status line's reason when the body is empty.
                     return 
                         ResponseType.NewError(new object[]{
-                            statusCode, errorResponse.error.message
+                            statusCode, errorResponse == null ? resp.ReasonPhrase : errorResponse.error.message
                         });
                 }
             }

@@ -367,7 +367,8 @@ namespace FirestoreLib
                     // throw out of this method.
                     errorDocument = errorDocuments[0];
                 }
-                return FireDocument.ResponseType.NewError(new object[] { statuscode, errorDocument.error.message });
+                // An empty body parses to null; the status line's reason then stands as the message.
+                return FireDocument.ResponseType.NewError(new object[] { statuscode, errorDocument == null ? resp.ReasonPhrase : errorDocument.error.message });
             }
 
             internal FSharpAsync<FireDocument.ResponseType> listenAction(ListenDocument.ListenRequest req)

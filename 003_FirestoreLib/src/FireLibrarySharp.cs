@@ -111,6 +111,7 @@ namespace FirestoreLib
 			public FireLibrary.RootNode @this;
 			public FSharpAsyncBuilder Builder;
 			public StringContent content;
+			public string url;
 			public PostDocumentComputation(RootNode @this, FSharpAsyncBuilder builder, StringContent content)
 			{
 				this.@this = @this;
@@ -119,8 +120,8 @@ namespace FirestoreLib
 			}
 			public override FSharpAsync<FireDocument.ResponseType> Invoke(Unit unitVar)
 			{
-				// url is read here at run time, not when this object is built.
-				Uri uri = new Uri(this.@this.url);
+				// The create request's own url, which the node's url does not keep.
+				Uri uri = new Uri(this.url);
 				var request = Tuple.Create(uri, this.content);
 				FSharpAsync<HttpResponseMessage> post = FSharpAsync.AwaitTask(client.PostAsync(request.Item1, request.Item2));
 
@@ -190,6 +191,7 @@ namespace FirestoreLib
 				var builder = this.Builder;
 				FSharpAsync<Unit> prelude;
 				FSharpOption<string> match = this.DocumentId;
+				string target = this.@this.url;
 				// An F# option of None is represented as null, so this branch is the "no id given"
 				// case and the server chooses the id.
 				if (match == null)
@@ -199,20 +201,16 @@ namespace FirestoreLib
 				else
 				{
 					string value = match.Value;
-					// The document id is written into the shared RootNode's url, so it stays there
-					// after this call and every later request built from that node reads the
-					// changed url. It runs before the post step below, which reads url only when
-					// it is invoked.
-					this.@this.url = this.@this.addParam("documentId", value);
+					// The document id goes on this request's url only; the node's url stays as it
+					// was, so later requests built from that node do not carry it.
+					target = this.@this.addParam("documentId", value);
 					prelude = builder.Zero();
 				}
 				// Both branches yield Zero, so the first half of the sequence does nothing and the
 				// result is just the delayed post.
 				FSharpAsync<Unit> computation1 = prelude;
-				// The post is delayed so that it reads url after the documentId parameter has been
-				// added above. Building it eagerly would capture the url as it was before the
-				// parameter was added.
-				FSharpAsync<FireDocument.ResponseType> computation2 = builder.Delay<FireDocument.ResponseType>(new PostDocumentComputation(this.@this, this.Builder, content));
+				// The post is delayed, and sent to the url chosen above.
+				FSharpAsync<FireDocument.ResponseType> computation2 = builder.Delay<FireDocument.ResponseType>(new PostDocumentComputation(this.@this, this.Builder, content) { url = target });
 				FSharpFunc<Unit, FSharpAsync<FireDocument.ResponseType>> part2 = new ComputationWrapper(computation2);
 				return AsyncPrimitives.MakeAsync<FireDocument.ResponseType>(new SequenceComputation(computation1, part2));
 			}
@@ -277,8 +275,7 @@ namespace FirestoreLib
 			}
 			public override FSharpAsync<FireDocument.ResponseType> Invoke(Unit unitVar)
 			{
-				// The delete goes to url exactly as it stands, including any parameter an earlier
-				// create added to this node.
+				// The delete goes to url exactly as it stands.
 				Uri uri = new Uri(this.@this.url);
 				var task = client.DeleteAsync(uri);
 				var awaitTask = FSharpAsync.AwaitTask(task);
