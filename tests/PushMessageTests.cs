@@ -39,9 +39,10 @@ namespace PrineNex.Tests
             Assert.Equal(("PTA meeting", "Saturday at 10am"), (second.Title, second.Text));
             Assert.Equal(NotificationModule.CHANNELID, first.ChannelId);
             Assert.True(first.AutoCancel);
-            Assert.Equal(2131165282, first.SmallIcon);
+            Assert.Equal(Resources.Drawable.icon, first.SmallIcon);
             Assert.Same(service, first.ContentIntent.Context);
             Assert.Equal(ActivityFlags.ClearTop, first.ContentIntent.Intent.Flags & ActivityFlags.ClearTop);
+            Assert.Equal(typeof(MainActivity), first.ContentIntent.Intent.ActivityType);
         }
 
         [Fact]

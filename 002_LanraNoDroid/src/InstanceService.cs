@@ -34,25 +34,27 @@ namespace LanraNo.Droid
             // ones. The counter belongs to this instance and restarts at 0 if the service is
             // recreated.
             msgID = msgID + 1;
-            var intent = new Intent();
+            var intent = new Intent(this, typeof(MainActivity));
             intent.AddFlags(ActivityFlags.ClearTop);
             var pendingIntent = PendingIntent.GetActivity(this, 0, intent, PendingIntentFlags.OneShot);
             var builder = new Notification.Builder(this, NotificationModule.CHANNELID);
             builder.SetContentTitle(n.Title);
             builder.SetContentText(n.Body);
-            builder.SetSmallIcon(2131165282);
+            builder.SetSmallIcon(Resources.Drawable.icon);
             builder.SetAutoCancel(true);
             builder.SetShowWhen(false);
             builder.SetContentIntent(pendingIntent);
 
             var notification = builder.Build();
-            // Any exception from Notify is discarded. msgID has already advanced by then.
+            // An exception from Notify is logged, and the message is not shown. msgID has already
+            // advanced by then.
             try
             {
                 NotificationModule.notifManager.Notify(msgID, notification);
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                Log.Error("MyFirebaseIIDService", "Notify failed: " + e.Message);
             }
         }
     }

@@ -1700,6 +1700,12 @@ namespace LanraNo.Droid {
 		/// these are const, the numbers are copied into referencing code at compile time, so a
 		/// change reaches that code only when it is rebuilt.
 		/// </summary>
+		public class Drawable {
+			
+			// aapt resource value: 0x7f070062
+			public const int icon = 2131165282;
+		}
+		
 		public class Xml {
 			
 			// aapt resource value: 0x7f100000

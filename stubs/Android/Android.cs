@@ -30,6 +30,14 @@ namespace Android.Util
             Console.WriteLine(line);
             return 0;
         }
+
+        public static int Error(string tag, string msg)
+        {
+            string line = "E/" + tag + ": " + msg;
+            Lines.Add(line);
+            Console.WriteLine(line);
+            return 0;
+        }
     }
 }
 
@@ -52,6 +60,11 @@ namespace Android.Content
 
     public class Intent
     {
+        /// <summary>An intent for the activity of the given type in this app.</summary>
+        public Intent(Context packageContext, Type type) { ActivityType = type; }
+
+        public Type ActivityType { get; }
+
         public ActivityFlags Flags { get; private set; }
 
         public Intent AddFlags(ActivityFlags flags)
