@@ -41,6 +41,7 @@ namespace PrineNex.Tests
             Type(form, "lastnameEntry", "Ade");
             Type(form, "usernameEntry", "bola.ade@example.com");
             Type(form, "passwordEntry", "secret123");
+            Type(form, "repasswordEntry", "secret123");
             Click(form, "loginBut");
 
             HomeView home = WaitFor<HomeView>();
@@ -54,7 +55,7 @@ namespace PrineNex.Tests
         }
 
         [Fact]
-        public void SignUpWithoutPasswordShowsTheErrorAndSendsNothing()
+        public void SignUpWithoutPasswordOrWithTwoDifferentPasswordsShowsTheErrorAndSendsNothing()
         {
             StartFresh();
             Click(WaitFor<LoginView>(), "signUpBut");
@@ -63,6 +64,16 @@ namespace PrineNex.Tests
             Type(form, "usernameEntry", "no.password@example.com");
             Click(form, "loginBut");
             Assert.True(form.FindByName<Label>("errorLbl").IsVisible);
+            Assert.False(form.FindByName<StackLayout>("spinnerView").IsVisible);
+            Assert.Same(form, Front);
+            Assert.False(backend.HasAccount("no.password@example.com"));
+
+            Type(form, "passwordEntry", "secret123");
+            Type(form, "repasswordEntry", "secret124");
+            Click(form, "loginBut");
+            Settle();
+            Assert.True(form.FindByName<Label>("errorLbl").IsVisible);
+            Assert.False(form.FindByName<StackLayout>("spinnerView").IsVisible);
             Assert.Same(form, Front);
             Assert.False(backend.HasAccount("no.password@example.com"));
         }

@@ -551,7 +551,8 @@ namespace SharedState
                 FSharpAsync<Unit> matchResult;
                 if (response is ResponseType.Error)
                 {
-                    matchResult = ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
+                    // Without its document the user is not signed in: sign-in is not finished.
+                    return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
                 }
                 else
                 {
@@ -569,10 +570,9 @@ namespace SharedState
                     bool isUserIn = this.@this.setUserIn();
                     matchResult = ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
                 }
-                // Both the Error and the Success branch continue into FinishSignIn. The signed-in
-                // flag, shellLoaded and the authCallback event with true therefore follow either
-                // response. Only the id, the saved user and setUserIn depend on Success. Delay
-                // keeps FinishSignIn's body from running until matchResult has completed.
+                // Only the Success branch continues into FinishSignIn, which stores the signed-in
+                // flag, sets shellLoaded and fires the authCallback event with true. Delay keeps
+                // FinishSignIn's body from running until matchResult has completed.
                 FSharpAsync<Unit> computation2 = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new AuthWorkflows.FinishSignIn(this.@this));
                 FSharpFunc<Unit, FSharpAsync<Unit>> id = new AuthWorkflows.ContinueWithComputation(computation2);
                 return AsyncPrimitives.MakeAsync<Unit>(new AuthWorkflows.UnitBindStep(matchResult, id));

@@ -165,7 +165,8 @@ namespace SharedState
 					
 					return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
 				}
-				
+				// Signing in again failed: the caller is told the load failed.
+				callback.@event.Trigger(new object[] { PrineNex.Utils.ResultType.NewError("An error occurred") });
 				return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
 			}
 		}
@@ -247,7 +248,8 @@ namespace SharedState
 					
 					return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
 				}
-				
+				// Signing in again failed: the caller is told the save failed.
+				callback.@event.Trigger(new object[] { PrineNex.Utils.ResultType.NewError("An error occurred") });
 				return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
 			}
 		}
@@ -331,7 +333,10 @@ namespace SharedState
 					
 					return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
 				}
-				
+				// Signing in again failed: the stream is released and the caller told, as for any
+				// other failed upload.
+				((Stream)logoObj[1]).Dispose();
+				callback.@event.Trigger(new object[] { PrineNex.Utils.ImageType.ImagePath, PrineNex.Utils.ResultType.NewError("An error occurred") });
 				return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
 			}
 		}
@@ -391,14 +396,14 @@ namespace SharedState
 						PrineNex.Utils.ImageType.ImagePath,
 						PrineNex.Utils.ResultType.NewError("An error occurred")
 					};
-					// This error path never disposes the stream, unlike the success path.
+					stream.Dispose();
 					callback.@event.Trigger(array2);
 					return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
 				}
 				FirestoreLib.FireDocument.ResponseType.Success success = (FirestoreLib.FireDocument.ResponseType.Success)_arg7;
 				object item2 = success.Item;
-				// The stream is disposed only after a successful upload, so a 401 retry can still
-				// read it.
+				// The stream is disposed once the upload is done with, but not on a 401, so the
+				// retry can still read it.
 				stream.Dispose();
 				string text = (string)item2;
 				FirestoreLib.StorageDocument.StorageResponse storageResponse = Newtonsoft.Json.JsonConvert.DeserializeObject<FirestoreLib.StorageDocument.StorageResponse>(text);

@@ -154,10 +154,12 @@ namespace PrineNex.View
                         viewModel.signIn(user, callback);
                         break;
                     }
+                    spinnerView.IsVisible = false;
                     errorLbl.IsVisible = true;
                     break;
                 case 1:
-                    if (!string.Equals(usernameEntry.Text, (string)null) && !string.Equals(passwordEntry.Text, (string)null))
+                    // The password must be typed the same twice.
+                    if (!string.Equals(usernameEntry.Text, (string)null) && !string.Equals(passwordEntry.Text, (string)null) && string.Equals(passwordEntry.Text, repasswordEntry.Text))
                     {
                         user.username = usernameEntry.Text;
                         user.password = passwordEntry.Text;
@@ -170,6 +172,7 @@ namespace PrineNex.View
                     }
                     else
                     {
+                        spinnerView.IsVisible = false;
                         errorLbl.IsVisible = true;
                     }
                     break;
@@ -182,6 +185,7 @@ namespace PrineNex.View
                     }
                     else
                     {
+                        spinnerView.IsVisible = false;
                         errorLbl.IsVisible = true;
                     }
                     break;

@@ -140,8 +140,7 @@ namespace PrineNex.View
 
             // setup actions
             Action<double> heightAnim = (next) => {
-                // The animation runs from 0 to 1, so the message list height is requested between
-                // 0 and 1 during the run.
+                // The message list grows from its height to the page's while the bar leaves.
                 msgView.HeightRequest = next;
             };
 
@@ -152,15 +151,16 @@ namespace PrineNex.View
             // setup and play animations
             var anim = new Animation();
 
-            // Only the first half of the run (0 to 0.5) drives the height; the second half leaves
-            // it unchanged.
-            var heightAnimation = new Animation(heightAnim, 0, 1);
+            // The first half of the run (0 to 0.5) drives the height; the second half hides the
+            // bar.
+            var heightAnimation = new Animation(heightAnim, msgView.Height, view.Height);
             anim.Add(0, 0.5, heightAnimation);
+            anim.Add(0.5, 1, new Animation(resetHeightAnim, 0, 1));
 
             MainThread.BeginInvokeOnMainThread(() => {
                 // Committed on msgView under "SlideAnimation", so a new open or close with the
-                // same name replaces a running one; rate 1247 ms, length 519 ms.
-                anim.Commit(msgView, "SlideAnimation", 1247, 519);
+                // same name replaces a running one; a frame every 16 ms, length 519 ms.
+                anim.Commit(msgView, "SlideAnimation", 16, 519);
             });
         }
 
@@ -191,8 +191,9 @@ namespace PrineNex.View
             // setup and play animation
             var anim = new Animation();
 
-            var heightAnimation = new Animation(heightAnim, 0, 1);
-            var heightAction = new Animation(actionHeightAnim, 0, 1);
+            // The list leaves room for the bar, which grows to its full height.
+            var heightAnimation = new Animation(heightAnim, msgView.Height, view.Height - rect.Height);
+            var heightAction = new Animation(actionHeightAnim, 0, rect.Height);
             var opacityAction = new Animation(actionOpacityAnim, 0, 1);
 
             // Staged: list height during 0-0.3, editor height during 0.1-1, and editor fading in
@@ -202,7 +203,9 @@ namespace PrineNex.View
             anim.Add(0.8, 1, opacityAction);
 
             MainThread.BeginInvokeOnMainThread(() => {
-                anim.Commit(msgView, "SlideAnimation", 1247, 519);
+                // Shown again after a close hid it.
+                editorStack.IsVisible = true;
+                anim.Commit(msgView, "SlideAnimation", 16, 519);
             });
         }
 

@@ -163,10 +163,10 @@ namespace PrineNex.ViewModel
 
                 var resultType = (ResultType)result[0];
 
-                // On error the view gets no ViewCallback at all, only the spinner stop, so it
-                // cannot tell failure from a pending request.
+                // On error the view is told so, with the Error alone, and keeps its list.
                 if (resultType is ResultType.Error)
                 {
+                    view_callback.@event.Trigger(new object[] {resultType});
                     return;
                 }
 
@@ -202,6 +202,7 @@ namespace PrineNex.ViewModel
 
                 if (resultType is ResultType.Error)
                 {
+                    view_subjectCallback.@event.Trigger(resultType);
                     return;
                 }
 
