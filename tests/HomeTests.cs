@@ -77,6 +77,14 @@ namespace PrineNex.Tests
 
                 Click(home, "cancelBtn");
                 Assert.False(panel.IsVisible);
+
+                // A session the back end no longer knows: signing in again fails, and that is said.
+                new FirestoreLib.FireLibrary.FireAuth().restore(new FirestoreLib.FireAuthModel.AuthResponse { idToken = "unknown-id-token", refreshToken = "unknown-refresh-token" });
+                Tap(home, "addTap");
+                Type(home, "studentIdEntry", "STU1003");
+                Click(home, "submitBtn");
+                Until(() => submit.IsEnabled, "submit to be enabled after the failed sign-in");
+                Assert.Equal("Your child's student ID could not be found", home.FindByName<Label>("schoolIdLbl").Text);
             }
             finally
             {

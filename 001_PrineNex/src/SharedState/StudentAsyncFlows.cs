@@ -230,7 +230,7 @@ namespace SharedState
                     FSharpAsync.Start(action, FSharpOption<CancellationToken>.None);
                     return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
                 }
-                return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
+                return Report(callback, ResultType.NewError("An error occurred"));
             }
         }
 
@@ -309,7 +309,7 @@ namespace SharedState
                     FSharpAsync.Start(action, FSharpOption<CancellationToken>.None);
                     return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
                 }
-                return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
+                return Report(callback, ResultType.NewError("An error occurred"));
             }
         }
 
@@ -391,7 +391,7 @@ namespace SharedState
                     FSharpAsync.Start(action, FSharpOption<CancellationToken>.None);
                     return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
                 }
-                return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
+                return Report(callback, ResultType.NewError("An error occurred"));
             }
         }
 
@@ -512,7 +512,7 @@ namespace SharedState
                     FSharpAsync.Start(action, FSharpOption<CancellationToken>.None);
                     return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
                 }
-                return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
+                return Report(callback, ResultType.NewError("An error occurred"));
             }
         }
 
@@ -593,7 +593,7 @@ namespace SharedState
                     FSharpAsync.Start(action, FSharpOption<CancellationToken>.None);
                     return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
                 }
-                return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
+                return Report(callback, ResultType.NewError("An error occurred"));
             }
         }
 
@@ -786,7 +786,7 @@ namespace SharedState
                     FSharpAsync.Start(action, FSharpOption<CancellationToken>.None);
                     return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
                 }
-                return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
+                return Report(LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<Callbacks>(param[4]), ResultType.NewError("An error occurred"));
             }
         }
 
@@ -856,8 +856,8 @@ namespace SharedState
 
         /// <summary>
         /// Continuation after sign-in. On true, it starts the final report load as its own detached
-        /// computation and completes at once without waiting for it. On false, it does nothing and
-        /// no callback fires.
+        /// computation and completes at once without waiting for it. On false, the callback gets an
+        /// Error.
         /// </summary>
         [Serializable]
         internal sealed class FinalReportStarter : FSharpFunc<bool, FSharpAsync<Unit>>
@@ -881,7 +881,7 @@ namespace SharedState
                     FSharpAsync.Start(action, FSharpOption<CancellationToken>.None);
                     return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
                 }
-                return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
+                return Report(callback, ResultType.NewError("An error occurred"));
             }
         }
 
@@ -934,7 +934,7 @@ namespace SharedState
                     int statusCode = (int)errorItems[0];
                     // Unauthorised means the session expired. reAuth runs first, and
                     // FinalReportStarter starts the same load again only if that sign-in
-                    // succeeded. If it fails, nothing is reported to the callback.
+                    // succeeded. If it fails, the callback gets an Error.
                     if (statusCode == 401)
                     {
                         FSharpAsync<bool> reAuth = this.@this.appService.reAuth();
