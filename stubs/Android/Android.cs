@@ -23,17 +23,12 @@ namespace Android.Util
     {
         public static List<string> Lines { get; } = new List<string>();
 
-        public static int Debug(string tag, string msg)
-        {
-            string line = "D/" + tag + ": " + msg;
-            Lines.Add(line);
-            Console.WriteLine(line);
-            return 0;
-        }
+        public static int Debug(string tag, string msg) => Print("D/" + tag + ": " + msg);
 
-        public static int Error(string tag, string msg)
+        public static int Error(string tag, string msg) => Print("E/" + tag + ": " + msg);
+
+        static int Print(string line)
         {
-            string line = "E/" + tag + ": " + msg;
             Lines.Add(line);
             Console.WriteLine(line);
             return 0;
