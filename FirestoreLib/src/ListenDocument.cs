@@ -30,10 +30,9 @@ namespace FirestoreLib
             /// Ordering follows F# generic comparison of the option, so None sorts before any Some
             /// and arrays compare element by element.
             /// </summary>
-            public int CompareTo(DocumentsTarget obj)
+            public int CompareTo(DocumentsTarget other)
             {
-                var dummyName = obj;
-                return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<String[]>>(LanguagePrimitives.GenericComparer, _items, dummyName._items);
+                return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<String[]>>(LanguagePrimitives.GenericComparer, _items, other._items);
             }
             public Int32 CompareTo(Object obj)
             {
@@ -43,8 +42,8 @@ namespace FirestoreLib
             }
             public Int32 CompareTo(Object obj, System.Collections.IComparer comp)
             {
-                var dummyName = (DocumentsTarget)obj;
-                return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<String[]>>(comp, _items, dummyName._items);
+                var other = (DocumentsTarget)obj;
+                return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic<FSharpOption<String[]>>(comp, _items, other._items);
             }
             /// <summary>
             /// Uses the same mixing step as the other structs' hashes. With num starting at 0, the
@@ -70,8 +69,8 @@ namespace FirestoreLib
                 // A boxed value of any other type, or null, is simply unequal; it never throws.
                 if (obj is DocumentsTarget)
                 {
-                    var dummyName = (DocumentsTarget)obj;
-                    return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<String[]>>(comp, this._items, dummyName._items);
+                    var other = (DocumentsTarget)obj;
+                    return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<String[]>>(comp, this._items, other._items);
                 }
                 else
                 {
@@ -99,16 +98,11 @@ namespace FirestoreLib
                     // Duplicate names are kept as separate entries; nothing is merged or sorted.
                     foreach (String str in arr)
                     {
-                        List<String> list2 = list;
-                        list2.Add(str);
+                        list.Add(str);
                     }
                     // The list is copied to an array, so later changes to the list do not reach
                     // the map.
-                    Tuple<String, String[]> tpl3 = new Tuple<String, String[]>("documents", list.ToArray());
-                    Dictionary<String, Object> dic5 = dDict;
-                    Tuple<String, String[]> tpl4 = tpl3;
-
-                    String key0 = tpl4.Item1; String[] val0 = tpl4.Item2; dic5.Add(key0, val0);
+                    dDict.Add("documents", list.ToArray());
                 }
                 
                
@@ -116,19 +110,18 @@ namespace FirestoreLib
                 // under "documents".
                 return dDict;
             }
-            public bool Equals(DocumentsTarget obj)
+            public bool Equals(DocumentsTarget other)
             {
-                var dummyName = obj;
                 // The ER form of equality treats NaN as equal to itself. That has no effect on
                 // strings, but it keeps this call consistent with the other structs.
-                return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<String[]>>(this._items, dummyName._items);
+                return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<String[]>>(this._items, other._items);
             }
             public override bool Equals(Object obj)
             {
                 if (obj is DocumentsTarget)
                 {
-                    var dummyName = (DocumentsTarget)obj;
-                    return this.Equals(dummyName);
+                    var other = (DocumentsTarget)obj;
+                    return this.Equals(other);
                 }
                 else
                 {
@@ -170,12 +163,12 @@ namespace FirestoreLib
             {
                 if (obj is QueryTarget)
                 {
-                    var dummyName = (QueryTarget)obj;
+                    var other = (QueryTarget)obj;
                     // Parent is compared first, so structuredQuery is only compared when the
                     // parents match.
-                    if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<String>>(comp, this._parent, dummyName._parent))
+                    if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<String>>(comp, this._parent, other._parent))
                     {
-                        return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<QueryField>>(comp, this._structuredQuery, dummyName._structuredQuery);
+                        return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<QueryField>>(comp, this._structuredQuery, other._structuredQuery);
                     }
                     else
                     {
@@ -201,12 +194,7 @@ namespace FirestoreLib
                 {
                     FSharpOption<String> strOpt = this._parent;
                     String str = strOpt.Value;
-                    Tuple<String, String> tpl = new Tuple<String, String>("parent", str);
-                    Dictionary<String, Object> dic = dDict;
-                    Tuple<String, String> tpl3 = tpl;
-
-                    String key0 = tpl3.Item1; String val0 = tpl3.Item2;
-                    dic.Add(key0, val0);
+                    dDict.Add("parent", str);
                 }
 
                 if (this._structuredQuery != null)
@@ -215,22 +203,17 @@ namespace FirestoreLib
                     QueryField qryfld = qryOpt.Value;
                     // The nested query map comes from QueryField.getQueryField, whose contents are
                     // produced outside this struct.
-                    Tuple<String, Dictionary<String, Object>> tpl4 = new Tuple<String, Dictionary<String, Object>>("structuredQuery", qryfld.getQueryField());
-                    Dictionary<String, Object> dic2 = dDict;
-
-                    String key0 = tpl4.Item1; Dictionary<String, Object> val0 = tpl4.Item2;
-                    dic2.Add(key0, val0);
+                    dDict.Add("structuredQuery", qryfld.getQueryField());
                 }
                 return dDict;
             }
            
             
-            public bool Equals(QueryTarget obj)
+            public bool Equals(QueryTarget other)
             {
-                var dummyName = obj;
-                if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<String>>(this._parent, dummyName._parent))
+                if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<String>>(this._parent, other._parent))
                 {
-                    return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<QueryField>>(this._structuredQuery, dummyName._structuredQuery);
+                    return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<QueryField>>(this._structuredQuery, other._structuredQuery);
                 }
                 else
                 {
@@ -241,8 +224,8 @@ namespace FirestoreLib
             {
                 if (obj is QueryTarget)
                 {
-                    var dummyName = (QueryTarget)obj;
-                    return this.Equals(dummyName);
+                    var other = (QueryTarget)obj;
+                    return this.Equals(other);
                 }
                 else
                 {
@@ -296,19 +279,19 @@ namespace FirestoreLib
             {
                 if (obj is Target)
                 {
-                    var dummyName = (Target)obj;
+                    var other = (Target)obj;
                     // Equality checks fields in declaration order and stops at the first mismatch.
-                    if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<String>>(comp, this._resumeToken, dummyName._resumeToken))
+                    if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<String>>(comp, this._resumeToken, other._resumeToken))
                     {
-                        if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<QueryTarget>>(comp, this._query, dummyName._query))
+                        if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<QueryTarget>>(comp, this._query, other._query))
                         {
-                            if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<Boolean>>(comp, this._once, dummyName._once))
+                            if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<Boolean>>(comp, this._once, other._once))
                             {
-                                if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<Int32>>(comp, this._targetId, dummyName._targetId))
+                                if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<Int32>>(comp, this._targetId, other._targetId))
                                 {
-                                    if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<DocumentsTarget>>(comp, this._documents, dummyName._documents))
+                                    if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<DocumentsTarget>>(comp, this._documents, other._documents))
                                     {
-                                        return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<String>>(comp, this._readTime, dummyName._readTime);
+                                        return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<String>>(comp, this._readTime, other._readTime);
                                     }
                                     else
                                     {
@@ -367,21 +350,13 @@ namespace FirestoreLib
                 {
                     FSharpOption<String> strOpt = this._resumeToken;
                     String tokStr = strOpt.Value;
-                    Tuple<String, String> tpl = new Tuple<String, String>("resumeToken", tokStr);
-                    Dictionary<String, Object> dic = dicPost;
-                    Tuple<String, String> tpl3 = tpl;
-
-                    String key0 = tpl3.Item1; String val0 = tpl3.Item2; dic.Add(key0, val0);
+                    dicPost.Add("resumeToken", tokStr);
                 }
                 if (this._query != null)
                 {
                     FSharpOption<QueryTarget> qryOpt = this._query;
                     QueryTarget qry = qryOpt.Value;
-                    Tuple<String, Dictionary<String, Object>> tpl = new Tuple<String, Dictionary<String, Object>>("query", qry.getQueryTarget());
-                    Dictionary<String, Object> dic = dicPost;
-                    Tuple<String, Dictionary<String, Object>> tpl3 = tpl;
-
-                    String key0 = tpl3.Item1; Dictionary<String, Object> val0 = tpl3.Item2; dic.Add(key0, val0);
+                    dicPost.Add("query", qry.getQueryTarget());
                 }
                 if (this._once != null)
                 {
@@ -389,12 +364,7 @@ namespace FirestoreLib
                     Boolean boolVal = onceOpt.Value;
                     // The boolean is boxed into the map as is. Some(false) still writes "once":
                     // false, unlike None, which omits the key.
-                    Tuple<String, Boolean> tpl = new Tuple<String, Boolean>("once", boolVal);
-                    Dictionary<String, Object> dic = dicPost;
-                    Tuple<String, Boolean> tpl3 = tpl;
-
-
-                    String key0 = tpl3.Item1; Boolean val0 = tpl3.Item2; dic.Add(key0, val0);
+                    dicPost.Add("once", boolVal);
                 }
                 if (this._targetId != null)
                 {
@@ -402,12 +372,7 @@ namespace FirestoreLib
                     Int32 targetId = targetOpt.Value;
                     // The id is written as given, with no range check; zero and negative values
                     // pass through.
-                    Tuple<String, Int32> tpl = new Tuple<String, Int32>("targetId", targetId);
-                    Dictionary<String, Object> dic = dicPost;
-                    Tuple<String, Int32> tpl3 = tpl;
-
-
-                    String key0 = tpl3.Item1; Int32 val0 = tpl3.Item2; dic.Add(key0, val0);
+                    dicPost.Add("targetId", targetId);
                 }
                 if (this._documents != null)
                 {
@@ -415,12 +380,7 @@ namespace FirestoreLib
                     DocumentsTarget doc = docOpt.Value;
                     // Documents are nested as the full map from getDocumentsTarget, so the result
                     // has a "documents" key inside another "documents" key.
-                    Tuple<String, Dictionary<String, Object>> tpl = new Tuple<String, Dictionary<String, Object>>("documents", doc.getDocumentsTarget());
-                    Dictionary<String, Object> dic = dicPost;
-                    Tuple<String, Dictionary<String, Object>> tpl3 = tpl;
-
-
-                    String key0 = tpl3.Item1; Dictionary<String, Object> val0 = tpl3.Item2; dic.Add(key0, val0);
+                    dicPost.Add("documents", doc.getDocumentsTarget());
                 }
                 if (this._readTime != null)
                 {
@@ -428,29 +388,23 @@ namespace FirestoreLib
                     String time = timeOpt.Value;
                     // The read time string is passed through unparsed; its format is up to the
                     // caller.
-                    Tuple<String, String> tpl = new Tuple<String, String>("readTime", time);
-                    Dictionary<String, Object> dic = dicPost;
-                    Tuple<String, String> tpl3 = tpl;
-
-
-                    String key0 = tpl3.Item1; String val0 = tpl3.Item2; dic.Add(key0, val0);
+                    dicPost.Add("readTime", time);
                 }
                 return dicPost;
             }
-            public bool Equals(Target obj)
+            public bool Equals(Target other)
             {
-                var dummyName = obj;
-                if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<String>>(this._resumeToken, dummyName._resumeToken))
+                if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<String>>(this._resumeToken, other._resumeToken))
                 {
-                    if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<QueryTarget>>(this._query, dummyName._query))
+                    if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<QueryTarget>>(this._query, other._query))
                     {
-                        if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<Boolean>>(this._once, dummyName._once))
+                        if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<Boolean>>(this._once, other._once))
                         {
-                            if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<Int32>>(this._targetId, dummyName._targetId))
+                            if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<Int32>>(this._targetId, other._targetId))
                             {
-                                if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<DocumentsTarget>>(this._documents, dummyName._documents))
+                                if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<DocumentsTarget>>(this._documents, other._documents))
                                 {
-                                    return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<String>>(this._readTime, dummyName._readTime);
+                                    return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<String>>(this._readTime, other._readTime);
                                 }
                                 else
                                 {
@@ -481,8 +435,8 @@ namespace FirestoreLib
             {
                 if (obj is Target)
                 {
-                    var dummyName = (Target)obj;
-                    return this.Equals(dummyName);
+                    var other = (Target)obj;
+                    return this.Equals(other);
                 }
                 else
                 {
@@ -525,12 +479,12 @@ namespace FirestoreLib
             {
                 if (obj is ListenRequest)
                 {
-                    var dummyName = (ListenRequest)obj;
-                    if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<Int32>>(comp, this._removeTarget, dummyName._removeTarget))
+                    var other = (ListenRequest)obj;
+                    if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<Int32>>(comp, this._removeTarget, other._removeTarget))
                     {
-                        if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<String>>(comp, this._additionalProperties, dummyName._additionalProperties))
+                        if (LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<String>>(comp, this._additionalProperties, other._additionalProperties))
                         {
-                            return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<Target>>(comp, this._addTarget, dummyName._addTarget);
+                            return LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic<FSharpOption<Target>>(comp, this._addTarget, other._addTarget);
                         }
                         else
                         {
@@ -570,12 +524,7 @@ namespace FirestoreLib
                     String key = "removeTarget";
                     FSharpOption<Int32> fInt = this._removeTarget;
                     Int32 num = fInt.Value;
-                    Tuple<String, Int32> tpl6 = new Tuple<String, Int32>(key, num);
-                    
-                    Dictionary<String, Object> dic = pt;
-                    Tuple<String, Int32> tpl = tpl6;
-
-                    String key0 = tpl.Item1; Int32 val0 = tpl.Item2; dic.Add(key0, val0);
+                    pt.Add(key, num);
                 }
                 if (this._additionalProperties != null)
                 {
@@ -584,17 +533,8 @@ namespace FirestoreLib
                     Dictionary<String, Object> pt2 = new Dictionary<string, object>();
                     FSharpOption<String> strOpt = this._additionalProperties;
                     String str = strOpt.Value;
-                    Tuple<String, String> tpl3 = new Tuple<String, String>("additionalProperties", str);
-                    
-                    Dictionary<String, Object> dic2 = pt2;
-                    Tuple<String, String> tpl2 = tpl3;
-
-                    String key02 = tpl2.Item1; String val02 = tpl2.Item2; dic2.Add(key02, val02);
-                    Tuple<String, Dictionary<String, Object>> tpl4 = new Tuple<String, Dictionary<String, Object>>("labels", pt2);
-                    Dictionary<String, Object> dic = pt;
-                    Tuple<String, Dictionary<String, Object>> tpl = tpl4;
-
-                    String key0 = tpl.Item1; Dictionary<String, Object> val0 = tpl.Item2; dic.Add(key0, val0);
+                    pt2.Add("additionalProperties", str);
+                    pt.Add("labels", pt2);
                 }
                 if (this._addTarget != null)
                 {
@@ -602,22 +542,17 @@ namespace FirestoreLib
                     Target target = targetOpt.Value;
                     // The add-target map is built fresh on each call, so calling this twice gives
                     // two independent dictionaries.
-                    Tuple<String, Dictionary<String, Object>> tpl = new Tuple<String, Dictionary<String, Object>>("addTarget", target.getTarget());
-                    Dictionary<String, Object> dic = pt;
-                    Tuple<String, Dictionary<String, Object>> tpl3 = tpl;
-
-                    String key0 = tpl3.Item1; Dictionary<String, Object> val0 = tpl3.Item2; dic.Add(key0, val0);
+                    pt.Add("addTarget", target.getTarget());
                 }
                 return pt;
             }
-            public bool Equals(ListenRequest obj)
+            public bool Equals(ListenRequest other)
             {
-                var dummyName = obj;
-                if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<Int32>>(this._removeTarget, dummyName._removeTarget))
+                if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<Int32>>(this._removeTarget, other._removeTarget))
                 {
-                    if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<String>>(this._additionalProperties, dummyName._additionalProperties))
+                    if (LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<String>>(this._additionalProperties, other._additionalProperties))
                     {
-                        return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<Target>>(this._addTarget, dummyName._addTarget);
+                        return LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic<FSharpOption<Target>>(this._addTarget, other._addTarget);
                     }
                     else
                     {
@@ -633,8 +568,8 @@ namespace FirestoreLib
             {
                 if (obj is ListenRequest)
                 {
-                    var dummyName = (ListenRequest)obj;
-                    return this.Equals(dummyName);
+                    var other = (ListenRequest)obj;
+                    return this.Equals(other);
                 }
                 else
                 {

@@ -103,9 +103,8 @@ namespace FirestoreLib
         /// unrecognised input all yield Doc. A Doc result therefore cannot tell a real Word
         /// document apart from an unknown type.
         /// </summary>
-        public static MimeType getMimeType(string v)
+        public static MimeType getMimeType(string mimeString)
         {
-            string mimeString = v;
             // The static string.Equals compares ordinally and case-sensitively, and returns false
             // rather than throwing when the input is null. So "IMAGE/PNG", " image/png" or
             // "image/png; q=1" all fall through to Doc.
@@ -643,7 +642,7 @@ namespace FirestoreLib
                 MimeType other = (MimeType)obj;
                 if (this != null)
                 {
-                    if ((MimeType)obj != null)
+                    if (other != null)
                     {
                         int thisTag = _tag;
                         int otherTag = other._tag;
@@ -663,7 +662,7 @@ namespace FirestoreLib
                 }
                 else
                 {
-                    if ((MimeType)obj != null)
+                    if (other != null)
                     {
                         return -1;
                     }
@@ -706,9 +705,8 @@ namespace FirestoreLib
                     MimeType other = obj as MimeType;
                     if (other != null)
                     {
-                        MimeType otherType = other;
                         int thisTag = _tag;
-                        int otherTag = otherType._tag;
+                        int otherTag = other._tag;
                         return thisTag == otherTag;
                     }
                     else
