@@ -307,13 +307,13 @@ namespace FirestoreLib
         /// GET of a document by its full reference, read as TData.
         /// </summary>
         [Serializable]
-        internal sealed class FetchFileRequest<TData> : FSharpFunc<Unit, FSharpAsync<ResponseType>>
+        internal sealed class GetByReferenceRequest<TData> : FSharpFunc<Unit, FSharpAsync<ResponseType>>
         {
             public RootNode @this;
             public string refParam;
             public TData t;
             public FSharpAsyncBuilder AsyncBuilder;
-            internal FetchFileRequest(RootNode @this, string refParam, TData t, FSharpAsyncBuilder asyncBuilder) { this.@this = @this; this.refParam = refParam; this.t = t; this.AsyncBuilder = asyncBuilder; }
+            internal GetByReferenceRequest(RootNode @this, string refParam, TData t, FSharpAsyncBuilder asyncBuilder) { this.@this = @this; this.refParam = refParam; this.t = t; this.AsyncBuilder = asyncBuilder; }
             public override FSharpAsync<ResponseType> Invoke(Unit unitVar)
             {
                 FSharpAsync<HttpResponseMessage> getRequest = FSharpAsync.AwaitTask(client.GetAsync(new Uri(@this.refUrl + refParam)));

@@ -136,14 +136,14 @@ namespace FirestoreLib
 		[Serializable]
 		internal sealed class ComputationWrapper : FSharpFunc<Unit, FSharpAsync<FireDocument.ResponseType>>
 		{
-			public FSharpAsync<FireDocument.ResponseType> computation2;
-			internal ComputationWrapper(FSharpAsync<FireDocument.ResponseType> computation2)
+			public FSharpAsync<FireDocument.ResponseType> computation;
+			internal ComputationWrapper(FSharpAsync<FireDocument.ResponseType> computation)
 			{
-				this.computation2 = computation2;
+				this.computation = computation;
 			}
-			public override FSharpAsync<FireDocument.ResponseType> Invoke(Unit unitVar0)
+			public override FSharpAsync<FireDocument.ResponseType> Invoke(Unit unitVar)
 			{
-				return computation2;
+				return computation;
 			}
 		}
 		/// <summary>
@@ -208,11 +208,10 @@ namespace FirestoreLib
 				}
 				// Both branches yield Zero, so the first half of the sequence does nothing and the
 				// result is just the delayed post.
-				FSharpAsync<Unit> computation1 = prelude;
 				// The post is delayed, and sent to the url chosen above.
-				FSharpAsync<FireDocument.ResponseType> computation2 = builder.Delay<FireDocument.ResponseType>(new PostDocumentComputation(this.@this, this.Builder, content) { url = target });
-				FSharpFunc<Unit, FSharpAsync<FireDocument.ResponseType>> part2 = new ComputationWrapper(computation2);
-				return AsyncPrimitives.MakeAsync<FireDocument.ResponseType>(new SequenceComputation(computation1, part2));
+				FSharpAsync<FireDocument.ResponseType> computation = builder.Delay<FireDocument.ResponseType>(new PostDocumentComputation(this.@this, this.Builder, content) { url = target });
+				FSharpFunc<Unit, FSharpAsync<FireDocument.ResponseType>> part2 = new ComputationWrapper(computation);
+				return AsyncPrimitives.MakeAsync<FireDocument.ResponseType>(new SequenceComputation(prelude, part2));
 			}
 		}
 		[Serializable]

@@ -43,16 +43,14 @@ namespace FirestoreLib
                     // array form.
                     try
                     {
-                        string str2 = str;
-                        errorResponse = JsonConvert.DeserializeObject<ErrorDocument>(str2);
+                        errorResponse = JsonConvert.DeserializeObject<ErrorDocument>(str);
                     }
                     catch (Exception)
                     {
                         // If the array form also fails to parse, that exception leaves this
                         // method. An empty array makes index 0 throw.
                         ErrorDocument[] documentDeserialized = null;
-                        string str2 = str;
-                        documentDeserialized = JsonConvert.DeserializeObject<ErrorDocument[]>(str2);
+                        documentDeserialized = JsonConvert.DeserializeObject<ErrorDocument[]>(str);
                         // Only the first error of the array is kept; any others are dropped.
                         errorResponse = documentDeserialized[0];
                     }
@@ -84,7 +82,7 @@ namespace FirestoreLib
             internal FSharpAsync<ResponseType> getObjectDataFromReferenceAction<TData>(string refParam, TData t)
             {
                 FSharpAsyncBuilder builder = ExtraTopLevelOperators.DefaultAsyncBuilder;
-                return builder.Delay<ResponseType>(new FetchFileRequest<TData>(this, refParam, t, builder));
+                return builder.Delay<ResponseType>(new GetByReferenceRequest<TData>(this, refParam, t, builder));
             }
         }
 
@@ -106,9 +104,9 @@ namespace FirestoreLib
             public override Microsoft.FSharp.Core.Unit Invoke(Tuple<FilterParam, object, ParamType> tupledArg)
             {
                 FilterParam filter = tupledArg.Item1;
-                object object_of_filter = tupledArg.Item2;
-                ParamType arg2 = tupledArg.Item3;
-                Root.addFilterAction(filter, object_of_filter, arg2);
+                object value = tupledArg.Item2;
+                ParamType paramType = tupledArg.Item3;
+                Root.addFilterAction(filter, value, paramType);
                 // F# unit is represented as null in .NET, so null is the unit result.
                 return null;
             }
@@ -153,8 +151,7 @@ namespace FirestoreLib
 
             public override FSharpAsync<ResponseType> Invoke(HttpResponseMessage httpResponse)
             {
-                HttpResponseMessage httprespPar = httpResponse;
-                ResponseType response = (@this).getResponse(httprespPar);
+                ResponseType response = @this.getResponse(httpResponse);
                 return AsyncPrimitives.MakeAsync(new ValueSuccessContinuation(response));
             }
         }
@@ -208,17 +205,11 @@ namespace FirestoreLib
                 Uri listenPathURL = new Uri(@this.databaseUrl + ":listen");
                 // The request body comes from the ListenValue mask of req, serialized by
                 // getPostContent.
-                StringContent url = (@this).getPostContent(new ListenValue(req).getRequestMask);
+                StringContent content = @this.getPostContent(new ListenValue(req).getRequestMask);
                 FSharpAsync<HttpResponseMessage> postRequest;
-                // The tuple is unpacked straight away; it only pairs the URI with its body.
-                Tuple<Uri, StringContent> pattern_matching_obj = new Tuple<Uri, StringContent>(listenPathURL, url);
-                HttpClient httpClient = client;
-                Tuple<Uri, StringContent> tupledArg = pattern_matching_obj;
-                Uri requestUri = tupledArg.Item1;
-                StringContent content = tupledArg.Item2;
                 // PostAsync starts the request as soon as it is called here, and AwaitTask only
                 // waits for that running task. The request therefore goes out once per Invoke.
-                postRequest = FSharpAsync.AwaitTask(httpClient.PostAsync(requestUri, (HttpContent)content));
+                postRequest = FSharpAsync.AwaitTask(client.PostAsync(listenPathURL, content));
                 FSharpFunc<HttpResponseMessage, FSharpAsync<ResponseType>> binder = new ListenResponseMapper(@this, AsyncBuilder);
                 return AsyncPrimitives.MakeAsync(new ListenBindContinuation(postRequest, binder));
             }
@@ -261,8 +252,7 @@ namespace FirestoreLib
 
             public override FSharpAsync<ResponseType> Invoke(HttpResponseMessage httpResponse)
             {
-                HttpResponseMessage httprespPar = httpResponse;
-                ResponseType response = (@this).getResponse(httprespPar);
+                ResponseType response = @this.getResponse(httpResponse);
                 return AsyncPrimitives.MakeAsync(new ResultSuccessContinuation(response));
             }
         }
@@ -351,8 +341,7 @@ namespace FirestoreLib
 
             public override FSharpAsync<ResponseType> Invoke(HttpResponseMessage httpResponse)
             {
-                HttpResponseMessage httprespPar = httpResponse;
-                ResponseType response = (@this).getResponse(httprespPar);
+                ResponseType response = @this.getResponse(httpResponse);
                 return AsyncPrimitives.MakeAsync(new DataSuccessContinuation(response));
             }
         }
@@ -403,15 +392,10 @@ namespace FirestoreLib
             {
                 Uri queryPath = new Uri(this.@this.url + ":runQuery");
                 // The body is the QueryMask of query, serialized by getPostContent.
-                StringContent url = this.@this.getPostContent(new QueryMask(query).getQueryMask);
+                StringContent content = this.@this.getPostContent(new QueryMask(query).getQueryMask);
                 FSharpAsync<HttpResponseMessage> postRequest;
-                Tuple<Uri, StringContent> pattern_matching_obj = new Tuple<Uri, StringContent>(queryPath, url);
-                HttpClient httpClient = client;
-                Tuple<Uri, StringContent> tupledArg = pattern_matching_obj;
-                Uri requestUri = tupledArg.Item1;
-                StringContent content = tupledArg.Item2;
                 // The POST is started at this call, once per Invoke.
-                postRequest = FSharpAsync.AwaitTask(httpClient.PostAsync(requestUri, (HttpContent)content));
+                postRequest = FSharpAsync.AwaitTask(client.PostAsync(queryPath, content));
                 FSharpFunc<HttpResponseMessage, FSharpAsync<ResponseType>> binder = new QueryResponseMapper(@this, AsyncBuilder);
                 return AsyncPrimitives.MakeAsync(new QueryBindContinuation(postRequest, binder));
             }
@@ -454,8 +438,7 @@ namespace FirestoreLib
 
             public override FSharpAsync<ResponseType> Invoke(HttpResponseMessage httpResponse)
             {
-                HttpResponseMessage httprespPar = httpResponse;
-                ResponseType response = (@this).getResponse(httprespPar);
+                ResponseType response = @this.getResponse(httpResponse);
                 return AsyncPrimitives.MakeAsync(new ResponseSuccessContinuation(response));
             }
         }

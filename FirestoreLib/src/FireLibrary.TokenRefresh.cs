@@ -276,20 +276,20 @@ namespace FirestoreLib
         internal sealed class ReturnComputation : FSharpFunc<Unit, FSharpAsync<ResponseType>>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public FSharpAsync<ResponseType> computation2;
+            public FSharpAsync<ResponseType> computation;
 
             [DebuggerNonUserCode]
-            internal ReturnComputation(FSharpAsync<ResponseType> computation2)
+            internal ReturnComputation(FSharpAsync<ResponseType> computation)
             {
-                this.computation2 = computation2;
+                this.computation = computation;
             }
 
             /// <summary>
             /// This returns the same async instance on every call and ignores the unit argument.
             /// </summary>
-            public override FSharpAsync<ResponseType> Invoke(Unit unitVar0)
+            public override FSharpAsync<ResponseType> Invoke(Unit unitVar)
             {
-                return this.computation2;
+                return this.computation;
             }
         }
 
@@ -369,28 +369,28 @@ namespace FirestoreLib
             /// <summary>
             /// Creates the path for document using key and returns interface. Key must be same with document name in firestore path  
             /// </summary>
-            IDocument Doc(string p0);
+            IDocument Doc(string name);
             /// <summary>
             /// Return array of documents by path with using filter. 
             /// If you want to use filter take the help of addFilter method first 
             /// </summary>
-            FSharpAsync<ResponseType> getDocuments<T>(T p0);
+            FSharpAsync<ResponseType> getDocuments<T>(T t);
             /// <summary>
             /// For creating document, you have to give document name and desired document field 
             /// </summary>
-            FSharpAsync<ResponseType> createDocument(string p0, Field[] p1);
+            FSharpAsync<ResponseType> createDocument(string id, Field[] fields);
             /// <summary>
             /// For creating document with auto generated id  
             /// </summary>
-            FSharpAsync<ResponseType> createAutoIDDocument(Field[] p0);
+            FSharpAsync<ResponseType> createAutoIDDocument(Field[] fields);
             /// <summary>
             /// This is helper method that can be used filtering the documents 
             /// </summary>
-            void addFilter(FilterParam p0, object p1, ParamType p2);
+            void addFilter(FilterParam filter, object value, ParamType paramType);
             /// <summary>
             /// This is helper method without any request. Using as synchronous 
             /// </summary>
-            void addConsistencySelector(ConsistencySel p0, string p1, ParamType p2);
+            void addConsistencySelector(ConsistencySel selector, string value, ParamType paramType);
         }
 
         /// <summary>
@@ -402,15 +402,15 @@ namespace FirestoreLib
             /// <summary>
             /// Creates the collection path for document using key and returns interface. Key must be same with collection path at firestore   
             /// </summary>
-            ICollection Col(string p0);
+            ICollection Col(string name);
             /// <summary>
             /// Returns the document 
             /// </summary>
-            FSharpAsync<ResponseType> getDocument<T>(T p0);
+            FSharpAsync<ResponseType> getDocument<T>(T t);
             /// <summary>
             /// Update the document 
             /// </summary>
-            FSharpAsync<ResponseType> updateDocument(Field[] p0);
+            FSharpAsync<ResponseType> updateDocument(Field[] fields);
             /// <summary>
             /// Delete full document 
             /// </summary>
@@ -418,7 +418,7 @@ namespace FirestoreLib
             /// <summary>
             /// Using for structured query 
             /// </summary>
-            FSharpAsync<ResponseType> runQuery<T>(QueryValue p0, T p1);
+            FSharpAsync<ResponseType> runQuery<T>(QueryValue query, T t);
         }
     }
 
@@ -500,7 +500,7 @@ namespace Session
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly HttpClient PrimaryHttpClient;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-        internal static readonly HttpClient SecondaryHttpClient;
+        internal static readonly HttpClient StorageHttpClient;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly Constants UrlConstants;
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
@@ -524,7 +524,7 @@ namespace Session
         static SessionState()
         {
             PrimaryHttpClient = new HttpClient();
-            SecondaryHttpClient = new HttpClient();
+            StorageHttpClient = new HttpClient();
             UrlConstants = new Constants();
             // All session tokens start as null until a sign-in or refresh assigns them.
             // SessionRetryCount is not set here, so it starts at 0.

@@ -20,7 +20,7 @@ namespace FirestoreLib
             = Session.SessionState.PrimaryHttpClient;
 
         internal static System.Net.Http.HttpClient storageClient { get; }
-            = Session.SessionState.SecondaryHttpClient;
+            = Session.SessionState.StorageHttpClient;
 
         internal static ServiceUtils.Constants utils { get; }
             = Session.SessionState.UrlConstants;
@@ -115,7 +115,7 @@ namespace FirestoreLib
             {
                 // Boxes v to object so the shared filter function can take values of any type.
                 FSharpFunc<Tuple<FireDocument.FilterParam, object, FireDocument.ParamType>, Microsoft.FSharp.Core.Unit> filter = new FireLibrary.FilterAction(this);
-                filter.Invoke(new Tuple<FireDocument.FilterParam, object, FireDocument.ParamType>(q, (object)v, p));
+                filter.Invoke(new Tuple<FireDocument.FilterParam, object, FireDocument.ParamType>(q, v, p));
             }
 
             public void addConsistencySelector(FireDocument.ConsistencySel c, string v, FireDocument.ParamType p)
@@ -251,7 +251,7 @@ namespace FirestoreLib
             {
                 // The payload is serialized with Newtonsoft's default settings and sent as UTF-8
                 // under the library's shared media type.
-                string json = Newtonsoft.Json.JsonConvert.SerializeObject((object)dict);
+                string json = Newtonsoft.Json.JsonConvert.SerializeObject(dict);
                 System.Net.Http.StringContent content = new System.Net.Http.StringContent(json, Encoding.UTF8, FireLibrary.mediaType);
                 return content;
             }
@@ -260,8 +260,7 @@ namespace FirestoreLib
             {
                 // Unlike addFilterParam, this leaves url unchanged and always uses "?", so it only
                 // fits a url that carries no query options yet.
-                string result = string.Concat(this.url + "?" + p_Id + "=", p_Val);
-                return result;
+                return string.Concat(this.url + "?" + p_Id + "=", p_Val);
             }
 
             internal string getParamType(FireDocument.ParamType param)
