@@ -1694,18 +1694,18 @@ namespace LanraNo.Droid {
 			}
 		}
 		
-		/// <summary>
-		/// Each constant is the decimal form of the aapt value noted above it: 0x7f100000 is
-		/// 2131755008, and each later entry is one higher, up to 0x7f100006 = 2131755014. Because
-		/// these are const, the numbers are copied into referencing code at compile time, so a
-		/// change reaches that code only when it is rebuilt.
-		/// </summary>
 		public class Drawable {
 			
 			// aapt resource value: 0x7f070062
 			public const int icon = 2131165282;
 		}
 		
+		/// <summary>
+		/// Each constant is the decimal form of the aapt value noted above it: 0x7f100000 is
+		/// 2131755008, and each later entry is one higher, up to 0x7f100006 = 2131755014. Because
+		/// these are const, the numbers are copied into referencing code at compile time, so a
+		/// change reaches that code only when it is rebuilt.
+		/// </summary>
 		public class Xml {
 			
 			// aapt resource value: 0x7f100000
