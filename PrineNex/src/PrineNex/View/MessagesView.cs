@@ -40,7 +40,7 @@ namespace PrineNex.View
         internal void viewCallbackEvent(Object arg) {
 
             var data = (ResultType)arg;
-            MainThread.BeginInvokeOnMainThread(new global::App.Messages.EventBindings.MessageListRefresher { @this = this, resultType = data }.Invoke);
+            MainThread.BeginInvokeOnMainThread(new global::App.Messages.MessagesEventBindings.MessageListRefresher { @this = this, resultType = data }.Invoke);
         }
 
 
@@ -71,7 +71,7 @@ namespace PrineNex.View
                 // Find returns null when the contact has no conversation yet (conversations are
                 // matched by id); calling Equals on that null throws, and the catch then adds the
                 // contact, so both paths add a missing contact once.
-                var result = list.ToList().Find(new global::App.Messages.EventBindings.MessageIdMatcher(selectedContact).Invoke);
+                var result = list.ToList().Find(new global::App.Messages.MessagesEventBindings.MessageIdMatcher(selectedContact).Invoke);
 
                 try {
 

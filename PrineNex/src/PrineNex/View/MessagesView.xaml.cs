@@ -3,7 +3,7 @@ namespace PrineNex.View
     using System;
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
-    using Bindings = global::App.Messages.EventBindings;
+    using Bindings = global::App.Messages.MessagesEventBindings;
 
     public partial class MessagesView
     {

@@ -2,7 +2,7 @@ namespace App.Messages
 {
     #pragma warning disable 1591
 
-    internal static class EventBindings
+    internal static class MessagesEventBindings
     {
         [global::System.Serializable()]
         internal sealed class ViewCallbackSubscriber : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Control.FSharpHandler<global::System.Object>, global::Microsoft.FSharp.Core.Unit>
@@ -63,7 +63,7 @@ namespace App.Messages
             }
             public override Microsoft.FSharp.Control.FSharpHandler<global::System.Object> Invoke(Microsoft.FSharp.Core.FSharpFunc<global::System.Object, Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.Unit>> callback)
             {
-                return new Microsoft.FSharp.Control.FSharpHandler<global::System.Object>(new global::App.Messages.EventBindings.FSharpHandlerInvoker(callback).Invoke);
+                return new Microsoft.FSharp.Control.FSharpHandler<global::System.Object>(new global::App.Messages.MessagesEventBindings.FSharpHandlerInvoker(callback).Invoke);
             }
         }
         
@@ -138,7 +138,7 @@ namespace App.Messages
             }
             public override global::System.EventHandler Invoke(Microsoft.FSharp.Core.FSharpFunc<global::System.Object, Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback)
             {
-                return new global::System.EventHandler(new global::App.Messages.EventBindings.EventArgsInvoker(callback).Invoke);
+                return new global::System.EventHandler(new global::App.Messages.MessagesEventBindings.EventArgsInvoker(callback).Invoke);
             }
         }
         
@@ -213,7 +213,7 @@ namespace App.Messages
             }
             public override global::System.EventHandler Invoke(Microsoft.FSharp.Core.FSharpFunc<global::System.Object, Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback)
             {
-                return new global::System.EventHandler(new global::App.Messages.EventBindings.CloseEventInvoker(callback).Invoke);
+                return new global::System.EventHandler(new global::App.Messages.MessagesEventBindings.CloseEventInvoker(callback).Invoke);
             }
         }
         
@@ -290,7 +290,7 @@ namespace App.Messages
             }
             public override global::System.EventHandler<global::Xamarin.Forms.SelectionChangedEventArgs> Invoke(Microsoft.FSharp.Core.FSharpFunc<global::System.Object, Microsoft.FSharp.Core.FSharpFunc<global::Xamarin.Forms.SelectionChangedEventArgs, global::Microsoft.FSharp.Core.Unit>> callback)
             {
-                return new global::System.EventHandler<global::Xamarin.Forms.SelectionChangedEventArgs>(new global::App.Messages.EventBindings.SelectionArgsInvoker(callback).Invoke);
+                return new global::System.EventHandler<global::Xamarin.Forms.SelectionChangedEventArgs>(new global::App.Messages.MessagesEventBindings.SelectionArgsInvoker(callback).Invoke);
             }
         }
         
@@ -369,7 +369,7 @@ namespace App.Messages
             }
             public override global::System.EventHandler<global::Xamarin.Forms.SelectionChangedEventArgs> Invoke(Microsoft.FSharp.Core.FSharpFunc<global::System.Object, Microsoft.FSharp.Core.FSharpFunc<global::Xamarin.Forms.SelectionChangedEventArgs, global::Microsoft.FSharp.Core.Unit>> callback)
             {
-                return new global::System.EventHandler<global::Xamarin.Forms.SelectionChangedEventArgs>(new global::App.Messages.EventBindings.SelectionChangedArgsInvoker(callback).Invoke);
+                return new global::System.EventHandler<global::Xamarin.Forms.SelectionChangedEventArgs>(new global::App.Messages.MessagesEventBindings.SelectionChangedArgsInvoker(callback).Invoke);
             }
         }
         
