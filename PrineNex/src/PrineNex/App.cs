@@ -36,7 +36,7 @@ namespace PrineNex
             app.contents = this;
             base.MainPage = new ContentPage();
             Callbacks authCallback = Services.ServiceModule.sharedInstance.authService.authCallback;
-            View.EventSubscription.subscribe(new xaml.EventSubscriber(authCallback), new xaml.EventUnsubscriber(authCallback), new xaml.EventHandlerFactory(), new xaml.AppCallbackForwarder { @this = this });
+            View.EventSubscription.subscribe(new AppWiring.EventSubscriber(authCallback), new AppWiring.EventUnsubscriber(authCallback), new AppWiring.EventHandlerFactory(), new AppWiring.AppCallbackForwarder { @this = this });
             FSharpAsync.Start(Services.ServiceModule.sharedInstance.authService.checkSessionAction(), null);
             initCount = 1;
         }
@@ -54,8 +54,7 @@ namespace PrineNex
             }
             else
             {
-                FSharpOption<AuthError> fSharpOption = authError;
-                switch (fSharpOption.Value.Tag)
+                switch (authError.Value.Tag)
                 {
                     case 1:
                         base.MainPage = new LoginView();
@@ -71,7 +70,7 @@ namespace PrineNex
         {
             object[] datas = (object[])arg;
             bool isSignedIn = (bool)datas[0];
-            Action act = new xaml.AuthResultHandler { @this = this, data = datas, isSignedIn = isSignedIn }.Invoke;
+            Action act = new AppWiring.AuthResultHandler { @this = this, data = datas, isSignedIn = isSignedIn }.Invoke;
 
             MainThread.BeginInvokeOnMainThread(act);
         }
@@ -80,7 +79,7 @@ namespace PrineNex
 
 namespace Bridge
 {
-    internal static class xaml
+    internal static class AppWiring
     {
         [Serializable]
         internal sealed class EventSubscriber : FSharpFunc<FSharpHandler<object>, Unit>

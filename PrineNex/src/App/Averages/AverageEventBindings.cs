@@ -52,12 +52,12 @@ namespace App.Averages {
         }
 
         [global::System.Serializable]
-        internal sealed class BindingContextAttachHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventHandler, global::Microsoft.FSharp.Core.Unit> {
+        internal sealed class HighestBindingContextAttachHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventHandler, global::Microsoft.FSharp.Core.Unit> {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::Xamarin.Forms.StackLayout eventTarget;
 
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal BindingContextAttachHandler (global::Xamarin.Forms.StackLayout eventTarget) {
+            internal HighestBindingContextAttachHandler (global::Xamarin.Forms.StackLayout eventTarget) {
                 this.eventTarget = eventTarget;
             }
 
@@ -71,12 +71,12 @@ namespace App.Averages {
         }
 
         [global::System.Serializable]
-        internal sealed class BindingContextDetachHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventHandler, global::Microsoft.FSharp.Core.Unit> {
+        internal sealed class HighestBindingContextDetachHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventHandler, global::Microsoft.FSharp.Core.Unit> {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::Xamarin.Forms.StackLayout eventTarget;
 
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal BindingContextDetachHandler (global::Xamarin.Forms.StackLayout eventTarget) {
+            internal HighestBindingContextDetachHandler (global::Xamarin.Forms.StackLayout eventTarget) {
                 this.eventTarget = eventTarget;
             }
 
@@ -89,12 +89,12 @@ namespace App.Averages {
 
         [global::System.Serializable]
         [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-        internal sealed class EventCallbackWrapper4
+        internal sealed class HighestCallbackWrapper
         {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback;
 
-            public EventCallbackWrapper4 (global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback) {
+            public HighestCallbackWrapper (global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback) {
                 this.callback = callback;
             }
 
@@ -106,24 +106,24 @@ namespace App.Averages {
         }
 
         [global::System.Serializable]
-        internal sealed class EventCallbackConverter4 : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>>, global::System.EventHandler> {
+        internal sealed class HighestCallbackConverter : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>>, global::System.EventHandler> {
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal EventCallbackConverter4 (){
+            internal HighestCallbackConverter (){
             }
 
             [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
             public override global::System.EventHandler Invoke (global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback) {
-                return new global::System.EventHandler(new global::App.Averages.AverageEventBindings.EventCallbackWrapper4(callback).Invoke);
+                return new global::System.EventHandler(new global::App.Averages.AverageEventBindings.HighestCallbackWrapper(callback).Invoke);
             }
         }
 
         [global::System.Serializable]
-        internal sealed class BindingContextAttachHandler2 : global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventHandler, global::Microsoft.FSharp.Core.Unit> {
+        internal sealed class LowestBindingContextAttachHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventHandler, global::Microsoft.FSharp.Core.Unit> {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::Xamarin.Forms.StackLayout eventTarget;
 
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal BindingContextAttachHandler2 (global::Xamarin.Forms.StackLayout eventTarget) {
+            internal LowestBindingContextAttachHandler (global::Xamarin.Forms.StackLayout eventTarget) {
                 this.eventTarget = eventTarget;
             }
 
@@ -135,12 +135,12 @@ namespace App.Averages {
         }
 
         [global::System.Serializable]
-        internal sealed class BindingContextDetachHandler2 : global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventHandler, global::Microsoft.FSharp.Core.Unit> {
+        internal sealed class LowestBindingContextDetachHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventHandler, global::Microsoft.FSharp.Core.Unit> {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::Xamarin.Forms.StackLayout eventTarget;
 
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal BindingContextDetachHandler2 (global::Xamarin.Forms.StackLayout eventTarget) {
+            internal LowestBindingContextDetachHandler (global::Xamarin.Forms.StackLayout eventTarget) {
                 this.eventTarget = eventTarget;
             }
 
@@ -153,12 +153,12 @@ namespace App.Averages {
 
         [global::System.Serializable]
         [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-        internal sealed class EventCallbackWrapper5
+        internal sealed class LowestCallbackWrapper
         {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback;
 
-            public EventCallbackWrapper5 (global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback) {
+            public LowestCallbackWrapper (global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback) {
                 this.callback = callback;
             }
 
@@ -168,24 +168,24 @@ namespace App.Averages {
         }
 
         [global::System.Serializable]
-        internal sealed class EventCallbackConverter5 : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>>, global::System.EventHandler> {
+        internal sealed class LowestCallbackConverter : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>>, global::System.EventHandler> {
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal EventCallbackConverter5 (){
+            internal LowestCallbackConverter (){
             }
 
             [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
             public override global::System.EventHandler Invoke (global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback) {
-                return new global::System.EventHandler(new global::App.Averages.AverageEventBindings.EventCallbackWrapper5(callback).Invoke);
+                return new global::System.EventHandler(new global::App.Averages.AverageEventBindings.LowestCallbackWrapper(callback).Invoke);
             }
         }
 
         [global::System.Serializable]
-        internal sealed class BindingContextAttachHandler3 : global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventHandler, global::Microsoft.FSharp.Core.Unit> {
+        internal sealed class AverageBindingContextAttachHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventHandler, global::Microsoft.FSharp.Core.Unit> {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::Xamarin.Forms.StackLayout eventTarget;
 
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal BindingContextAttachHandler3 (global::Xamarin.Forms.StackLayout eventTarget) {
+            internal AverageBindingContextAttachHandler (global::Xamarin.Forms.StackLayout eventTarget) {
                 this.eventTarget = eventTarget;
             }
 
@@ -197,12 +197,12 @@ namespace App.Averages {
         }
 
         [global::System.Serializable]
-        internal sealed class BindingContextDetachHandler3 : global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventHandler, global::Microsoft.FSharp.Core.Unit> {
+        internal sealed class AverageBindingContextDetachHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventHandler, global::Microsoft.FSharp.Core.Unit> {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::Xamarin.Forms.StackLayout eventTarget;
 
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal BindingContextDetachHandler3 (global::Xamarin.Forms.StackLayout eventTarget) {
+            internal AverageBindingContextDetachHandler (global::Xamarin.Forms.StackLayout eventTarget) {
                 this.eventTarget = eventTarget;
             }
 
@@ -215,12 +215,12 @@ namespace App.Averages {
 
         [global::System.Serializable]
         [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-        internal sealed class EventCallbackWrapper6
+        internal sealed class AverageCallbackWrapper
         {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback;
 
-            public EventCallbackWrapper6 (global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback) {
+            public AverageCallbackWrapper (global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback) {
                 this.callback = callback;
             }
 
@@ -230,14 +230,14 @@ namespace App.Averages {
         }
 
         [global::System.Serializable]
-        internal sealed class EventCallbackConverter6 : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>>, global::System.EventHandler> {
+        internal sealed class AverageCallbackConverter : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>>, global::System.EventHandler> {
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal EventCallbackConverter6 (){
+            internal AverageCallbackConverter (){
             }
 
             [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
             public override global::System.EventHandler Invoke (global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback) {
-                return new global::System.EventHandler(new global::App.Averages.AverageEventBindings.EventCallbackWrapper6(callback).Invoke);
+                return new global::System.EventHandler(new global::App.Averages.AverageEventBindings.AverageCallbackWrapper(callback).Invoke);
             }
         }
     }

@@ -8,12 +8,12 @@ namespace App.Gestures {
     /// </summary>
     static class GestureEventBindings {
         [global::System.Serializable]
-        internal sealed class TapAttachHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventHandler, global::Microsoft.FSharp.Core.Unit> {
+        internal sealed class AssignTapAttachHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventHandler, global::Microsoft.FSharp.Core.Unit> {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::Xamarin.Forms.TapGestureRecognizer eventTarget;
 
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal TapAttachHandler (global::Xamarin.Forms.TapGestureRecognizer eventTarget) {
+            internal AssignTapAttachHandler (global::Xamarin.Forms.TapGestureRecognizer eventTarget) {
                 this.eventTarget = eventTarget;
             }
 
@@ -27,12 +27,12 @@ namespace App.Gestures {
         }
 
         [global::System.Serializable]
-        internal sealed class TapDetachHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventHandler, global::Microsoft.FSharp.Core.Unit> {
+        internal sealed class AssignTapDetachHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventHandler, global::Microsoft.FSharp.Core.Unit> {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::Xamarin.Forms.TapGestureRecognizer eventTarget;
 
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal TapDetachHandler (global::Xamarin.Forms.TapGestureRecognizer eventTarget) {
+            internal AssignTapDetachHandler (global::Xamarin.Forms.TapGestureRecognizer eventTarget) {
                 this.eventTarget = eventTarget;
             }
 
@@ -47,12 +47,12 @@ namespace App.Gestures {
 
         [global::System.Serializable]
         [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-        internal sealed class EventCallbackWrapper
+        internal sealed class AssignTapCallbackWrapper
         {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback;
 
-            public EventCallbackWrapper (global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback) {
+            public AssignTapCallbackWrapper (global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback) {
                 this.callback = callback;
             }
 
@@ -65,16 +65,16 @@ namespace App.Gestures {
         }
 
         [global::System.Serializable]
-        internal sealed class EventCallbackConverter : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>>, global::System.EventHandler> {
+        internal sealed class AssignTapCallbackConverter : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>>, global::System.EventHandler> {
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal EventCallbackConverter (){
+            internal AssignTapCallbackConverter (){
             }
 
             [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
             public override global::System.EventHandler Invoke (global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback) {
                 // Keep the returned delegate if it will be detached later. Converting the callback
                 // again will not give a delegate that removal can match.
-                return new global::System.EventHandler(new global::App.Gestures.GestureEventBindings.EventCallbackWrapper(callback).Invoke);
+                return new global::System.EventHandler(new global::App.Gestures.GestureEventBindings.AssignTapCallbackWrapper(callback).Invoke);
             }
         }
 
@@ -91,12 +91,12 @@ namespace App.Gestures {
         }
 
         [global::System.Serializable]
-        internal sealed class TapAttachHandler2 : global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventHandler, global::Microsoft.FSharp.Core.Unit> {
+        internal sealed class TestTapAttachHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventHandler, global::Microsoft.FSharp.Core.Unit> {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::Xamarin.Forms.TapGestureRecognizer eventTarget;
 
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal TapAttachHandler2 (global::Xamarin.Forms.TapGestureRecognizer eventTarget) {
+            internal TestTapAttachHandler (global::Xamarin.Forms.TapGestureRecognizer eventTarget) {
                 this.eventTarget = eventTarget;
             }
 
@@ -108,12 +108,12 @@ namespace App.Gestures {
         }
 
         [global::System.Serializable]
-        internal sealed class TapDetachHandler2 : global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventHandler, global::Microsoft.FSharp.Core.Unit> {
+        internal sealed class TestTapDetachHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventHandler, global::Microsoft.FSharp.Core.Unit> {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::Xamarin.Forms.TapGestureRecognizer eventTarget;
 
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal TapDetachHandler2 (global::Xamarin.Forms.TapGestureRecognizer eventTarget) {
+            internal TestTapDetachHandler (global::Xamarin.Forms.TapGestureRecognizer eventTarget) {
                 this.eventTarget = eventTarget;
             }
 
@@ -126,12 +126,12 @@ namespace App.Gestures {
 
         [global::System.Serializable]
         [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-        internal sealed class EventCallbackWrapper2
+        internal sealed class TestTapCallbackWrapper
         {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback;
 
-            public EventCallbackWrapper2 (global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback) {
+            public TestTapCallbackWrapper (global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback) {
                 this.callback = callback;
             }
 
@@ -141,14 +141,14 @@ namespace App.Gestures {
         }
 
         [global::System.Serializable]
-        internal sealed class EventCallbackConverter2 : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>>, global::System.EventHandler> {
+        internal sealed class TestTapCallbackConverter : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>>, global::System.EventHandler> {
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal EventCallbackConverter2 (){
+            internal TestTapCallbackConverter (){
             }
 
             [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
             public override global::System.EventHandler Invoke (global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback) {
-                return new global::System.EventHandler(new global::App.Gestures.GestureEventBindings.EventCallbackWrapper2(callback).Invoke);
+                return new global::System.EventHandler(new global::App.Gestures.GestureEventBindings.TestTapCallbackWrapper(callback).Invoke);
             }
         }
 
@@ -166,12 +166,12 @@ namespace App.Gestures {
         }
 
         [global::System.Serializable]
-        internal sealed class TapAttachHandler3 : global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventHandler, global::Microsoft.FSharp.Core.Unit> {
+        internal sealed class ExamTapAttachHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventHandler, global::Microsoft.FSharp.Core.Unit> {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::Xamarin.Forms.TapGestureRecognizer eventTarget;
 
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal TapAttachHandler3 (global::Xamarin.Forms.TapGestureRecognizer eventTarget) {
+            internal ExamTapAttachHandler (global::Xamarin.Forms.TapGestureRecognizer eventTarget) {
                 this.eventTarget = eventTarget;
             }
 
@@ -183,12 +183,12 @@ namespace App.Gestures {
         }
 
         [global::System.Serializable]
-        internal sealed class TapDetachHandler3 : global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventHandler, global::Microsoft.FSharp.Core.Unit> {
+        internal sealed class ExamTapDetachHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventHandler, global::Microsoft.FSharp.Core.Unit> {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::Xamarin.Forms.TapGestureRecognizer eventTarget;
 
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal TapDetachHandler3 (global::Xamarin.Forms.TapGestureRecognizer eventTarget) {
+            internal ExamTapDetachHandler (global::Xamarin.Forms.TapGestureRecognizer eventTarget) {
                 this.eventTarget = eventTarget;
             }
 
@@ -201,12 +201,12 @@ namespace App.Gestures {
 
         [global::System.Serializable]
         [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-        internal sealed class EventCallbackWrapper3
+        internal sealed class ExamTapCallbackWrapper
         {
             [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback;
 
-            public EventCallbackWrapper3 (global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback) {
+            public ExamTapCallbackWrapper (global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback) {
                 this.callback = callback;
             }
 
@@ -216,14 +216,14 @@ namespace App.Gestures {
         }
 
         [global::System.Serializable]
-        internal sealed class EventCallbackConverter3 : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>>, global::System.EventHandler> {
+        internal sealed class ExamTapCallbackConverter : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>>, global::System.EventHandler> {
             [global::System.Diagnostics.DebuggerNonUserCode]
-            internal EventCallbackConverter3 (){
+            internal ExamTapCallbackConverter (){
             }
 
             [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
             public override global::System.EventHandler Invoke (global::Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback) {
-                return new global::System.EventHandler(new global::App.Gestures.GestureEventBindings.EventCallbackWrapper3(callback).Invoke);
+                return new global::System.EventHandler(new global::App.Gestures.GestureEventBindings.ExamTapCallbackWrapper(callback).Invoke);
             }
         }
 

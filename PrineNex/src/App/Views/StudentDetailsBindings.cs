@@ -220,12 +220,12 @@ namespace App.Views
         }
 
         [Serializable]
-        internal sealed class AddTapGestureHandler : FSharpFunc<EventHandler, Unit>
+        internal sealed class AddAssignmentsTapHandler : FSharpFunc<EventHandler, Unit>
         {
             [System.Diagnostics.DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public Xamarin.Forms.TapGestureRecognizer eventTarget;
             [System.Diagnostics.DebuggerNonUserCode]
-            internal AddTapGestureHandler(TapGestureRecognizer eventTarget)
+            internal AddAssignmentsTapHandler(TapGestureRecognizer eventTarget)
             {
                 this.eventTarget = eventTarget;
             }
@@ -239,19 +239,19 @@ namespace App.Views
         }
 
         [Serializable]
-        internal sealed class RemoveTapGestureHandler : FSharpFunc<EventHandler, Unit>
+        internal sealed class RemoveAssignmentsTapHandler : FSharpFunc<EventHandler, Unit>
         {
             [System.Diagnostics.DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public TapGestureRecognizer eventTarget;
             [System.Diagnostics.DebuggerNonUserCode]
-            internal RemoveTapGestureHandler(TapGestureRecognizer eventTarget)
+            internal RemoveAssignmentsTapHandler(TapGestureRecognizer eventTarget)
             {
                 this.eventTarget = eventTarget;
             }
             public override Unit Invoke(EventHandler eventDelegate)
             {
                 // This must receive the same delegate instance that was given to
-                // AddTapGestureHandler, or the subscription stays in place.
+                // AddAssignmentsTapHandler, or the subscription stays in place.
                 this.eventTarget.Tapped -= eventDelegate;
                 return null;
             }
@@ -260,14 +260,14 @@ namespace App.Views
         [Serializable]
         [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
         [CompilationMapping(SourceConstructFlags.Closure)]
-        internal sealed class CallbackEventArgsHandler
+        internal sealed class AssignmentsTapCallbackHandler
         {
             [System.Diagnostics.DebuggerBrowsable(DebuggerBrowsableState.Never)]
 
 
             public FSharpFunc<object, FSharpFunc<System.EventArgs, Unit>> callback;
 
-            public CallbackEventArgsHandler(FSharpFunc<object, FSharpFunc<System.EventArgs, Unit>> callback)
+            public AssignmentsTapCallbackHandler(FSharpFunc<object, FSharpFunc<System.EventArgs, Unit>> callback)
             {
                 this.callback = callback;
             }
@@ -279,15 +279,15 @@ namespace App.Views
         }
 
         [Serializable]
-        internal sealed class EventArgsHandlerFactory : FSharpFunc<FSharpFunc<object, FSharpFunc<System.EventArgs, Unit>>, System.EventHandler>
+        internal sealed class AssignmentsTapHandlerFactory : FSharpFunc<FSharpFunc<object, FSharpFunc<System.EventArgs, Unit>>, System.EventHandler>
         {
             [System.Diagnostics.DebuggerNonUserCode]
-            internal EventArgsHandlerFactory()
+            internal AssignmentsTapHandlerFactory()
             {
             }
             public override System.EventHandler Invoke(FSharpFunc<object, FSharpFunc<System.EventArgs, Unit>> callback)
             {
-                return new System.EventHandler(new CallbackEventArgsHandler(callback).Invoke);
+                return new System.EventHandler(new AssignmentsTapCallbackHandler(callback).Invoke);
             }
         }
 
@@ -306,31 +306,31 @@ namespace App.Views
         }
 
         [Serializable]
-        internal sealed class AddTapGestureSubscription : FSharpFunc<EventHandler, Unit>
+        internal sealed class AddTestsTapHandler : FSharpFunc<EventHandler, Unit>
         {
             [System.Diagnostics.DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public Xamarin.Forms.TapGestureRecognizer eventTarget;
             [System.Diagnostics.DebuggerNonUserCode]
-            internal AddTapGestureSubscription(Xamarin.Forms.TapGestureRecognizer eventTarget)
+            internal AddTestsTapHandler(Xamarin.Forms.TapGestureRecognizer eventTarget)
             {
                 this.eventTarget = eventTarget;
             }
             public override Unit Invoke(EventHandler eventDelegate)
             {
                 // This is the add half for the second tap gesture; the matching remove is
-                // RemoveTapGestureSubscription.
+                // RemoveTestsTapHandler.
                 eventTarget.Tapped += eventDelegate;
                 return null;
             }
         }
 
         [Serializable]
-        internal sealed class RemoveTapGestureSubscription : FSharpFunc<EventHandler, Unit>
+        internal sealed class RemoveTestsTapHandler : FSharpFunc<EventHandler, Unit>
         {
             [System.Diagnostics.DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public Xamarin.Forms.TapGestureRecognizer eventTarget;
             [System.Diagnostics.DebuggerNonUserCode]
-            internal RemoveTapGestureSubscription(TapGestureRecognizer eventTarget)
+            internal RemoveTestsTapHandler(TapGestureRecognizer eventTarget)
             {
                 this.eventTarget = eventTarget;
             }
@@ -344,14 +344,14 @@ namespace App.Views
         [Serializable]
         [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
         [CompilationMapping(SourceConstructFlags.Closure)]
-        internal sealed class CallbackEventArgsForwarder
+        internal sealed class TestsTapCallbackHandler
         {
             [System.Diagnostics.DebuggerBrowsable(DebuggerBrowsableState.Never)]
 
 
             public FSharpFunc<object, FSharpFunc<System.EventArgs, Unit>> callback;
 
-            public CallbackEventArgsForwarder(FSharpFunc<object, FSharpFunc<System.EventArgs, Unit>> callback)
+            public TestsTapCallbackHandler(FSharpFunc<object, FSharpFunc<System.EventArgs, Unit>> callback)
             {
                 this.callback = callback;
             }
@@ -363,15 +363,15 @@ namespace App.Views
         }
 
         [Serializable]
-        internal sealed class EventArgsForwarderFactory : FSharpFunc<FSharpFunc<object, FSharpFunc<System.EventArgs, Unit>>, System.EventHandler>
+        internal sealed class TestsTapHandlerFactory : FSharpFunc<FSharpFunc<object, FSharpFunc<System.EventArgs, Unit>>, System.EventHandler>
         {
             [System.Diagnostics.DebuggerNonUserCode]
-            internal EventArgsForwarderFactory()
+            internal TestsTapHandlerFactory()
             {
             }
             public override System.EventHandler Invoke(FSharpFunc<object, FSharpFunc<System.EventArgs, Unit>> callback)
             {
-                return new System.EventHandler(new CallbackEventArgsForwarder(callback).Invoke);
+                return new System.EventHandler(new TestsTapCallbackHandler(callback).Invoke);
             }
         }
 
@@ -390,31 +390,31 @@ namespace App.Views
         }
 
         [Serializable]
-        internal sealed class AddTapGestureListener : FSharpFunc<EventHandler, Unit>
+        internal sealed class AddExaminationsTapHandler : FSharpFunc<EventHandler, Unit>
         {
             [System.Diagnostics.DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public Xamarin.Forms.TapGestureRecognizer eventTarget;
             [System.Diagnostics.DebuggerNonUserCode]
-            internal AddTapGestureListener(TapGestureRecognizer eventTarget)
+            internal AddExaminationsTapHandler(TapGestureRecognizer eventTarget)
             {
                 this.eventTarget = eventTarget;
             }
             public override Unit Invoke(EventHandler eventDelegate)
             {
                 // This is the add half for the third tap gesture; the matching remove is
-                // RemoveTapGestureListener.
+                // RemoveExaminationsTapHandler.
                 eventTarget.Tapped += eventDelegate;
                 return null;
             }
         }
 
         [Serializable]
-        internal sealed class RemoveTapGestureListener : FSharpFunc<EventHandler, Unit>
+        internal sealed class RemoveExaminationsTapHandler : FSharpFunc<EventHandler, Unit>
         {
             [System.Diagnostics.DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public Xamarin.Forms.TapGestureRecognizer eventTarget;
             [System.Diagnostics.DebuggerNonUserCode]
-            internal RemoveTapGestureListener(TapGestureRecognizer eventTarget)
+            internal RemoveExaminationsTapHandler(TapGestureRecognizer eventTarget)
             {
                 this.eventTarget = eventTarget;
             }
@@ -428,14 +428,14 @@ namespace App.Views
         [Serializable]
         [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
         [CompilationMapping(SourceConstructFlags.Closure)]
-        internal sealed class CallbackEventArgsHandlerB
+        internal sealed class ExaminationsTapCallbackHandler
         {
             [System.Diagnostics.DebuggerBrowsable(DebuggerBrowsableState.Never)]
 
 
             public FSharpFunc<object, FSharpFunc<System.EventArgs, Unit>> callback;
 
-            public CallbackEventArgsHandlerB(FSharpFunc<object, FSharpFunc<System.EventArgs, Unit>> callback)
+            public ExaminationsTapCallbackHandler(FSharpFunc<object, FSharpFunc<System.EventArgs, Unit>> callback)
             {
                 this.callback = callback;
             }
@@ -447,15 +447,15 @@ namespace App.Views
         }
 
         [Serializable]
-        internal sealed class EventArgsHandlerFactoryB : FSharpFunc<FSharpFunc<object, FSharpFunc<System.EventArgs, Unit>>, System.EventHandler>
+        internal sealed class ExaminationsTapHandlerFactory : FSharpFunc<FSharpFunc<object, FSharpFunc<System.EventArgs, Unit>>, System.EventHandler>
         {
             [System.Diagnostics.DebuggerNonUserCode]
-            internal EventArgsHandlerFactoryB()
+            internal ExaminationsTapHandlerFactory()
             {
             }
             public override System.EventHandler Invoke(FSharpFunc<object, FSharpFunc<System.EventArgs, Unit>> callback)
             {
-                return new System.EventHandler(new CallbackEventArgsHandlerB(callback).Invoke);
+                return new System.EventHandler(new ExaminationsTapCallbackHandler(callback).Invoke);
             }
         }
 

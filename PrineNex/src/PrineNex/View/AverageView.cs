@@ -29,9 +29,9 @@ namespace PrineNex.View
             highLbl = this.FindByName<Label>("highLbl");
             lowLbl = this.FindByName<Label>("lowLbl");
             avLbl = this.FindByName<Label>("avLbl");
-            EventSubscription.addHandler(new Averages.BindingContextAttachHandler(highestStack), new Averages.BindingContextDetachHandler(highestStack), new Averages.EventCallbackConverter4(), new EventHandler(new Averages.HighestPercentageHandler { @this = this }.Invoke));
-            EventSubscription.addHandler(new Averages.BindingContextAttachHandler2(lowestStack), new Averages.BindingContextDetachHandler2(lowestStack), new Averages.EventCallbackConverter5(), new EventHandler(new Averages.LowestPercentageHandler { @this = this }.Invoke));
-            EventSubscription.addHandler(new Averages.BindingContextAttachHandler3(averageStack), new Averages.BindingContextDetachHandler3(averageStack), new Averages.EventCallbackConverter6(), new EventHandler(new Averages.AveragePercentageHandler { @this = this }.Invoke));
+            EventSubscription.addHandler(new Averages.HighestBindingContextAttachHandler(highestStack), new Averages.HighestBindingContextDetachHandler(highestStack), new Averages.HighestCallbackConverter(), new EventHandler(new Averages.HighestPercentageHandler { @this = this }.Invoke));
+            EventSubscription.addHandler(new Averages.LowestBindingContextAttachHandler(lowestStack), new Averages.LowestBindingContextDetachHandler(lowestStack), new Averages.LowestCallbackConverter(), new EventHandler(new Averages.LowestPercentageHandler { @this = this }.Invoke));
+            EventSubscription.addHandler(new Averages.AverageBindingContextAttachHandler(averageStack), new Averages.AverageBindingContextDetachHandler(averageStack), new Averages.AverageCallbackConverter(), new EventHandler(new Averages.AveragePercentageHandler { @this = this }.Invoke));
         }
 
         public StackLayout HighestStack 

@@ -77,11 +77,11 @@ namespace PrineNex.View
             parentCallback = new Callbacks("parentCallback");
             viewModel = new PrineNex.ViewModel.LoginViewModelModule.LoginViewModel();
             cat = UserCategory.Parent;
-            EventSubscription.subscribe(new EventWiring.CallbackAddHandlerA(viewCallback), new EventWiring.CallbackRemoveHandlerA(viewCallback), new EventWiring.ObjectPairHandlerFactoryA(), new EventWiring.LoginActionViewCallbackForwarder { @this = this });
-            EventSubscription.subscribe(new EventWiring.CallbackAddHandlerB(passwordCallback), new EventWiring.CallbackRemoveHandlerB(passwordCallback), new EventWiring.ObjectPairHandlerFactoryB(), new EventWiring.LoginActionViewPasswordForwarder { @this = this });
-            EventSubscription.subscribe(new EventWiring.ImageButtonClickSubscriber(backButton), new EventWiring.ImageButtonClickUnsubscriber(backButton), new EventWiring.EventArgsHandlerFactoryA(), new EventWiring.LoginActionViewBackForwarder { @this = this });
-            EventSubscription.subscribe(new EventWiring.TapGestureSubscriber(forgotPasswordTap), new EventWiring.TapGestureUnsubscriber(forgotPasswordTap), new EventWiring.EventArgsHandlerFactoryB(), new EventWiring.LoginActionViewForgotPasswordForwarder { @this = this });
-            EventSubscription.subscribe(new EventWiring.ButtonClickSubscriber(loginBut), new EventWiring.ButtonClickUnsubscriber(loginBut), new EventWiring.EventArgsHandlerFactoryC(), new EventWiring.LoginActionViewLoginForwarder { @this = this });
+            EventSubscription.subscribe(new EventWiring.ViewCallbackAddHandler(viewCallback), new EventWiring.ViewCallbackRemoveHandler(viewCallback), new EventWiring.ViewCallbackHandlerFactory(), new EventWiring.LoginActionViewCallbackForwarder { @this = this });
+            EventSubscription.subscribe(new EventWiring.PasswordCallbackAddHandler(passwordCallback), new EventWiring.PasswordCallbackRemoveHandler(passwordCallback), new EventWiring.PasswordCallbackHandlerFactory(), new EventWiring.LoginActionViewPasswordForwarder { @this = this });
+            EventSubscription.subscribe(new EventWiring.ImageButtonClickSubscriber(backButton), new EventWiring.ImageButtonClickUnsubscriber(backButton), new EventWiring.BackButtonHandlerFactory(), new EventWiring.LoginActionViewBackForwarder { @this = this });
+            EventSubscription.subscribe(new EventWiring.TapGestureSubscriber(forgotPasswordTap), new EventWiring.TapGestureUnsubscriber(forgotPasswordTap), new EventWiring.ForgotPasswordTapHandlerFactory(), new EventWiring.LoginActionViewForgotPasswordForwarder { @this = this });
+            EventSubscription.subscribe(new EventWiring.ButtonClickSubscriber(loginBut), new EventWiring.ButtonClickUnsubscriber(loginBut), new EventWiring.SubmitButtonHandlerFactory(), new EventWiring.LoginActionViewLoginForwarder { @this = this });
             init();
         }
 
@@ -143,15 +143,14 @@ namespace PrineNex.View
             switch (viewState.Tag)
             {
                 default:
-                    if (!string.Equals(usernameEntry.Text, (string)null) && !string.Equals(passwordEntry.Text, (string)null))
+                    if (!string.Equals(usernameEntry.Text, null) && !string.Equals(passwordEntry.Text, null))
                     {
                         loginCount++;
                         user.username = usernameEntry.Text;
                         user.password = passwordEntry.Text;
                         user.user_category = cat;
                         user.school_id = schoolIdEntry.Text;
-                        Callbacks callback = viewCallback;
-                        viewModel.signIn(user, callback);
+                        viewModel.signIn(user, viewCallback);
                         break;
                     }
                     spinnerView.IsVisible = false;
@@ -159,7 +158,7 @@ namespace PrineNex.View
                     break;
                 case 1:
                     // The password must be typed the same twice.
-                    if (!string.Equals(usernameEntry.Text, (string)null) && !string.Equals(passwordEntry.Text, (string)null) && string.Equals(passwordEntry.Text, repasswordEntry.Text))
+                    if (!string.Equals(usernameEntry.Text, null) && !string.Equals(passwordEntry.Text, null) && string.Equals(passwordEntry.Text, repasswordEntry.Text))
                     {
                         user.username = usernameEntry.Text;
                         user.password = passwordEntry.Text;
@@ -167,8 +166,7 @@ namespace PrineNex.View
                         user.firstName = firstnameEntry.Text;
                         user.lastName = lastnameEntry.Text;
                         user.school_id = schoolIdEntry.Text;
-                        Callbacks callback2 = viewCallback;
-                        viewModel.createAccount(user, callback2);
+                        viewModel.createAccount(user, viewCallback);
                     }
                     else
                     {
@@ -177,11 +175,10 @@ namespace PrineNex.View
                     }
                     break;
                 case 2:
-                    if (!string.Equals(usernameEntry.Text, (string)null))
+                    if (!string.Equals(usernameEntry.Text, null))
                     {
                         user.username = usernameEntry.Text;
-                        Callbacks callback3 = passwordCallback;
-                        viewModel.forgotPassword(user, callback3);
+                        viewModel.forgotPassword(user, passwordCallback);
                     }
                     else
                     {
@@ -194,11 +191,10 @@ namespace PrineNex.View
 
         internal void backBtnAction()
         {
-            LoginActionView loginActionView = this;
             switch (viewState.Tag)
             {
                 default:
-                    loginActionView.loginView(true);
+                    loginView(true);
                     break;
                 case 0:
                 case 1:
@@ -227,11 +223,10 @@ namespace PrineNex.View
 
         internal void init()
         {
-            LoginActionView loginActionView = this;
             switch (authProcess.Tag)
             {
                 default:
-                    loginActionView.loginView(true);
+                    loginView(true);
                     break;
                 case 1:
                     signUpView(true);

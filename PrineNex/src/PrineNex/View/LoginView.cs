@@ -21,8 +21,8 @@ namespace PrineNex.View
             view = this;
             Button loginBut = this.FindByName<Button>("loginBut");
             Button signUpBut = this.FindByName<Button>("signUpBut");
-            EventSubscription.subscribe(new EventWiring.LoginButtonClickSubscriber(loginBut), new EventWiring.LoginButtonClickUnsubscriber(loginBut), new EventWiring.EventArgsHandlerFactoryD(), new EventWiring.LoginViewLoginForwarder { @this = this });
-            EventSubscription.subscribe(new EventWiring.SignUpButtonClickSubscriber(signUpBut), new EventWiring.SignUpButtonClickUnsubscriber(signUpBut), new EventWiring.EventArgsHandlerFactoryE(), new EventWiring.LoginViewSignUpForwarder { @this = this });
+            EventSubscription.subscribe(new EventWiring.LoginButtonClickSubscriber(loginBut), new EventWiring.LoginButtonClickUnsubscriber(loginBut), new EventWiring.LoginButtonHandlerFactory(), new EventWiring.LoginViewLoginForwarder { @this = this });
+            EventSubscription.subscribe(new EventWiring.SignUpButtonClickSubscriber(signUpBut), new EventWiring.SignUpButtonClickUnsubscriber(signUpBut), new EventWiring.SignUpButtonHandlerFactory(), new EventWiring.LoginViewSignUpForwarder { @this = this });
         }
 
         /// <summary>
@@ -43,10 +43,10 @@ namespace PrineNex.View
             Utils.Callbacks parentCallback = loginActionView.parentCallback;
             CommonExtensions.AddToObservable<object>(
                 (IObservable<object>)RuntimeHelpers.CreateEvent<FSharpHandler<object>, object>(
-                    new EventWiring.CallbackAddHandlerC(parentCallback),
-                    new EventWiring.CallbackRemoveHandlerC(parentCallback),
-                    new EventWiring.ObjectPairHandlerFactoryC()),
-                new EventWiring.LoginViewCallbackForwarder { @this = this });
+                    new EventWiring.LoginFormCallbackAddHandler(parentCallback),
+                    new EventWiring.LoginFormCallbackRemoveHandler(parentCallback),
+                    new EventWiring.LoginFormCallbackHandlerFactory()),
+                new EventWiring.LoginFormCallbackForwarder { @this = this });
             view.Navigation.PushModalAsync(loginActionView);
         }
 
@@ -56,10 +56,10 @@ namespace PrineNex.View
             Utils.Callbacks parentCallback = loginActionView.parentCallback;
             CommonExtensions.AddToObservable<object>(
                 (IObservable<object>)RuntimeHelpers.CreateEvent<FSharpHandler<object>, object>(
-                    new EventWiring.CallbackAddHandlerD(parentCallback),
-                    new EventWiring.CallbackRemoveHandlerD(parentCallback),
-                    new EventWiring.ObjectPairHandlerFactoryD()),
-                new EventWiring.LoginViewCallbackRelay { @this = this });
+                    new EventWiring.SignUpFormCallbackAddHandler(parentCallback),
+                    new EventWiring.SignUpFormCallbackRemoveHandler(parentCallback),
+                    new EventWiring.SignUpFormCallbackHandlerFactory()),
+                new EventWiring.SignUpFormCallbackForwarder { @this = this });
             view.Navigation.PushModalAsync(loginActionView);
         }
     }

@@ -46,9 +46,9 @@ namespace PrineNex.View
             secondStackTap = this.FindByName<TapGestureRecognizer>("secondStackTap");
             thirdStackTap = this.FindByName<TapGestureRecognizer>("thirdStackTap");
             step = SegmentSteps.StepOne;
-            EventSubscription.subscribe(new Gestures.TapAttachHandler(firstStackTap), new Gestures.TapDetachHandler(firstStackTap), new Gestures.EventCallbackConverter(), new Gestures.AssignTapActionHandler { @this = this });
-            EventSubscription.subscribe(new Gestures.TapAttachHandler2(secondStackTap), new Gestures.TapDetachHandler2(secondStackTap), new Gestures.EventCallbackConverter2(), new Gestures.TestTapActionHandler { @this = this });
-            EventSubscription.subscribe(new Gestures.TapAttachHandler3(thirdStackTap), new Gestures.TapDetachHandler3(thirdStackTap), new Gestures.EventCallbackConverter3(), new Gestures.ExamTapActionHandler { @this = this });
+            EventSubscription.subscribe(new Gestures.AssignTapAttachHandler(firstStackTap), new Gestures.AssignTapDetachHandler(firstStackTap), new Gestures.AssignTapCallbackConverter(), new Gestures.AssignTapActionHandler { @this = this });
+            EventSubscription.subscribe(new Gestures.TestTapAttachHandler(secondStackTap), new Gestures.TestTapDetachHandler(secondStackTap), new Gestures.TestTapCallbackConverter(), new Gestures.TestTapActionHandler { @this = this });
+            EventSubscription.subscribe(new Gestures.ExamTapAttachHandler(thirdStackTap), new Gestures.ExamTapDetachHandler(thirdStackTap), new Gestures.ExamTapCallbackConverter(), new Gestures.ExamTapActionHandler { @this = this });
             init();
         }
 

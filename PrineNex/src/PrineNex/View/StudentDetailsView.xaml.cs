@@ -18,9 +18,9 @@ namespace PrineNex.View
             vm = ViewModel.StudentsViewModelModule.sharedViewModel;
             EventSubscription.subscribe(new Bindings.AddBackTapHandler(backTap), new Bindings.RemoveBackTapHandler(backTap), new Bindings.EventHandlerFactory(), new Bindings.PopPageAction());
             EventSubscription.subscribe(new Bindings.AddCallbackFsHandler(vm.AssessmentCallback), new Bindings.RemoveCallbackFsHandler(vm.AssessmentCallback), new Bindings.FsHandlerFactory(), new Bindings.AssessmentCallbackForwarder { @this = this });
-            EventSubscription.subscribe(new Bindings.AddTapGestureHandler(segmentControl.firstTap), new Bindings.RemoveTapGestureHandler(segmentControl.firstTap), new Bindings.EventArgsHandlerFactory(), new Bindings.AssignmentsTapAction { @this = this });
-            EventSubscription.subscribe(new Bindings.AddTapGestureSubscription(segmentControl.secondTap), new Bindings.RemoveTapGestureSubscription(segmentControl.secondTap), new Bindings.EventArgsForwarderFactory(), new Bindings.TestsTapAction { @this = this });
-            EventSubscription.subscribe(new Bindings.AddTapGestureListener(segmentControl.thirdTap), new Bindings.RemoveTapGestureListener(segmentControl.thirdTap), new Bindings.EventArgsHandlerFactoryB(), new Bindings.ExaminationsTapAction { @this = this });
+            EventSubscription.subscribe(new Bindings.AddAssignmentsTapHandler(segmentControl.firstTap), new Bindings.RemoveAssignmentsTapHandler(segmentControl.firstTap), new Bindings.AssignmentsTapHandlerFactory(), new Bindings.AssignmentsTapAction { @this = this });
+            EventSubscription.subscribe(new Bindings.AddTestsTapHandler(segmentControl.secondTap), new Bindings.RemoveTestsTapHandler(segmentControl.secondTap), new Bindings.TestsTapHandlerFactory(), new Bindings.TestsTapAction { @this = this });
+            EventSubscription.subscribe(new Bindings.AddExaminationsTapHandler(segmentControl.thirdTap), new Bindings.RemoveExaminationsTapHandler(segmentControl.thirdTap), new Bindings.ExaminationsTapHandlerFactory(), new Bindings.ExaminationsTapAction { @this = this });
             classAverageCol.ItemTemplate = new DataTemplate(new Func<object>(Bindings.AverageViewBuilder.Invoke));
         }
     }

@@ -21,13 +21,13 @@ namespace PrineNex.Login.Wiring
         /// construction.
         /// </summary>
         [Serializable]
-        internal sealed class CallbackAddHandlerA : FSharpFunc<FSharpHandler<object>, Unit>
+        internal sealed class ViewCallbackAddHandler : FSharpFunc<FSharpHandler<object>, Unit>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public Callbacks eventTarget;
 
             [DebuggerNonUserCode]
-            internal CallbackAddHandlerA(Callbacks eventTarget)
+            internal ViewCallbackAddHandler(Callbacks eventTarget)
             {
                 this.eventTarget = eventTarget;
             }
@@ -45,16 +45,16 @@ namespace PrineNex.Login.Wiring
 
         /// <summary>
         /// Removes an F# handler from the event on the Callbacks instance given at construction;
-        /// the counterpart of CallbackAddHandlerA.
+        /// the counterpart of ViewCallbackAddHandler.
         /// </summary>
         [Serializable]
-        internal sealed class CallbackRemoveHandlerA : FSharpFunc<FSharpHandler<object>, Unit>
+        internal sealed class ViewCallbackRemoveHandler : FSharpFunc<FSharpHandler<object>, Unit>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public Callbacks eventTarget;
 
             [DebuggerNonUserCode]
-            internal CallbackRemoveHandlerA(Callbacks eventTarget)
+            internal ViewCallbackRemoveHandler(Callbacks eventTarget)
             {
                 this.eventTarget = eventTarget;
             }
@@ -72,12 +72,12 @@ namespace PrineNex.Login.Wiring
         /// </summary>
         [Serializable]
         [CompilationMapping(SourceConstructFlags.Closure)]
-        internal sealed class ObjectPairInvokerA
+        internal sealed class ViewCallbackInvoker
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public FSharpFunc<object, FSharpFunc<object, Unit>> callback;
 
-            public ObjectPairInvokerA(FSharpFunc<object, FSharpFunc<object, Unit>> callback)
+            public ViewCallbackInvoker(FSharpFunc<object, FSharpFunc<object, Unit>> callback)
             {
                 this.callback = callback;
             }
@@ -98,16 +98,16 @@ namespace PrineNex.Login.Wiring
         /// back.
         /// </summary>
         [Serializable]
-        internal sealed class ObjectPairHandlerFactoryA : FSharpFunc<FSharpFunc<object, FSharpFunc<object, Unit>>, FSharpHandler<object>>
+        internal sealed class ViewCallbackHandlerFactory : FSharpFunc<FSharpFunc<object, FSharpFunc<object, Unit>>, FSharpHandler<object>>
         {
             [DebuggerNonUserCode]
-            internal ObjectPairHandlerFactoryA()
+            internal ViewCallbackHandlerFactory()
             {
             }
 
             public override FSharpHandler<object> Invoke(FSharpFunc<object, FSharpFunc<object, Unit>> callback)
             {
-                return new FSharpHandler<object>(new ObjectPairInvokerA(callback).Invoke);
+                return new FSharpHandler<object>(new ViewCallbackInvoker(callback).Invoke);
             }
         }
 
@@ -125,17 +125,17 @@ namespace PrineNex.Login.Wiring
         }
 
         /// <summary>
-        /// Same as CallbackAddHandlerA, bound to a separate Callbacks instance for the password
+        /// Same as ViewCallbackAddHandler, bound to a separate Callbacks instance for the password
         /// flow.
         /// </summary>
         [Serializable]
-        internal sealed class CallbackAddHandlerB : FSharpFunc<FSharpHandler<object>, Unit>
+        internal sealed class PasswordCallbackAddHandler : FSharpFunc<FSharpHandler<object>, Unit>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public Callbacks eventTarget;
 
             [DebuggerNonUserCode]
-            internal CallbackAddHandlerB(Callbacks eventTarget)
+            internal PasswordCallbackAddHandler(Callbacks eventTarget)
             {
                 this.eventTarget = eventTarget;
             }
@@ -148,16 +148,16 @@ namespace PrineNex.Login.Wiring
         }
 
         /// <summary>
-        /// Removes a handler added through CallbackAddHandlerB.
+        /// Removes a handler added through PasswordCallbackAddHandler.
         /// </summary>
         [Serializable]
-        internal sealed class CallbackRemoveHandlerB : FSharpFunc<FSharpHandler<object>, Unit>
+        internal sealed class PasswordCallbackRemoveHandler : FSharpFunc<FSharpHandler<object>, Unit>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public Callbacks eventTarget;
 
             [DebuggerNonUserCode]
-            internal CallbackRemoveHandlerB(Callbacks eventTarget)
+            internal PasswordCallbackRemoveHandler(Callbacks eventTarget)
             {
                 this.eventTarget = eventTarget;
             }
@@ -170,16 +170,16 @@ namespace PrineNex.Login.Wiring
         }
 
         /// <summary>
-        /// Two-argument bridge used by ObjectPairHandlerFactoryB.
+        /// Two-argument bridge used by PasswordCallbackHandlerFactory.
         /// </summary>
         [Serializable]
         [CompilationMapping(SourceConstructFlags.Closure)]
-        internal sealed class ObjectPairInvokerB
+        internal sealed class PasswordCallbackInvoker
         {
             [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
             public FSharpFunc<object, FSharpFunc<object, Unit>> callback;
 
-            public ObjectPairInvokerB(FSharpFunc<object, FSharpFunc<object, Unit>> callback)
+            public PasswordCallbackInvoker(FSharpFunc<object, FSharpFunc<object, Unit>> callback)
             {
                 this.callback = callback;
             }
@@ -194,16 +194,16 @@ namespace PrineNex.Login.Wiring
         /// Builds the FSharpHandler used for the password callback event.
         /// </summary>
         [Serializable]
-        internal sealed class ObjectPairHandlerFactoryB : FSharpFunc<FSharpFunc<object, FSharpFunc<object, Unit>>, FSharpHandler<object>>
+        internal sealed class PasswordCallbackHandlerFactory : FSharpFunc<FSharpFunc<object, FSharpFunc<object, Unit>>, FSharpHandler<object>>
         {
             [DebuggerNonUserCode]
-            internal ObjectPairHandlerFactoryB()
+            internal PasswordCallbackHandlerFactory()
             {
             }
 
             public override FSharpHandler<object> Invoke(FSharpFunc<object, FSharpFunc<object, Unit>> callback)
             {
-                return new FSharpHandler<object>(new ObjectPairInvokerB(callback).Invoke);
+                return new FSharpHandler<object>(new PasswordCallbackInvoker(callback).Invoke);
             }
         }
 
@@ -272,12 +272,12 @@ namespace PrineNex.Login.Wiring
         /// </summary>
         [Serializable]
         [CompilationMapping(SourceConstructFlags.Closure)]
-        internal sealed class EventArgsInvokerA
+        internal sealed class BackButtonInvoker
         {
             [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
             public FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback;
 
-            public EventArgsInvokerA(FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback)
+            public BackButtonInvoker(FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback)
             {
                 this.callback = callback;
             }
@@ -293,16 +293,16 @@ namespace PrineNex.Login.Wiring
         /// unsubscribed later.
         /// </summary>
         [Serializable]
-        internal sealed class EventArgsHandlerFactoryA : FSharpFunc<FSharpFunc<object, FSharpFunc<EventArgs, Unit>>, EventHandler>
+        internal sealed class BackButtonHandlerFactory : FSharpFunc<FSharpFunc<object, FSharpFunc<EventArgs, Unit>>, EventHandler>
         {
             [DebuggerNonUserCode]
-            internal EventArgsHandlerFactoryA()
+            internal BackButtonHandlerFactory()
             {
             }
 
             public override EventHandler Invoke(FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback)
             {
-                return new EventHandler(new EventArgsInvokerA(callback).Invoke);
+                return new EventHandler(new BackButtonInvoker(callback).Invoke);
             }
         }
 
@@ -369,12 +369,12 @@ namespace PrineNex.Login.Wiring
         /// </summary>
         [Serializable]
         [CompilationMapping(SourceConstructFlags.Closure)]
-        internal sealed class EventArgsInvokerB
+        internal sealed class ForgotPasswordTapInvoker
         {
             [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
             public FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback;
 
-            public EventArgsInvokerB(FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback)
+            public ForgotPasswordTapInvoker(FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback)
             {
                 this.callback = callback;
             }
@@ -389,16 +389,16 @@ namespace PrineNex.Login.Wiring
         /// Builds the EventHandler used for the forgot-password tap.
         /// </summary>
         [Serializable]
-        internal sealed class EventArgsHandlerFactoryB : FSharpFunc<FSharpFunc<object, FSharpFunc<EventArgs, Unit>>, EventHandler>
+        internal sealed class ForgotPasswordTapHandlerFactory : FSharpFunc<FSharpFunc<object, FSharpFunc<EventArgs, Unit>>, EventHandler>
         {
             [DebuggerNonUserCode]
-            internal EventArgsHandlerFactoryB()
+            internal ForgotPasswordTapHandlerFactory()
             {
             }
 
             public override EventHandler Invoke(FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback)
             {
-                return new EventHandler(new EventArgsInvokerB(callback).Invoke);
+                return new EventHandler(new ForgotPasswordTapInvoker(callback).Invoke);
             }
         }
 
@@ -468,12 +468,12 @@ namespace PrineNex.Login.Wiring
         /// </summary>
         [Serializable]
         [CompilationMapping(SourceConstructFlags.Closure)]
-        internal sealed class EventArgsInvokerC
+        internal sealed class SubmitButtonInvoker
         {
             [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
             public FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback;
 
-            public EventArgsInvokerC(FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback)
+            public SubmitButtonInvoker(FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback)
             {
                 this.callback = callback;
             }
@@ -488,16 +488,16 @@ namespace PrineNex.Login.Wiring
         /// Builds the EventHandler for the LoginActionView login button.
         /// </summary>
         [Serializable]
-        internal sealed class EventArgsHandlerFactoryC : FSharpFunc<FSharpFunc<object, FSharpFunc<EventArgs, Unit>>, EventHandler>
+        internal sealed class SubmitButtonHandlerFactory : FSharpFunc<FSharpFunc<object, FSharpFunc<EventArgs, Unit>>, EventHandler>
         {
             [DebuggerNonUserCode]
-            internal EventArgsHandlerFactoryC()
+            internal SubmitButtonHandlerFactory()
             {
             }
 
             public override EventHandler Invoke(FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback)
             {
-                return new EventHandler(new EventArgsInvokerC(callback).Invoke);
+                return new EventHandler(new SubmitButtonInvoker(callback).Invoke);
             }
         }
 
@@ -649,12 +649,12 @@ namespace PrineNex.Login.Wiring
         /// </summary>
         [Serializable]
         [CompilationMapping(SourceConstructFlags.Closure)]
-        internal sealed class EventArgsInvokerD
+        internal sealed class LoginButtonInvoker
         {
             [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
             public FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback;
 
-            public EventArgsInvokerD(FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback)
+            public LoginButtonInvoker(FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback)
             {
                 this.callback = callback;
             }
@@ -669,16 +669,16 @@ namespace PrineNex.Login.Wiring
         /// Builds the EventHandler for the LoginView login button.
         /// </summary>
         [Serializable]
-        internal sealed class EventArgsHandlerFactoryD : FSharpFunc<FSharpFunc<object, FSharpFunc<EventArgs, Unit>>, EventHandler>
+        internal sealed class LoginButtonHandlerFactory : FSharpFunc<FSharpFunc<object, FSharpFunc<EventArgs, Unit>>, EventHandler>
         {
             [DebuggerNonUserCode]
-            internal EventArgsHandlerFactoryD()
+            internal LoginButtonHandlerFactory()
             {
             }
 
             public override EventHandler Invoke(FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback)
             {
-                return new EventHandler(new EventArgsInvokerD(callback).Invoke);
+                return new EventHandler(new LoginButtonInvoker(callback).Invoke);
             }
         }
 
@@ -745,12 +745,12 @@ namespace PrineNex.Login.Wiring
         /// </summary>
         [Serializable]
         [CompilationMapping(SourceConstructFlags.Closure)]
-        internal sealed class EventArgsInvokerE
+        internal sealed class SignUpButtonInvoker
         {
             [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
             public FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback;
 
-            public EventArgsInvokerE(FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback)
+            public SignUpButtonInvoker(FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback)
             {
                 this.callback = callback;
             }
@@ -765,16 +765,16 @@ namespace PrineNex.Login.Wiring
         /// Builds the EventHandler for the sign-up button.
         /// </summary>
         [Serializable]
-        internal sealed class EventArgsHandlerFactoryE : FSharpFunc<FSharpFunc<object, FSharpFunc<EventArgs, Unit>>, EventHandler>
+        internal sealed class SignUpButtonHandlerFactory : FSharpFunc<FSharpFunc<object, FSharpFunc<EventArgs, Unit>>, EventHandler>
         {
             [DebuggerNonUserCode]
-            internal EventArgsHandlerFactoryE()
+            internal SignUpButtonHandlerFactory()
             {
             }
 
             public override EventHandler Invoke(FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback)
             {
-                return new EventHandler(new EventArgsInvokerE(callback).Invoke);
+                return new EventHandler(new SignUpButtonInvoker(callback).Invoke);
             }
         }
 
@@ -814,13 +814,13 @@ namespace PrineNex.Login.Wiring
         /// Adds a handler to a Callbacks event consumed by the LoginView.
         /// </summary>
         [Serializable]
-        internal sealed class CallbackAddHandlerC : FSharpFunc<FSharpHandler<object>, Unit>
+        internal sealed class LoginFormCallbackAddHandler : FSharpFunc<FSharpHandler<object>, Unit>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public Callbacks eventTarget;
 
             [DebuggerNonUserCode]
-            internal CallbackAddHandlerC(Callbacks eventTarget)
+            internal LoginFormCallbackAddHandler(Callbacks eventTarget)
             {
                 this.eventTarget = eventTarget;
             }
@@ -833,16 +833,16 @@ namespace PrineNex.Login.Wiring
         }
 
         /// <summary>
-        /// Removes a handler added through CallbackAddHandlerC.
+        /// Removes a handler added through LoginFormCallbackAddHandler.
         /// </summary>
         [Serializable]
-        internal sealed class CallbackRemoveHandlerC : FSharpFunc<FSharpHandler<object>, Unit>
+        internal sealed class LoginFormCallbackRemoveHandler : FSharpFunc<FSharpHandler<object>, Unit>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public Callbacks eventTarget;
 
             [DebuggerNonUserCode]
-            internal CallbackRemoveHandlerC(Callbacks eventTarget)
+            internal LoginFormCallbackRemoveHandler(Callbacks eventTarget)
             {
                 this.eventTarget = eventTarget;
             }
@@ -855,16 +855,16 @@ namespace PrineNex.Login.Wiring
         }
 
         /// <summary>
-        /// Two-argument bridge used by ObjectPairHandlerFactoryC.
+        /// Two-argument bridge used by LoginFormCallbackHandlerFactory.
         /// </summary>
         [Serializable]
         [CompilationMapping(SourceConstructFlags.Closure)]
-        internal sealed class ObjectPairInvokerC
+        internal sealed class LoginFormCallbackInvoker
         {
             [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
             public FSharpFunc<object, FSharpFunc<object, Unit>> callback;
 
-            public ObjectPairInvokerC(FSharpFunc<object, FSharpFunc<object, Unit>> callback)
+            public LoginFormCallbackInvoker(FSharpFunc<object, FSharpFunc<object, Unit>> callback)
             {
                 this.callback = callback;
             }
@@ -879,16 +879,16 @@ namespace PrineNex.Login.Wiring
         /// Builds the FSharpHandler for the first LoginView callback subscription.
         /// </summary>
         [Serializable]
-        internal sealed class ObjectPairHandlerFactoryC : FSharpFunc<FSharpFunc<object, FSharpFunc<object, Unit>>, FSharpHandler<object>>
+        internal sealed class LoginFormCallbackHandlerFactory : FSharpFunc<FSharpFunc<object, FSharpFunc<object, Unit>>, FSharpHandler<object>>
         {
             [DebuggerNonUserCode]
-            internal ObjectPairHandlerFactoryC()
+            internal LoginFormCallbackHandlerFactory()
             {
             }
 
             public override FSharpHandler<object> Invoke(FSharpFunc<object, FSharpFunc<object, Unit>> callback)
             {
-                return new FSharpHandler<object>(new ObjectPairInvokerC(callback).Invoke);
+                return new FSharpHandler<object>(new LoginFormCallbackInvoker(callback).Invoke);
             }
         }
 
@@ -896,7 +896,7 @@ namespace PrineNex.Login.Wiring
         /// Passes the callback argument to viewCallbackAction on the LoginView.
         /// </summary>
         [Serializable]
-        internal sealed class LoginViewCallbackForwarder : FSharpFunc<object, Unit>
+        internal sealed class LoginFormCallbackForwarder : FSharpFunc<object, Unit>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public LoginView @this;
@@ -912,13 +912,13 @@ namespace PrineNex.Login.Wiring
         /// Adds a handler to a second Callbacks event consumed by the LoginView.
         /// </summary>
         [Serializable]
-        internal sealed class CallbackAddHandlerD : FSharpFunc<FSharpHandler<object>, Unit>
+        internal sealed class SignUpFormCallbackAddHandler : FSharpFunc<FSharpHandler<object>, Unit>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public Callbacks eventTarget;
 
             [DebuggerNonUserCode]
-            internal CallbackAddHandlerD(Callbacks eventTarget)
+            internal SignUpFormCallbackAddHandler(Callbacks eventTarget)
             {
                 this.eventTarget = eventTarget;
             }
@@ -931,16 +931,16 @@ namespace PrineNex.Login.Wiring
         }
 
         /// <summary>
-        /// Removes a handler added through CallbackAddHandlerD.
+        /// Removes a handler added through SignUpFormCallbackAddHandler.
         /// </summary>
         [Serializable]
-        internal sealed class CallbackRemoveHandlerD : FSharpFunc<FSharpHandler<object>, Unit>
+        internal sealed class SignUpFormCallbackRemoveHandler : FSharpFunc<FSharpHandler<object>, Unit>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public Callbacks eventTarget;
 
             [DebuggerNonUserCode]
-            internal CallbackRemoveHandlerD(Callbacks eventTarget)
+            internal SignUpFormCallbackRemoveHandler(Callbacks eventTarget)
             {
                 this.eventTarget = eventTarget;
             }
@@ -953,16 +953,16 @@ namespace PrineNex.Login.Wiring
         }
 
         /// <summary>
-        /// Two-argument bridge used by ObjectPairHandlerFactoryD.
+        /// Two-argument bridge used by SignUpFormCallbackHandlerFactory.
         /// </summary>
         [Serializable]
         [CompilationMapping(SourceConstructFlags.Closure)]
-        internal sealed class ObjectPairInvokerD
+        internal sealed class SignUpFormCallbackInvoker
         {
             [DebuggerBrowsableAttribute(DebuggerBrowsableState.Never)]
             public FSharpFunc<object, FSharpFunc<object, Unit>> callback;
 
-            public ObjectPairInvokerD(FSharpFunc<object, FSharpFunc<object, Unit>> callback)
+            public SignUpFormCallbackInvoker(FSharpFunc<object, FSharpFunc<object, Unit>> callback)
             {
                 this.callback = callback;
             }
@@ -977,25 +977,25 @@ namespace PrineNex.Login.Wiring
         /// Builds the FSharpHandler for the second LoginView callback subscription.
         /// </summary>
         [Serializable]
-        internal sealed class ObjectPairHandlerFactoryD : FSharpFunc<FSharpFunc<object, FSharpFunc<object, Unit>>, FSharpHandler<object>>
+        internal sealed class SignUpFormCallbackHandlerFactory : FSharpFunc<FSharpFunc<object, FSharpFunc<object, Unit>>, FSharpHandler<object>>
         {
             [DebuggerNonUserCode]
-            internal ObjectPairHandlerFactoryD()
+            internal SignUpFormCallbackHandlerFactory()
             {
             }
 
             public override FSharpHandler<object> Invoke(FSharpFunc<object, FSharpFunc<object, Unit>> callback)
             {
-                return new FSharpHandler<object>(new ObjectPairInvokerD(callback).Invoke);
+                return new FSharpHandler<object>(new SignUpFormCallbackInvoker(callback).Invoke);
             }
         }
 
         /// <summary>
-        /// Routes this second event to the same viewCallbackAction as LoginViewCallbackForwarder,
+        /// Routes this second event to the same viewCallbackAction as LoginFormCallbackForwarder,
         /// so both sources share one handling path.
         /// </summary>
         [Serializable]
-        internal sealed class LoginViewCallbackRelay : FSharpFunc<object, Unit>
+        internal sealed class SignUpFormCallbackForwarder : FSharpFunc<object, Unit>
         {
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public LoginView @this;
