@@ -25,7 +25,7 @@ namespace SharedState
             return AsyncPrimitives.MakeAsync<bool>(new AuthWorkflows.FalseQueryResult());
         }
 
-        internal static void RunSignUpFlow(AuthService @this, User user, Callbacks callback, Unit unitVar0)
+        internal static void RunSignUpFlow(AuthService @this, User user, Callbacks callback, Unit unitVar)
         {
             AuthService service = @this;
             FSharpAsync<Microsoft.FSharp.Core.Unit> workflow = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Microsoft.FSharp.Core.Unit>(new AuthWorkflows.SignUpCredentialStep(user, callback, service));
@@ -35,7 +35,7 @@ namespace SharedState
             FSharpAsync.RunSynchronously<Microsoft.FSharp.Core.Unit>(workflow, (FSharpOption<int>)null, (FSharpOption<System.Threading.CancellationToken>)null);
         }
 
-        internal static void RunSignInFlow(AuthService @this, User user, Callbacks callback, Unit unitVar0)
+        internal static void RunSignInFlow(AuthService @this, User user, Callbacks callback, Unit unitVar)
         {
             AuthService service = @this;
             FSharpAsync<Microsoft.FSharp.Core.Unit> workflow = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Microsoft.FSharp.Core.Unit>(new AuthWorkflows.SignInCredentialStep(user, callback, service));
@@ -313,8 +313,7 @@ namespace SharedState
             public override FSharpOption<FSharpAsync<bool>> Invoke(Exception edi)
             {
                 FSharpAsync<bool> falseResult = AuthWorkflows.FalseAsync(edi);
-                FSharpOption<FSharpAsync<bool>> handler = FSharpOption<FSharpAsync<bool>>.Some(falseResult);
-                return handler;
+                return FSharpOption<FSharpAsync<bool>>.Some(falseResult);
             }
         }
 
@@ -501,21 +500,21 @@ namespace SharedState
         internal sealed class ContinueWithComputation : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
             [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-            public FSharpAsync<Unit> computation2;
+            public FSharpAsync<Unit> computation;
 
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal ContinueWithComputation(FSharpAsync<Unit> computation2)
+            internal ContinueWithComputation(FSharpAsync<Unit> computation)
             {
-                this.computation2 = computation2;
+                this.computation = computation;
             }
 
             /// <summary>
             /// Ignores its unit argument and hands back the prepared computation, so it can serve
             /// as the second half of a Bind.
             /// </summary>
-            public override FSharpAsync<Unit> Invoke(Unit unitVar0)
+            public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
-                return this.computation2;
+                return this.computation;
             }
         }
 
@@ -573,8 +572,8 @@ namespace SharedState
                 // Only the Success branch continues into FinishSignIn, which stores the signed-in
                 // flag, sets shellLoaded and fires the authCallback event with true. Delay keeps
                 // FinishSignIn's body from running until matchResult has completed.
-                FSharpAsync<Unit> computation2 = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new AuthWorkflows.FinishSignIn(this.@this));
-                FSharpFunc<Unit, FSharpAsync<Unit>> id = new AuthWorkflows.ContinueWithComputation(computation2);
+                FSharpAsync<Unit> computation = ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Unit>(new AuthWorkflows.FinishSignIn(this.@this));
+                FSharpFunc<Unit, FSharpAsync<Unit>> id = new AuthWorkflows.ContinueWithComputation(computation);
                 return AsyncPrimitives.MakeAsync<Unit>(new AuthWorkflows.UnitBindStep(matchResult, id));
             }
         }

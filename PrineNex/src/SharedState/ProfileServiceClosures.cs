@@ -19,11 +19,11 @@ namespace SharedState
 			/// </summary>
 			[DebuggerBrowsable(DebuggerBrowsableState.Never)]
 			public ProfileService @this;
-			public override FSharpAsync<Unit> Invoke(bool _arg2)
+			public override FSharpAsync<Unit> Invoke(bool signedIn)
 			{
 				// True means reAuth succeeded; the load is restarted. False ends here with nothing
 				// reported.
-				if (_arg2)
+				if (signedIn)
 				{
 					FSharpAsync<Unit> action = @this.getUserInfoForMessageAction();
 					// Started as a separate, unawaited async, so the current workflow completes at
@@ -67,13 +67,13 @@ namespace SharedState
 			/// <summary>
 			/// Handles the response of loading the signed-in user's document.
 			/// </summary>
-			public override FSharpAsync<Unit> Invoke(FirestoreLib.FireDocument.ResponseType _arg1)
+			public override FSharpAsync<Unit> Invoke(FirestoreLib.FireDocument.ResponseType response)
 			{
-				if (_arg1 is FirestoreLib.FireDocument.ResponseType.Error)
+				if (response is FirestoreLib.FireDocument.ResponseType.Error)
 				{
 					// The error payload is an object array whose first element is a boxed int
 					// status; a different shape throws an invalid cast here.
-					FirestoreLib.FireDocument.ResponseType.Error error = (FirestoreLib.FireDocument.ResponseType.Error)_arg1;
+					FirestoreLib.FireDocument.ResponseType.Error error = (FirestoreLib.FireDocument.ResponseType.Error)response;
 					object item = error.Item;
 					object[] array = (object[])item;
 					int num = (int)array[0];
@@ -92,9 +92,8 @@ namespace SharedState
 					// previous values.
 					return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
 				}
-				FirestoreLib.FireDocument.ResponseType.Success success = (FirestoreLib.FireDocument.ResponseType.Success)_arg1;
-				object item2 = success.Item;
-				string text = (string)item2;
+				FirestoreLib.FireDocument.ResponseType.Success success = (FirestoreLib.FireDocument.ResponseType.Success)response;
+				string text = (string)success.Item;
 				// The success item is the raw JSON text of the document.
 				PrineNex.Model.UserDetailsModule.UserDetailsDocument userDetailsDocument = Newtonsoft.Json.JsonConvert.DeserializeObject<PrineNex.Model.UserDetailsModule.UserDetailsDocument>(text);
 				PrineNex.Model.UserDetailsModule.Fields mFields = userDetailsDocument.m_fields;
@@ -154,9 +153,9 @@ namespace SharedState
 			/// Retry step for the profile data load; the same callback is carried over so the
 			/// caller still gets a result.
 			/// </summary>
-			public override FSharpAsync<Unit> Invoke(bool _arg4)
+			public override FSharpAsync<Unit> Invoke(bool signedIn)
 			{
-				if (_arg4)
+				if (signedIn)
 				{
 					// Started detached, like the other retry starters, so this workflow ends
 					// before the reload finishes.
@@ -239,9 +238,9 @@ namespace SharedState
 			/// Retry step for saving the profile; the same user value is sent again after signing
 			/// in.
 			/// </summary>
-			public override FSharpAsync<Unit> Invoke(bool _arg6)
+			public override FSharpAsync<Unit> Invoke(bool signedIn)
 			{
-				if (_arg6)
+				if (signedIn)
 				{
 					FSharpAsync<Unit> action = @this.updateUserProfile(user, callback);
 					FSharpAsync.Start(action, null);
@@ -324,9 +323,9 @@ namespace SharedState
 			/// Retry step for the logo upload; it reuses the original logoObj, including its
 			/// stream.
 			/// </summary>
-			public override FSharpAsync<Unit> Invoke(bool _arg8)
+			public override FSharpAsync<Unit> Invoke(bool signedIn)
 			{
-				if (_arg8)
+				if (signedIn)
 				{
 					FSharpAsync<Unit> action = @this.uploadImgLogo(logoObj, callback);
 					FSharpAsync.Start(action, null);
@@ -372,11 +371,11 @@ namespace SharedState
 			/// <summary>
 			/// Handles the storage response of the logo upload and reports through the callback.
 			/// </summary>
-			public override FSharpAsync<Unit> Invoke(FirestoreLib.FireDocument.ResponseType _arg7)
+			public override FSharpAsync<Unit> Invoke(FirestoreLib.FireDocument.ResponseType response)
 			{
-				if (_arg7 is FirestoreLib.FireDocument.ResponseType.Error)
+				if (response is FirestoreLib.FireDocument.ResponseType.Error)
 				{
-					FirestoreLib.FireDocument.ResponseType.Error error = (FirestoreLib.FireDocument.ResponseType.Error)_arg7;
+					FirestoreLib.FireDocument.ResponseType.Error error = (FirestoreLib.FireDocument.ResponseType.Error)response;
 					object item = error.Item;
 					object[] array = (object[])item;
 					int num = (int)array[0];
@@ -391,32 +390,31 @@ namespace SharedState
 					}
 					// The payload order is image type, result, then the URL on success; the
 					// event's subscribers index into this array by position.
-					object[] array2 = new object[]
+					object[] errorPayload = new object[]
 					{
 						PrineNex.Utils.ImageType.ImagePath,
 						PrineNex.Utils.ResultType.NewError("An error occurred")
 					};
 					stream.Dispose();
-					callback.@event.Trigger(array2);
+					callback.@event.Trigger(errorPayload);
 					return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
 				}
-				FirestoreLib.FireDocument.ResponseType.Success success = (FirestoreLib.FireDocument.ResponseType.Success)_arg7;
-				object item2 = success.Item;
+				FirestoreLib.FireDocument.ResponseType.Success success = (FirestoreLib.FireDocument.ResponseType.Success)response;
 				// The stream is disposed once the upload is done with, but not on a 401, so the
 				// retry can still read it.
 				stream.Dispose();
-				string text = (string)item2;
+				string text = (string)success.Item;
 				FirestoreLib.StorageDocument.StorageResponse storageResponse = Newtonsoft.Json.JsonConvert.DeserializeObject<FirestoreLib.StorageDocument.StorageResponse>(text);
 				// Builds a public download link by appending the storage token as a query, e.g. a
 				// base URL plus "?alt=media&token=abc".
-				string text2 = string.Concat(folder.getDownloadUrl(), "?alt=media&token=", storageResponse.downloadTokens);
-				object[] array3 = new object[]
+				string downloadUrl = string.Concat(folder.getDownloadUrl(), "?alt=media&token=", storageResponse.downloadTokens);
+				object[] payload = new object[]
 				{
 					PrineNex.Utils.ImageType.ImagePath,
 					PrineNex.Utils.ResultType.Success,
-					text2
+					downloadUrl
 				};
-				callback.@event.Trigger(array3);
+				callback.@event.Trigger(payload);
 				return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
 			}
 		}

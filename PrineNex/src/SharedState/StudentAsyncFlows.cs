@@ -30,20 +30,18 @@ namespace SharedState
             public StudentService @this;
             public ObservableCollection<Student> kids;
             public Callbacks callback;
-            public override FSharpAsync<Unit> Invoke(bool _arg3)
+            public override FSharpAsync<Unit> Invoke(bool signedIn)
             {
-                if (_arg3)
+                if (signedIn)
                 {
                     FSharpAsync<Unit> computation = this.@this.getKidInfoAction(callback, kids);
 
                     // Started with no cancellation token, so the load cannot be cancelled from
                     // here.
                     FSharpAsync.Start(computation, FSharpOption<CancellationToken>.None);
-                    FSharpAsync<Unit> result = ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
-                    return result;
+                    return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
                 }
-                FSharpAsync<Unit> result2 = ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
-                return result2;
+                return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
             }
         }
 
@@ -153,16 +151,16 @@ namespace SharedState
         [Serializable]
         internal sealed class ContinueWithComputation : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
-            public FSharpAsync<Unit> computation2;
+            public FSharpAsync<Unit> computation;
 
-            internal ContinueWithComputation(FSharpAsync<Unit> computation2)
+            internal ContinueWithComputation(FSharpAsync<Unit> computation)
             {
-                this.computation2 = computation2;
+                this.computation = computation;
             }
 
-            public override FSharpAsync<Unit> Invoke(Unit unitVar0)
+            public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
-                return computation2;
+                return computation;
             }
         }
 
@@ -703,16 +701,16 @@ namespace SharedState
         [Serializable]
         internal sealed class ContinueWithNotifier : FSharpFunc<Unit, FSharpAsync<Unit>>
         {
-            public FSharpAsync<Unit> computation2;
+            public FSharpAsync<Unit> computation;
 
-            internal ContinueWithNotifier(FSharpAsync<Unit> computation2)
+            internal ContinueWithNotifier(FSharpAsync<Unit> computation)
             {
-                this.computation2 = computation2;
+                this.computation = computation;
             }
 
-            public override FSharpAsync<Unit> Invoke(Unit unitVar0)
+            public override FSharpAsync<Unit> Invoke(Unit unitVar)
             {
-                return computation2;
+                return computation;
             }
         }
 

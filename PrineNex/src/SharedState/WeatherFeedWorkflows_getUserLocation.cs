@@ -35,10 +35,10 @@ namespace SharedState
                 this.foundLocation = foundLocation;
             }
 
-            public override FSharpAsync<Unit> Invoke(Location _arg2)
+            public override FSharpAsync<Unit> Invoke(Location location)
             {
                 // Whatever the lookup produced is stored as given, with no check applied here.
-                this.foundLocation.contents = _arg2;
+                this.foundLocation.contents = location;
                 return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
             }
 
@@ -198,18 +198,18 @@ namespace SharedState
         internal sealed class ReturnLocationAsync : FSharpFunc<Unit, FSharpAsync<Location>>
         {
             [DebuggerNonUserCode]
-            internal ReturnLocationAsync(FSharpAsync<Location> computation2)
+            internal ReturnLocationAsync(FSharpAsync<Location> computation)
             {
-                this.computation2 = computation2;
+                this.computation = computation;
             }
 
-            public override FSharpAsync<Location> Invoke(Unit unitVar0)
+            public override FSharpAsync<Location> Invoke(Unit unitVar)
             {
-                return this.computation2;
+                return this.computation;
             }
 
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            public FSharpAsync<Location> computation2;
+            public FSharpAsync<Location> computation;
         }
 
         /// <summary>
@@ -251,13 +251,13 @@ namespace SharedState
                 this.foundLocation = foundLocation;
             }
 
-            public override FSharpAsync<Location> Invoke(Xamarin.Essentials.PermissionStatus _arg1)
+            public override FSharpAsync<Location> Invoke(Xamarin.Essentials.PermissionStatus status)
             {
                 FSharpAsync<Unit> computation;
                 // Every status other than Granted takes the default, including Denied, Disabled,
                 // Restricted and Unknown. The permission is only checked here, never requested, so
                 // the device is never queried without an existing grant.
-                if (_arg1 != Xamarin.Essentials.PermissionStatus.Granted)
+                if (status != Xamarin.Essentials.PermissionStatus.Granted)
                 {
                     this.foundLocation.contents = new Location(6.5244, 3.3792);
                     computation = ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
@@ -269,9 +269,9 @@ namespace SharedState
                 }
                 // Delay keeps the cell read lazy; an eager read at this point would see the cell
                 // before either branch wrote to it.
-                FSharpAsync<Location> computation2 =
+                FSharpAsync<Location> readLocation =
                     ExtraTopLevelOperators.DefaultAsyncBuilder.Delay<Location>(new WeatherFeedWorkflows.ReadFoundLocation(this.foundLocation));
-                FSharpFunc<Unit, FSharpAsync<Location>> part = new ReturnLocationAsync(computation2);
+                FSharpFunc<Unit, FSharpAsync<Location>> part = new ReturnLocationAsync(readLocation);
                 return AsyncPrimitives.MakeAsync<Location>(new WeatherFeedWorkflows.SequenceLocationStep(computation, part));
             }
 

@@ -28,11 +28,11 @@ namespace SharedState
                 this.weatherFeedCallback = weatherFeedCallback;
             }
 
-            public override FSharpAsync<Unit> Invoke(string _arg6)
+            public override FSharpAsync<Unit> Invoke(string body)
             {
                 // A body that fails to deserialize throws here. No handler in this workflow
                 // catches it, so it propagates to whoever runs the async and no event is raised.
-                var weatherObj = JsonConvert.DeserializeObject<WeatherObject>(_arg6);
+                var weatherObj = JsonConvert.DeserializeObject<WeatherObject>(body);
                 // Listeners receive a two-element array on success, Success then the forecast; on
                 // error they receive a one-element array holding the error result.
                 object[] parameters = new object[] {ResultType.Success, weatherObj};
@@ -78,11 +78,11 @@ namespace SharedState
                 this.weatherFeedCallback = weatherFeedCallback;
             }
 
-            public override FSharpAsync<Unit> Invoke(string _arg7)
+            public override FSharpAsync<Unit> Invoke(string errorBody)
             {
                 // Only the error case is sent, without a payload, so listeners must distinguish
                 // the two shapes by the result type or the array length.
-                object[] parameters = new object[] {ResultType.NewError(_arg7)};
+                object[] parameters = new object[] {ResultType.NewError(errorBody)};
                 weatherFeedCallback.@event.Trigger((object) parameters);
                 return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
             }
@@ -125,17 +125,17 @@ namespace SharedState
                 this.weatherFeedCallback = weatherFeedCallback;
             }
 
-            public override FSharpAsync<Unit> Invoke(System.Net.Http.HttpResponseMessage _arg5)
+            public override FSharpAsync<Unit> Invoke(System.Net.Http.HttpResponseMessage response)
             {
                 FSharpAsync<string> computation;
                 FSharpFunc<string, FSharpAsync<Unit>> binder;
-                if (_arg5.IsSuccessStatusCode)
+                if (response.IsSuccessStatusCode)
                 {
-                    computation = FSharpAsync.AwaitTask<string>(_arg5.Content.ReadAsStringAsync());
+                    computation = FSharpAsync.AwaitTask<string>(response.Content.ReadAsStringAsync());
                     binder = new WeatherFeedWorkflows.DeserializeWeatherHandler(this.weatherFeedCallback);
                     return AsyncPrimitives.MakeAsync<Unit>(new WeatherFeedWorkflows.BindWeatherBody(computation, binder));
                 }
-                computation = FSharpAsync.AwaitTask<string>(_arg5.Content.ReadAsStringAsync());
+                computation = FSharpAsync.AwaitTask<string>(response.Content.ReadAsStringAsync());
                 binder = new WeatherFeedWorkflows.WeatherErrorHandler(this.weatherFeedCallback);
                 return AsyncPrimitives.MakeAsync<Unit>(new WeatherFeedWorkflows.BindErrorBody(computation, binder));
             }
@@ -173,13 +173,13 @@ namespace SharedState
             /// concatenated with no separators added. The pieces from utils must therefore already
             /// carry any slashes or query marks.
             /// </summary>
-            public override FSharpAsync<Unit> Invoke(Xamarin.Essentials.Location _arg4)
+            public override FSharpAsync<Unit> Invoke(Xamarin.Essentials.Location location)
             {
                 // Invariant culture keeps the decimal point independent of device locale; for
                 // example, 6.5244 stays "6.5244" rather than "6,5244" under locales that use a
                 // comma.
-                string latitude = _arg4.Latitude.ToString(CultureInfo.InvariantCulture);
-                string longitude = _arg4.Longitude.ToString(CultureInfo.InvariantCulture);
+                string latitude = location.Latitude.ToString(CultureInfo.InvariantCulture);
+                string longitude = location.Longitude.ToString(CultureInfo.InvariantCulture);
                 var url = new Uri(string.Concat(new string[]
                 {
                     this.@this.utils.m_baseUrl,

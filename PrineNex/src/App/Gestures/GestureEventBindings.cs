@@ -84,7 +84,7 @@ namespace App.Gestures {
             public global::PrineNex.View.SegmentedControl @this;
 
             [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-            public override global::Microsoft.FSharp.Core.Unit Invoke (global::System.EventArgs _arg1) {
+            public override global::Microsoft.FSharp.Core.Unit Invoke (global::System.EventArgs args) {
                 this.@this.assignTapAction ();
                 return null;
             }
@@ -159,7 +159,7 @@ namespace App.Gestures {
             public global::PrineNex.View.SegmentedControl @this;
 
             [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-            public override global::Microsoft.FSharp.Core.Unit Invoke (global::System.EventArgs _arg2) {
+            public override global::Microsoft.FSharp.Core.Unit Invoke (global::System.EventArgs args) {
                 this.@this.testTapAction ();
                 return null;
             }
@@ -234,7 +234,7 @@ namespace App.Gestures {
             public global::PrineNex.View.SegmentedControl @this;
 
             [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-            public override global::Microsoft.FSharp.Core.Unit Invoke (global::System.EventArgs _arg3) {
+            public override global::Microsoft.FSharp.Core.Unit Invoke (global::System.EventArgs args) {
                 this.@this.examTapAction ();
                 return null;
             }

@@ -147,7 +147,7 @@ namespace App.Messages
         {
             [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public PrineNex.View.MessagesView @this;
-            public override Microsoft.FSharp.Core.Unit Invoke(global::System.EventArgs _arg2)
+            public override Microsoft.FSharp.Core.Unit Invoke(global::System.EventArgs args)
             {
                 this.@this.openContact();
                 return null;
@@ -222,7 +222,7 @@ namespace App.Messages
         {
             [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public PrineNex.View.MessagesView @this;
-            public override Microsoft.FSharp.Core.Unit Invoke(global::System.EventArgs _arg3)
+            public override Microsoft.FSharp.Core.Unit Invoke(global::System.EventArgs args)
             {
                 this.@this.closeContact();
                 return null;

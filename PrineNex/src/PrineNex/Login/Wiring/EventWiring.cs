@@ -315,7 +315,7 @@ namespace PrineNex.Login.Wiring
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public LoginActionView @this;
 
-            public override Unit Invoke(EventArgs _arg3)
+            public override Unit Invoke(EventArgs args)
             {
                 @this.backBtnAction();
                 return null;
@@ -412,7 +412,7 @@ namespace PrineNex.Login.Wiring
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public LoginActionView @this;
 
-            public override Unit Invoke(EventArgs _arg4)
+            public override Unit Invoke(EventArgs args)
             {
                 @this.forgotPasswordView(true);
                 return null;
@@ -510,7 +510,7 @@ namespace PrineNex.Login.Wiring
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public LoginActionView @this;
 
-            public override Unit Invoke(EventArgs _arg5)
+            public override Unit Invoke(EventArgs args)
             {
                 @this.loginAction();
                 return null;
@@ -691,7 +691,7 @@ namespace PrineNex.Login.Wiring
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public LoginView @this;
 
-            public override Unit Invoke(EventArgs _arg7)
+            public override Unit Invoke(EventArgs args)
             {
                 @this.loginAction();
                 return null;
@@ -787,7 +787,7 @@ namespace PrineNex.Login.Wiring
             [DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public LoginView @this;
 
-            public override Unit Invoke(EventArgs _arg8)
+            public override Unit Invoke(EventArgs args)
             {
                 @this.signUpAction();
                 return null;
