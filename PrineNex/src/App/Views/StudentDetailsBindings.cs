@@ -484,21 +484,20 @@ namespace App.Views
             internal static object Invoke()
             {
                 var _this = new PrineNex.View.AverageView();
-                var component = _this;
                 // Each stack takes its BindingContext from one member of the card's own context.
                 // The labels inside a stack then bind relative to that member rather than to the
                 // whole card.
-                component.highestStack.SetBinding(BindableObject.BindingContextProperty, new Binding("high"));
-                component.lowestStack.SetBinding(BindableObject.BindingContextProperty, new Binding("low"));
-                component.averageStack.SetBinding(BindableObject.BindingContextProperty, new Binding("aver"));
+                _this.highestStack.SetBinding(BindableObject.BindingContextProperty, new Binding("high"));
+                _this.lowestStack.SetBinding(BindableObject.BindingContextProperty, new Binding("low"));
+                _this.averageStack.SetBinding(BindableObject.BindingContextProperty, new Binding("aver"));
                 // These label paths resolve against the card's BindingContext. If a member is
                 // missing, the binding shows nothing and does not throw.
-                component.highLbl.SetBinding(Label.TextProperty, new Binding("highest"));
-                component.lowLbl.SetBinding(Label.TextProperty, new Binding("lowest"));
-                component.avLbl.SetBinding(Label.TextProperty, new Binding("average"));
-                component.titleLbl.SetBinding(Label.TextProperty, new Binding("name"));
-                component.termLbl.SetBinding(Label.TextProperty, new Binding("term"));
-                return component;
+                _this.highLbl.SetBinding(Label.TextProperty, new Binding("highest"));
+                _this.lowLbl.SetBinding(Label.TextProperty, new Binding("lowest"));
+                _this.avLbl.SetBinding(Label.TextProperty, new Binding("average"));
+                _this.titleLbl.SetBinding(Label.TextProperty, new Binding("name"));
+                _this.termLbl.SetBinding(Label.TextProperty, new Binding("term"));
+                return _this;
             }
         }
 

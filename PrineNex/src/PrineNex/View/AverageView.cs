@@ -115,14 +115,13 @@ namespace PrineNex.View
         /// </summary>
         internal void setHighestPercentage(int per)
         {
-            var this_ = this;
             var children = highestStack.Children;
             for (int i = 1; i < 11; i++)
             {
                 var view = (StackLayout)children[(9 - (i - 1))];
                 if (i <= per)
                 {
-                    view.BackgroundColor = this_.getColor(per);
+                    view.BackgroundColor = getColor(per);
                 }
                 else
                 {
@@ -137,14 +136,13 @@ namespace PrineNex.View
         /// </summary>
         internal void setLowestPercentage(int per)
         {
-            var this_ = this;
             var children = lowestStack.Children;
             for (int i = 1; i < 11; i++)
             {
                 var view = (StackLayout)children[(9 - (i - 1))];
                 if (i <= per)
                 {
-                    view.BackgroundColor = this_.getColor(per);
+                    view.BackgroundColor = getColor(per);
                 }
                 else
                 {
@@ -158,14 +156,13 @@ namespace PrineNex.View
         /// </summary>
         internal void setAveragePercentage(int per)
         {
-            var this_ = this;
             var children = averageStack.Children;
             for (int i = 1; i < 11; i++)
             {
                 var view = (StackLayout)children[(9 - (i - 1))];
                 if (i <= per)
                 {
-                    view.BackgroundColor = this_.getColor(per);
+                    view.BackgroundColor = getColor(per);
                 }
                 else
                 {

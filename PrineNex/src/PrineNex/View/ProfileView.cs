@@ -68,7 +68,7 @@ namespace PrineNex.View
             // swallowed so the profile still shows without a photo.
             try
             {
-                var unitVar = profileImg.Source = ImageSource.FromUri(new Uri(u.m_photoUrl));
+                profileImg.Source = ImageSource.FromUri(new Uri(u.m_photoUrl));
             }
             catch (Exception)
             {
@@ -77,17 +77,14 @@ namespace PrineNex.View
 
         internal void openPicker()
         {
-            var this_ = this;
-            this_.vm.openPicker();
+            vm.openPicker();
         }
 
         internal void navigateTo(string page)
         {
-            var this_ = this;
-            var p = page;
             // The navigation task is wrapped but the async is never started or awaited, so
             // navigation proceeds without its completion being observed.
-            var res = FSharpAsync.AwaitTask(Shell.Current.GoToAsync(new ShellNavigationState(p)));
+            var res = FSharpAsync.AwaitTask(Shell.Current.GoToAsync(new ShellNavigationState(page)));
         }
 
         /// <summary>
@@ -95,13 +92,8 @@ namespace PrineNex.View
         /// </summary>
         internal void signOut()
         {
-            var this_ = this;
-            var loginPage = "loginPage";
-            var viewmodel = this_.vm;
-            var s = viewmodel.service;
-            var authService = s.authService;
-            authService.signOutAction();
-            this_.navigateTo(loginPage);
+            vm.service.authService.signOutAction();
+            navigateTo("loginPage");
         }
 
         internal void profileCallbackEvent(object arg)

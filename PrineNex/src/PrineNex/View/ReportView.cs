@@ -17,8 +17,7 @@ namespace PrineNex.View
         internal KidClassModule.KidClass p_kidClass;
         public void init(KidClassModule.KidClass kidClass)
         {
-            var this_ = this;
-            this_.initAction(kidClass);
+            initAction(kidClass);
         }
 
         public Button close {
@@ -33,10 +32,9 @@ namespace PrineNex.View
         /// </summary>
         internal void termPickerAction()
         {
-            var this_ = this;
             if (termPicker.SelectedIndex > -1)
             {
-                this_.getReport((string)termPicker.SelectedItem);
+                getReport((string)termPicker.SelectedItem);
             }
         }
 

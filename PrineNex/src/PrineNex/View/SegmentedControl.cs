@@ -112,15 +112,14 @@ namespace PrineNex.View
 
         internal void init()
         {
-            var this_ = this;
             var first = new Binding("FirstLblText", BindingMode.Default, null, null, null, null);
-            first.Source = this_.@this.contents;
+            first.Source = @this.contents;
             firstLbl.SetBinding(Label.TextProperty, first);
             var second = new Binding("SecondLblText", BindingMode.Default, null, null, null, null);
-            second.Source = this_.@this.contents;
+            second.Source = @this.contents;
             secondLbl.SetBinding(Label.TextProperty, second);
             var third = new Binding("ThirdLblText", BindingMode.Default, null, null, null, null);
-            third.Source = this_.@this.contents;
+            third.Source = @this.contents;
             thirdLbl.SetBinding(Label.TextProperty, third);
         }
 
@@ -131,14 +130,13 @@ namespace PrineNex.View
         /// </summary>
         internal void switchSegments()
         {
-            var this_ = this;
             // Width is only known after layout, so before the first layout pass these sizes are
             // not yet real and the frame would move to the wrong place.
-            var num = segmentLayout.Width;
+            var layoutWidth = segmentLayout.Width;
             var translation = segmentLayout.TranslationX;
             var width = shadowFrame.Width;
             var height = shadowFrame.Height;
-            var item = num / 3;
+            var segmentWidth = layoutWidth / 3;
 
             switch (step.Tag)
             {
@@ -149,23 +147,23 @@ namespace PrineNex.View
                         var rect = new Rectangle(posX, posY, width, height);
                         // LayoutTo is not awaited, so a second tap starts a new 200 ms animation
                         // while the first may still run.
-                        var unitVar = shadowFrame.LayoutTo(rect, 200, Easing.Linear);
+                        shadowFrame.LayoutTo(rect, 200, Easing.Linear);
                     }
                     break;
                 case SegmentSteps.Tags.StepTwo:
                     {
                         var posY = shadowFrame.TranslationY + 4;
-                        var rect = new Rectangle(item, posY, width, height);
-                        var unitVar = shadowFrame.LayoutTo(rect, 200, Easing.Linear);
+                        var rect = new Rectangle(segmentWidth, posY, width, height);
+                        shadowFrame.LayoutTo(rect, 200, Easing.Linear);
                     }
                     break;
                 // Any step other than one or two, including step three, lands in the third slot.
                 default:
                     {
-                        var posX = item * 2;
+                        var posX = segmentWidth * 2;
                         var posY = shadowFrame.TranslationY + 4;
                         var rect = new Rectangle(posX, posY, width, height);
-                        var unitVar = shadowFrame.LayoutTo(rect, 200, Easing.Linear);
+                        shadowFrame.LayoutTo(rect, 200, Easing.Linear);
                     }
                     break;
             }
@@ -177,23 +175,20 @@ namespace PrineNex.View
         /// </summary>
         internal void assignTapAction()
         {
-            var this_ = this;
             step = SegmentSteps.StepOne;
-            this_.switchSegments();
+            switchSegments();
         }
 
         internal void testTapAction()
         {
-            var this_ = this;
             step = SegmentSteps.StepTwo;
-            this_.switchSegments();
+            switchSegments();
         }
 
         internal void examTapAction()
         {
-            var this_ = this;
             step = SegmentSteps.StepThree;
-            this_.switchSegments();
+            switchSegments();
         }
     }
 }

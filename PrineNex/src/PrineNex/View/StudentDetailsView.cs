@@ -47,9 +47,7 @@ namespace PrineNex.View
             // The loader stays visible until the view model reports back through its spinner
             // callback.
             spinnerView.IsVisible = true;
-            var kidClass = p_kidClass;
-            var subject = p_subject;
-            vm.getAssessment(kidClass, subject, assessType);
+            vm.getAssessment(p_kidClass, p_subject, assessType);
         }
 
         internal void initAction(Subject subject, KidClass kidClass) {

@@ -59,12 +59,12 @@ namespace PrineNex.ViewModel {
       /// Error the stored profile is left unchanged and the view gets false.
       /// </summary>
       internal void profileInfoCallbackEvent(object arg) {
-        object[] tupledArg = (object[])arg;
-        if (tupledArg[0] is global::PrineNex.Utils.ResultType.Error) {
+        object[] payload = (object[])arg;
+        if (payload[0] is global::PrineNex.Utils.ResultType.Error) {
           viewCallback.@event.Trigger(false);
         }
         else {
-          global::PrineNex.Model.UserDetailsModule.UserDetails userDetails = (global::PrineNex.Model.UserDetailsModule.UserDetails)tupledArg[1];
+          global::PrineNex.Model.UserDetailsModule.UserDetails userDetails = (global::PrineNex.Model.UserDetailsModule.UserDetails)payload[1];
           // Stored before the view is told true, so a handler that reads getInfo sees the new
           // data.
           this.m_profileData = userDetails;
@@ -76,33 +76,30 @@ namespace PrineNex.ViewModel {
       /// upload, any other tag is a freshly picked image still to upload.
       /// </summary>
       internal void imgCallbackAction(object arg) {
-        object[] tupledArg = (object[])arg;
-        if (((global::PrineNex.Utils.ImageType)tupledArg[0]).Tag == 0) {
-          if (tupledArg[1] is global::PrineNex.Utils.ResultType.Error) {
+        object[] payload = (object[])arg;
+        if (((global::PrineNex.Utils.ImageType)payload[0]).Tag == global::PrineNex.Utils.ImageType.ImagePath.Tag) {
+          if (payload[1] is global::PrineNex.Utils.ResultType.Error) {
             // A failed upload is dropped without notifying the view, and the profile keeps its old
             // photo address.
             return;
           }
           else {
-            string url = (string)tupledArg[2];
+            string url = (string)payload[2];
             // Writes into the cached profile; if no profile has loaded yet m_profileData is null
             // and this throws.
             this.m_profileData.m_photoUrl = url;
-            global::PrineNex.Model.UserDetailsModule.UserDetails userDetails = this.m_profileData;
-            global::PrineNex.Utils.Callbacks cb = profileInfoCallback;
             // Reuses profileInfoCallback, so the saved profile flows back through
             // profileInfoCallbackEvent and refreshes the cache and view.
-            service.updateProfile(userDetails, cb);
+            service.updateProfile(this.m_profileData, profileInfoCallback);
           }
         }
         else {
           // Overwrites slot 3 of the picker's array, so the picker must send at least four slots.
           // The upload receives the same array with this name set.
-          tupledArg[3] = "profile_pic";
-          global::PrineNex.Utils.Callbacks cb = vm_imgCallback;
+          payload[3] = "profile_pic";
           // Passing vm_imgCallback loops the upload result back into this method, where it is
           // expected to arrive with tag 0.
-          service.uploadImg(tupledArg, cb);
+          service.uploadImg(payload, vm_imgCallback);
         }
       }
     }

@@ -122,12 +122,9 @@ namespace PrineNex.ViewModel
 
             public void getStuds()
             {
-                var vm = this;
-                vm.showSpinner(true);
+                showSpinner(true);
 
-                var kidsCB = kidsCallback;
-                var srv = service;
-                srv.studentService.getKidsCol(kidsCB);
+                service.studentService.getKidsCol(kidsCallback);
             }
 
             /// <summary>
@@ -138,15 +135,11 @@ namespace PrineNex.ViewModel
             {
                 if (spin)
                 {
-                    var spinCB = view_spinnerCallback;
-
-                    spinCB.@event.Trigger(true);
+                    view_spinnerCallback.@event.Trigger(true);
                 }
                 else
                 {
-                    var spinCB = view_spinnerCallback;
-
-                    spinCB.@event.Trigger(false);
+                    view_spinnerCallback.@event.Trigger(false);
                 }
             }
 
@@ -156,9 +149,7 @@ namespace PrineNex.ViewModel
             /// </summary>
             internal void kidsCallbackEvent(object arg)
             {
-                var vm = this;
-
-                vm.showSpinner(false);
+                showSpinner(false);
                 var result = (object[])arg;
 
                 var resultType = (ResultType)result[0];
@@ -175,26 +166,20 @@ namespace PrineNex.ViewModel
                 // With no kids there is no current kid, and no classes to load.
                 currentStudent = studCol.Count > 0 ? studCol[0] : null;
 
-                var student = currentStudent;
-                var kidClassCB = kidClassCallback;
-                var srv = service;
                 // Loading the first child's classes is started before the view is told the kids
                 // arrived, so the class list may still be stale when ViewCallback fires.
-                if (student != null)
+                if (currentStudent != null)
                 {
-                    srv.getKidClass(student, kidClassCB);
+                    service.getKidClass(currentStudent, kidClassCallback);
                 }
 
                 object res = new object[] {resultType};
-                var vmCB = view_callback;
-                vmCB.@event.Trigger(res);
+                view_callback.@event.Trigger(res);
             }
 
             internal void subjectsCallbackEvent(object arg)
             {
-                var vm = this;
-
-                vm.showSpinner(false);
+                showSpinner(false);
 
                 var result = (object[])arg;
 
@@ -212,43 +197,36 @@ namespace PrineNex.ViewModel
                 // afterwards shows that child's own, possibly unloaded, subjects.
                 currentStudent.m_subjects = subjCol;
 
-                var vm_subjectCB = view_subjectCallback;
                 // This view callback receives the ResultType itself, while the others receive a
                 // bool or an array.
-                vm_subjectCB.@event.Trigger(resultType);
+                view_subjectCallback.@event.Trigger(resultType);
             }
 
             public void addKid(Student kid)
             {
-                var vm = this;
-                vm.showSpinner(true);
+                showSpinner(true);
 
-                var cb = addKidCallback;
-                service.addKid(kid, cb);
+                service.addKid(kid, addKidCallback);
             }
 
             internal void addKidCallbackEvent(object arg)
             {
-                var vm = this;
-
-                vm.showSpinner(false);
+                showSpinner(false);
 
                 var result = (object[])arg;
                 var resultType = (ResultType)result[0];
                 if (resultType is ResultType.Error)
                 {
-                    var kidCB = view_addKidCallback;
-                    kidCB.@event.Trigger(false);
+                    view_addKidCallback.@event.Trigger(false);
                     return;
                 }
 
                 // A successful add reuses the kids handler, so the reply must carry the full
                 // refreshed kids collection at index 1, not just the new child; the spinner is
                 // hidden a second time inside that call.
-                vm.kidsCallbackEvent(arg);
+                kidsCallbackEvent(arg);
 
-                var kidClassCB = view_addKidCallback;
-                kidClassCB.@event.Trigger(true);
+                view_addKidCallback.@event.Trigger(true);
             }
 
 
@@ -258,28 +236,20 @@ namespace PrineNex.ViewModel
             /// </summary>
             public void getSubjects(string classID)
             {
-                var cb = subjectsCallback;
-                var kid = currentStudent;
-                service.getStudentSubjects(cb, classID, kid);
+                service.getStudentSubjects(subjectsCallback, classID, currentStudent);
             }
 
 
             public void getKidClass()
             {
-                var vm = this;
+                showSpinner(true);
 
-                vm.showSpinner(true);
-
-                var kid = currentStudent;
-                var cb = kidClassCallback;
-                service.getKidClass(kid, cb);
+                service.getKidClass(currentStudent, kidClassCallback);
             }
 
             internal void kidClassCallbackAction(object arg)
             {
-                var vm = this;
-
-                vm.showSpinner(false);
+                showSpinner(false);
 
                 var result = (object[])arg;
 
@@ -290,8 +260,7 @@ namespace PrineNex.ViewModel
                     // views, but a null collection here would throw before the view is told of the
                     // failure.
                     kidClassCol.Clear();
-                    var callback = view_kidClassCallback;
-                    callback.@event.Trigger(false);
+                    view_kidClassCallback.@event.Trigger(false);
 
                     return;
                 }
@@ -301,8 +270,7 @@ namespace PrineNex.ViewModel
                 // re-read the property when the callback fires true.
                 kidClassCol = (ObservableCollection<KidClass>)result[1];
 
-                var cb = view_kidClassCallback;
-                cb.@event.Trigger(true);
+                view_kidClassCallback.@event.Trigger(true);
             }
 
 
@@ -313,8 +281,7 @@ namespace PrineNex.ViewModel
                 if (resultType is ResultType.Error)
                 {
                     sessionAssessment.Clear();
-                    var callback = view_assessmentCallback;
-                    callback.@event.Trigger(false);
+                    view_assessmentCallback.@event.Trigger(false);
 
                     return;
                 }
@@ -323,8 +290,7 @@ namespace PrineNex.ViewModel
                 // SessionAssessment after a true callback.
                 sessionAssessment = (ObservableCollection<SessionAssessment>)result[1];
 
-                var cb = view_assessmentCallback;
-                cb.@event.Trigger(true);
+                view_assessmentCallback.@event.Trigger(true);
             }
 
             public void getAssessment<T1, T2, T3>(T1 kidClass, T2 subject, T3 assessment)
@@ -338,15 +304,13 @@ namespace PrineNex.ViewModel
                     , assessmentCallback
                 };
 
-                var srv = service;
-                srv.studentService.getAssessment(st);
+                service.studentService.getAssessment(st);
             }
 
 
             public SchoolInfoModel schoolInfo()
             {
-                var srv = service;
-                return srv.studentService.appService.schoolInfo;
+                return service.studentService.appService.schoolInfo;
             }
 
             public void getReport<T1, T2, T3>(T1 subject, T2 term, T3 kidClass)
@@ -358,8 +322,7 @@ namespace PrineNex.ViewModel
                     currentStudent, subject, term, kidClass
                 };
 
-                var callback = reportCallback;
-                service.getFinalReport(inputArr, callback);
+                service.getFinalReport(inputArr, reportCallback);
             }
 
             /// <summary>
@@ -374,14 +337,12 @@ namespace PrineNex.ViewModel
 
                 if (resultType is ResultType.Error)
                 {
-                    var callback = view_reportCallback;
-                    callback.@event.Trigger(false);
+                    view_reportCallback.@event.Trigger(false);
 
                     return;
                 }
 
-                var state = view_reportCallback;
-                state.@event.Trigger(true);
+                view_reportCallback.@event.Trigger(true);
             }
         }
 
