@@ -40,11 +40,11 @@ namespace App.Messages
         [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet=global::System.Runtime.InteropServices.CharSet.Auto)]
         [global::System.Runtime.CompilerServices.SpecialName()]
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-        internal sealed class FSharpHandlerInvoker
+        internal sealed class ViewCallbackInvoker
         {
             [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public Microsoft.FSharp.Core.FSharpFunc<global::System.Object, Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.Unit>> callback;
-            public FSharpHandlerInvoker(Microsoft.FSharp.Core.FSharpFunc<global::System.Object, Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.Unit>> callback)
+            public ViewCallbackInvoker(Microsoft.FSharp.Core.FSharpFunc<global::System.Object, Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.Unit>> callback)
             {
                 this.callback = callback;
             }
@@ -55,15 +55,15 @@ namespace App.Messages
         }
         
         [global::System.Serializable()]
-        internal sealed class FSharpHandlerFactory : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<global::System.Object, Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.Unit>>, global::Microsoft.FSharp.Control.FSharpHandler<global::System.Object>>
+        internal sealed class ViewCallbackHandlerFactory : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<global::System.Object, Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.Unit>>, global::Microsoft.FSharp.Control.FSharpHandler<global::System.Object>>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal FSharpHandlerFactory()
+            internal ViewCallbackHandlerFactory()
             {
             }
             public override Microsoft.FSharp.Control.FSharpHandler<global::System.Object> Invoke(Microsoft.FSharp.Core.FSharpFunc<global::System.Object, Microsoft.FSharp.Core.FSharpFunc<global::System.Object, global::Microsoft.FSharp.Core.Unit>> callback)
             {
-                return new Microsoft.FSharp.Control.FSharpHandler<global::System.Object>(new global::App.Messages.MessagesEventBindings.FSharpHandlerInvoker(callback).Invoke);
+                return new Microsoft.FSharp.Control.FSharpHandler<global::System.Object>(new global::App.Messages.MessagesEventBindings.ViewCallbackInvoker(callback).Invoke);
             }
         }
         
@@ -80,11 +80,11 @@ namespace App.Messages
         }
         
         [global::System.Serializable()]
-        internal sealed class ClickedSubscriber : Microsoft.FSharp.Core.FSharpFunc<global::System.EventHandler, global::Microsoft.FSharp.Core.Unit>
+        internal sealed class OpenContactClickedSubscriber : Microsoft.FSharp.Core.FSharpFunc<global::System.EventHandler, global::Microsoft.FSharp.Core.Unit>
         {
             public global::Xamarin.Forms.Button openContactBtn;
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal ClickedSubscriber(Xamarin.Forms.Button openContactBtn)
+            internal OpenContactClickedSubscriber(Xamarin.Forms.Button openContactBtn)
             {
                 this.openContactBtn = openContactBtn;
             }
@@ -96,11 +96,11 @@ namespace App.Messages
         }
         
         [global::System.Serializable()]
-        internal sealed class ClickedUnsubscriber : Microsoft.FSharp.Core.FSharpFunc<global::System.EventHandler, global::Microsoft.FSharp.Core.Unit>
+        internal sealed class OpenContactClickedUnsubscriber : Microsoft.FSharp.Core.FSharpFunc<global::System.EventHandler, global::Microsoft.FSharp.Core.Unit>
         {
             public global::Xamarin.Forms.Button openContactBtn;
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal ClickedUnsubscriber(Xamarin.Forms.Button openContactBtn)
+            internal OpenContactClickedUnsubscriber(Xamarin.Forms.Button openContactBtn)
             {
                 this.openContactBtn = openContactBtn;
             }
@@ -115,11 +115,11 @@ namespace App.Messages
         [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet=global::System.Runtime.InteropServices.CharSet.Auto)]
         [global::System.Runtime.CompilerServices.SpecialName()]
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-        internal sealed class EventArgsInvoker
+        internal sealed class OpenContactInvoker
         {
             [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public Microsoft.FSharp.Core.FSharpFunc<global::System.Object, Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback;
-            public EventArgsInvoker(Microsoft.FSharp.Core.FSharpFunc<global::System.Object, Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback)
+            public OpenContactInvoker(Microsoft.FSharp.Core.FSharpFunc<global::System.Object, Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback)
             {
                 this.callback = callback;
             }
@@ -130,15 +130,15 @@ namespace App.Messages
         }
         
         [global::System.Serializable()]
-        internal sealed class EventHandlerFactory : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<global::System.Object, Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>>, global::System.EventHandler>
+        internal sealed class OpenContactHandlerFactory : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<global::System.Object, Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>>, global::System.EventHandler>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal EventHandlerFactory()
+            internal OpenContactHandlerFactory()
             {
             }
             public override global::System.EventHandler Invoke(Microsoft.FSharp.Core.FSharpFunc<global::System.Object, Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback)
             {
-                return new global::System.EventHandler(new global::App.Messages.MessagesEventBindings.EventArgsInvoker(callback).Invoke);
+                return new global::System.EventHandler(new global::App.Messages.MessagesEventBindings.OpenContactInvoker(callback).Invoke);
             }
         }
         
@@ -190,11 +190,11 @@ namespace App.Messages
         [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet=global::System.Runtime.InteropServices.CharSet.Auto)]
         [global::System.Runtime.CompilerServices.SpecialName()]
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-        internal sealed class CloseEventInvoker
+        internal sealed class CloseContactInvoker
         {
             [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public Microsoft.FSharp.Core.FSharpFunc<global::System.Object, Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback;
-            public CloseEventInvoker(Microsoft.FSharp.Core.FSharpFunc<global::System.Object, Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback)
+            public CloseContactInvoker(Microsoft.FSharp.Core.FSharpFunc<global::System.Object, Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback)
             {
                 this.callback = callback;
             }
@@ -205,15 +205,15 @@ namespace App.Messages
         }
         
         [global::System.Serializable()]
-        internal sealed class CloseEventHandlerFactory : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<global::System.Object, Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>>, global::System.EventHandler>
+        internal sealed class CloseContactHandlerFactory : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<global::System.Object, Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>>, global::System.EventHandler>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal CloseEventHandlerFactory()
+            internal CloseContactHandlerFactory()
             {
             }
             public override global::System.EventHandler Invoke(Microsoft.FSharp.Core.FSharpFunc<global::System.Object, Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback)
             {
-                return new global::System.EventHandler(new global::App.Messages.MessagesEventBindings.CloseEventInvoker(callback).Invoke);
+                return new global::System.EventHandler(new global::App.Messages.MessagesEventBindings.CloseContactInvoker(callback).Invoke);
             }
         }
         
@@ -267,11 +267,11 @@ namespace App.Messages
         [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet=global::System.Runtime.InteropServices.CharSet.Auto)]
         [global::System.Runtime.CompilerServices.SpecialName()]
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-        internal sealed class SelectionArgsInvoker
+        internal sealed class ContactSelectionInvoker
         {
             [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public Microsoft.FSharp.Core.FSharpFunc<global::System.Object, Microsoft.FSharp.Core.FSharpFunc<global::Xamarin.Forms.SelectionChangedEventArgs, global::Microsoft.FSharp.Core.Unit>> callback;
-            public SelectionArgsInvoker(Microsoft.FSharp.Core.FSharpFunc<global::System.Object, Microsoft.FSharp.Core.FSharpFunc<global::Xamarin.Forms.SelectionChangedEventArgs, global::Microsoft.FSharp.Core.Unit>> callback)
+            public ContactSelectionInvoker(Microsoft.FSharp.Core.FSharpFunc<global::System.Object, Microsoft.FSharp.Core.FSharpFunc<global::Xamarin.Forms.SelectionChangedEventArgs, global::Microsoft.FSharp.Core.Unit>> callback)
             {
                 this.callback = callback;
             }
@@ -282,15 +282,15 @@ namespace App.Messages
         }
         
         [global::System.Serializable()]
-        internal sealed class SelectionHandlerFactory : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<global::System.Object, Microsoft.FSharp.Core.FSharpFunc<global::Xamarin.Forms.SelectionChangedEventArgs, global::Microsoft.FSharp.Core.Unit>>, global::System.EventHandler<global::Xamarin.Forms.SelectionChangedEventArgs>>
+        internal sealed class ContactSelectionHandlerFactory : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<global::System.Object, Microsoft.FSharp.Core.FSharpFunc<global::Xamarin.Forms.SelectionChangedEventArgs, global::Microsoft.FSharp.Core.Unit>>, global::System.EventHandler<global::Xamarin.Forms.SelectionChangedEventArgs>>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal SelectionHandlerFactory()
+            internal ContactSelectionHandlerFactory()
             {
             }
             public override global::System.EventHandler<global::Xamarin.Forms.SelectionChangedEventArgs> Invoke(Microsoft.FSharp.Core.FSharpFunc<global::System.Object, Microsoft.FSharp.Core.FSharpFunc<global::Xamarin.Forms.SelectionChangedEventArgs, global::Microsoft.FSharp.Core.Unit>> callback)
             {
-                return new global::System.EventHandler<global::Xamarin.Forms.SelectionChangedEventArgs>(new global::App.Messages.MessagesEventBindings.SelectionArgsInvoker(callback).Invoke);
+                return new global::System.EventHandler<global::Xamarin.Forms.SelectionChangedEventArgs>(new global::App.Messages.MessagesEventBindings.ContactSelectionInvoker(callback).Invoke);
             }
         }
         
@@ -346,11 +346,11 @@ namespace App.Messages
         [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet=global::System.Runtime.InteropServices.CharSet.Auto)]
         [global::System.Runtime.CompilerServices.SpecialName()]
         [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-        internal sealed class SelectionChangedArgsInvoker
+        internal sealed class MessageColSelectionInvoker
         {
             [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
             public Microsoft.FSharp.Core.FSharpFunc<global::System.Object, Microsoft.FSharp.Core.FSharpFunc<global::Xamarin.Forms.SelectionChangedEventArgs, global::Microsoft.FSharp.Core.Unit>> callback;
-            public SelectionChangedArgsInvoker(Microsoft.FSharp.Core.FSharpFunc<global::System.Object, Microsoft.FSharp.Core.FSharpFunc<global::Xamarin.Forms.SelectionChangedEventArgs, global::Microsoft.FSharp.Core.Unit>> callback)
+            public MessageColSelectionInvoker(Microsoft.FSharp.Core.FSharpFunc<global::System.Object, Microsoft.FSharp.Core.FSharpFunc<global::Xamarin.Forms.SelectionChangedEventArgs, global::Microsoft.FSharp.Core.Unit>> callback)
             {
                 this.callback = callback;
             }
@@ -361,15 +361,15 @@ namespace App.Messages
         }
         
         [global::System.Serializable()]
-        internal sealed class SelectionChangedHandlerFactory : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<global::System.Object, Microsoft.FSharp.Core.FSharpFunc<global::Xamarin.Forms.SelectionChangedEventArgs, global::Microsoft.FSharp.Core.Unit>>, global::System.EventHandler<global::Xamarin.Forms.SelectionChangedEventArgs>>
+        internal sealed class MessageColSelectionHandlerFactory : Microsoft.FSharp.Core.FSharpFunc<Microsoft.FSharp.Core.FSharpFunc<global::System.Object, Microsoft.FSharp.Core.FSharpFunc<global::Xamarin.Forms.SelectionChangedEventArgs, global::Microsoft.FSharp.Core.Unit>>, global::System.EventHandler<global::Xamarin.Forms.SelectionChangedEventArgs>>
         {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-            internal SelectionChangedHandlerFactory()
+            internal MessageColSelectionHandlerFactory()
             {
             }
             public override global::System.EventHandler<global::Xamarin.Forms.SelectionChangedEventArgs> Invoke(Microsoft.FSharp.Core.FSharpFunc<global::System.Object, Microsoft.FSharp.Core.FSharpFunc<global::Xamarin.Forms.SelectionChangedEventArgs, global::Microsoft.FSharp.Core.Unit>> callback)
             {
-                return new global::System.EventHandler<global::Xamarin.Forms.SelectionChangedEventArgs>(new global::App.Messages.MessagesEventBindings.SelectionChangedArgsInvoker(callback).Invoke);
+                return new global::System.EventHandler<global::Xamarin.Forms.SelectionChangedEventArgs>(new global::App.Messages.MessagesEventBindings.MessageColSelectionInvoker(callback).Invoke);
             }
         }
         

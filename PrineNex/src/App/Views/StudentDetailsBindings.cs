@@ -71,12 +71,12 @@ namespace App.Views
         [Serializable]
         [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
         [CompilationMapping(SourceConstructFlags.Closure)]
-        internal sealed class CallbackEventHandler
+        internal sealed class BackTapInvoker
         {
             [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
             public FSharpFunc<object,FSharpFunc<System.EventArgs,Unit>> callback;
 
-            public CallbackEventHandler(FSharpFunc<object, FSharpFunc<System.EventArgs, Unit>> callback)
+            public BackTapInvoker(FSharpFunc<object, FSharpFunc<System.EventArgs, Unit>> callback)
             {
                 this.callback = callback;
             }
@@ -90,16 +90,16 @@ namespace App.Views
         }
 
         [Serializable]
-        internal sealed class EventHandlerFactory : FSharpFunc<FSharpFunc<object, FSharpFunc<System.EventArgs, Unit>>,System.EventHandler>
+        internal sealed class BackTapHandlerFactory : FSharpFunc<FSharpFunc<object, FSharpFunc<System.EventArgs, Unit>>,System.EventHandler>
         {
             [System.Diagnostics.DebuggerNonUserCode]
-            internal EventHandlerFactory() { }
+            internal BackTapHandlerFactory() { }
             public override System.EventHandler Invoke(FSharpFunc<object, FSharpFunc<System.EventArgs, Unit>> callback)
             {
-                // A new CallbackEventHandler is made for each callback, so each returned delegate
+                // A new BackTapInvoker is made for each callback, so each returned delegate
                 // is a distinct instance. Removing a handler only works with the exact delegate
                 // that was added.
-                return new System.EventHandler(new CallbackEventHandler(callback).Invoke);
+                return new System.EventHandler(new BackTapInvoker(callback).Invoke);
             }
         }
 
@@ -123,16 +123,16 @@ namespace App.Views
 
 
         /// <summary>
-        /// This pairs with RemoveCallbackFsHandler so the callback event can be subscribed and
+        /// This pairs with AssessmentCallbackRemoveHandler so the callback event can be subscribed and
         /// unsubscribed with the same delegate.
         /// </summary>
         [Serializable]
-        internal sealed class AddCallbackFsHandler : FSharpFunc<FSharpHandler<object>, Unit>
+        internal sealed class AssessmentCallbackAddHandler : FSharpFunc<FSharpHandler<object>, Unit>
         {
             [System.Diagnostics.DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public Callbacks eventTarget;
             [System.Diagnostics.DebuggerNonUserCode]
-            internal AddCallbackFsHandler(Callbacks eventTarget)
+            internal AssessmentCallbackAddHandler(Callbacks eventTarget)
             {
                 this.eventTarget = eventTarget;
             }
@@ -146,12 +146,12 @@ namespace App.Views
         }
 
         [Serializable]
-        internal sealed class RemoveCallbackFsHandler : FSharpFunc<FSharpHandler<object>, Unit>
+        internal sealed class AssessmentCallbackRemoveHandler : FSharpFunc<FSharpHandler<object>, Unit>
         {
             [System.Diagnostics.DebuggerBrowsable(DebuggerBrowsableState.Never)]
             public Callbacks eventTarget;
             [System.Diagnostics.DebuggerNonUserCode]
-            internal RemoveCallbackFsHandler(Callbacks eventTarget)
+            internal AssessmentCallbackRemoveHandler(Callbacks eventTarget)
             {
                 this.eventTarget = eventTarget;
             }
@@ -166,20 +166,20 @@ namespace App.Views
         }
 
         /// <summary>
-        /// This has the same role as CallbackEventHandler, but for FSharpHandler&lt;object&gt;
+        /// This has the same role as BackTapInvoker, but for FSharpHandler&lt;object&gt;
         /// instead of EventHandler.
         /// </summary>
         [Serializable]
         [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
         [CompilationMapping(SourceConstructFlags.Closure)]
-        internal sealed class CallbackFsHandler
+        internal sealed class AssessmentCallbackWrapper
         {
             [System.Diagnostics.DebuggerBrowsable(DebuggerBrowsableState.Never)]
         
         
             public FSharpFunc<object, FSharpFunc<object, Unit>> callback;
 
-            public CallbackFsHandler(FSharpFunc<object, FSharpFunc<object, Unit>> callback)
+            public AssessmentCallbackWrapper(FSharpFunc<object, FSharpFunc<object, Unit>> callback)
             {
                 this.callback = callback;
             }
@@ -192,15 +192,15 @@ namespace App.Views
         }
 
         [Serializable]
-        internal sealed class FsHandlerFactory : FSharpFunc<FSharpFunc<object,FSharpFunc<object,Unit>>,FSharpHandler<object>>
+        internal sealed class AssessmentCallbackHandlerFactory : FSharpFunc<FSharpFunc<object,FSharpFunc<object,Unit>>,FSharpHandler<object>>
         {
             [System.Diagnostics.DebuggerNonUserCode]
-            internal FsHandlerFactory() { }
+            internal AssessmentCallbackHandlerFactory() { }
             public override FSharpHandler<object> Invoke(FSharpFunc<object, FSharpFunc<object, Unit>> callback)
             {
-                // Each call wraps the callback in its own CallbackFsHandler. To unsubscribe, the
+                // Each call wraps the callback in its own AssessmentCallbackWrapper. To unsubscribe, the
                 // same FSharpHandler that was added must be kept and passed back.
-                return new FSharpHandler<object>(new CallbackFsHandler(callback).Invoke);
+                return new FSharpHandler<object>(new AssessmentCallbackWrapper(callback).Invoke);
             }
         }
 

@@ -34,10 +34,10 @@ namespace App.Wiring {
     }
     
     [Serializable]
-    internal sealed class AddTapHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventHandler, global::Microsoft.FSharp.Core.Unit> {
+    internal sealed class AddKidTapAddHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventHandler, global::Microsoft.FSharp.Core.Unit> {
       
       public global::Xamarin.Forms.TapGestureRecognizer addTap;
-      internal AddTapHandler(global::Xamarin.Forms.TapGestureRecognizer addTap) {
+      internal AddKidTapAddHandler(global::Xamarin.Forms.TapGestureRecognizer addTap) {
         this.addTap = addTap; }
       
       public override Unit Invoke(global::System.EventHandler eventDelegate) {
@@ -47,10 +47,10 @@ namespace App.Wiring {
     }
     
     [Serializable]
-    internal sealed class RemoveTapHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventHandler, global::Microsoft.FSharp.Core.Unit> {
+    internal sealed class AddKidTapRemoveHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventHandler, global::Microsoft.FSharp.Core.Unit> {
       
       public global::Xamarin.Forms.TapGestureRecognizer addTap;
-      internal RemoveTapHandler(global::Xamarin.Forms.TapGestureRecognizer addTap) {
+      internal AddKidTapRemoveHandler(global::Xamarin.Forms.TapGestureRecognizer addTap) {
         this.addTap = addTap; }
       
       public override Unit Invoke(global::System.EventHandler eventDelegate) {
@@ -64,11 +64,11 @@ namespace App.Wiring {
     /// The other Invoker classes below do the same thing for their own events.
     /// </summary>
     [Serializable, global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-    internal sealed class EventHandlerInvoker {
+    internal sealed class AddKidTapInvoker {
       
       [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         public global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback;
-      public EventHandlerInvoker(global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback) {
+      public AddKidTapInvoker(global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback) {
         this.callback = callback;
       }
       
@@ -84,12 +84,12 @@ namespace App.Wiring {
     /// that are not equal. Keep the delegate that was returned if it needs to be detached.
     /// </summary>
     [Serializable]
-    internal sealed class EventHandlerFactory : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>>, global::System.EventHandler> {
+    internal sealed class AddKidTapHandlerFactory : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>>, global::System.EventHandler> {
       
-      internal EventHandlerFactory() {}
+      internal AddKidTapHandlerFactory() {}
       
       public override global::System.EventHandler Invoke(global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback) {
-        return new global::System.EventHandler(new EventHandlerInvoker(callback).Invoke);
+        return new global::System.EventHandler(new AddKidTapInvoker(callback).Invoke);
       }
     }
     
@@ -101,16 +101,16 @@ namespace App.Wiring {
       
       public PrineNex.View.HomeView @this;
       public override global::Microsoft.FSharp.Core.Unit Invoke(global::System.EventArgs args) {
-        this.@this.toogleAddKidAction(true);
+        this.@this.toggleAddKidAction(true);
         return null;
       }
     }
     
     [Serializable]
-    internal sealed class AddClickedHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventHandler, global::Microsoft.FSharp.Core.Unit> {
+    internal sealed class SubmitClickAddHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventHandler, global::Microsoft.FSharp.Core.Unit> {
       
       public global::Xamarin.Forms.Button eventTarget;
-      internal AddClickedHandler(global::Xamarin.Forms.Button eventTarget) {
+      internal SubmitClickAddHandler(global::Xamarin.Forms.Button eventTarget) {
         this.eventTarget = eventTarget; }
       
       public override Unit Invoke(global::System.EventHandler eventDelegate) {
@@ -120,10 +120,10 @@ namespace App.Wiring {
     }
     
     [Serializable]
-    internal sealed class RemoveClickedHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventHandler, global::Microsoft.FSharp.Core.Unit> {
+    internal sealed class SubmitClickRemoveHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventHandler, global::Microsoft.FSharp.Core.Unit> {
       
       public global::Xamarin.Forms.Button eventTarget;
-      internal RemoveClickedHandler(global::Xamarin.Forms.Button eventTarget) {
+      internal SubmitClickRemoveHandler(global::Xamarin.Forms.Button eventTarget) {
         this.eventTarget = eventTarget; }
       
       public override Unit Invoke(global::System.EventHandler eventDelegate) {
@@ -133,11 +133,11 @@ namespace App.Wiring {
     }
     
     [Serializable, global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-    internal sealed class ClickHandlerInvoker {
+    internal sealed class SubmitClickInvoker {
       
       [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         public global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback;
-      public ClickHandlerInvoker(global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback) {
+      public SubmitClickInvoker(global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback) {
         this.callback = callback;
       }
       
@@ -147,12 +147,12 @@ namespace App.Wiring {
     }
     
     [Serializable]
-    internal sealed class ClickHandlerFactory : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>>, global::System.EventHandler> {
+    internal sealed class SubmitClickHandlerFactory : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>>, global::System.EventHandler> {
       
-      internal ClickHandlerFactory() {}
+      internal SubmitClickHandlerFactory() {}
       
       public override global::System.EventHandler Invoke(global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback) {
-        return new global::System.EventHandler(new ClickHandlerInvoker(callback).Invoke);
+        return new global::System.EventHandler(new SubmitClickInvoker(callback).Invoke);
       }
     }
     
@@ -196,11 +196,11 @@ namespace App.Wiring {
     }
     
     [Serializable, global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-    internal sealed class TapHandlerInvoker {
+    internal sealed class CancelClickInvoker {
       
       [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         public global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback;
-      public TapHandlerInvoker(global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback) {
+      public CancelClickInvoker(global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback) {
         this.callback = callback;
       }
       
@@ -210,12 +210,12 @@ namespace App.Wiring {
     }
     
     [Serializable]
-    internal sealed class TapHandlerFactory : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>>, global::System.EventHandler> {
+    internal sealed class CancelClickHandlerFactory : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>>, global::System.EventHandler> {
       
-      internal TapHandlerFactory() {}
+      internal CancelClickHandlerFactory() {}
       
       public override global::System.EventHandler Invoke(global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<global::System.EventArgs, global::Microsoft.FSharp.Core.Unit>> callback) {
-        return new global::System.EventHandler(new TapHandlerInvoker(callback).Invoke);
+        return new global::System.EventHandler(new CancelClickInvoker(callback).Invoke);
       }
     }
     
@@ -291,10 +291,10 @@ namespace App.Wiring {
     /// value raised on it, so each handler below must ignore values meant for others.
     /// </summary>
     [Serializable]
-    internal sealed class AddCallbacksEvent : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.FSharpHandler<object>, global::Microsoft.FSharp.Core.Unit> {
+    internal sealed class AddKidCallbackAddHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.FSharpHandler<object>, global::Microsoft.FSharp.Core.Unit> {
       
       public PrineNex.Utils.Callbacks eventTarget;
-      internal AddCallbacksEvent(PrineNex.Utils.Callbacks eventTarget) {
+      internal AddKidCallbackAddHandler(PrineNex.Utils.Callbacks eventTarget) {
         this.eventTarget = eventTarget; }
       
       public override Unit Invoke(global::Microsoft.FSharp.Control.FSharpHandler<object> eventDelegate) {
@@ -304,10 +304,10 @@ namespace App.Wiring {
     }
     
     [Serializable]
-    internal sealed class RemoveCallbacksEvent : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.FSharpHandler<object>, global::Microsoft.FSharp.Core.Unit> {
+    internal sealed class AddKidCallbackRemoveHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.FSharpHandler<object>, global::Microsoft.FSharp.Core.Unit> {
       
       public PrineNex.Utils.Callbacks eventTarget;
-      internal RemoveCallbacksEvent(PrineNex.Utils.Callbacks eventTarget) {
+      internal AddKidCallbackRemoveHandler(PrineNex.Utils.Callbacks eventTarget) {
         this.eventTarget = eventTarget; }
       
       public override Unit Invoke(global::Microsoft.FSharp.Control.FSharpHandler<object> eventDelegate) {
@@ -321,11 +321,11 @@ namespace App.Wiring {
     /// EventHandler invokers above.
     /// </summary>
     [Serializable, global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-    internal sealed class ObjectCallbackInvoker {
+    internal sealed class AddKidCallbackInvoker {
       
       [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         public global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>> callback;
-      public ObjectCallbackInvoker(global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>> callback) {
+      public AddKidCallbackInvoker(global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>> callback) {
         this.callback = callback;
       }
       
@@ -335,12 +335,12 @@ namespace App.Wiring {
     }
     
     [Serializable]
-    internal sealed class ObjectCallbackInvokerFactory : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>>, global::Microsoft.FSharp.Control.FSharpHandler<object>> {
+    internal sealed class AddKidCallbackHandlerFactory : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>>, global::Microsoft.FSharp.Control.FSharpHandler<object>> {
       
-      internal ObjectCallbackInvokerFactory() {}
+      internal AddKidCallbackHandlerFactory() {}
       
       public override global::Microsoft.FSharp.Control.FSharpHandler<object> Invoke(global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>> callback) {
-        return new global::Microsoft.FSharp.Control.FSharpHandler<object>(new ObjectCallbackInvoker(callback).Invoke);
+        return new global::Microsoft.FSharp.Control.FSharpHandler<object>(new AddKidCallbackInvoker(callback).Invoke);
       }
     }
     
@@ -359,10 +359,10 @@ namespace App.Wiring {
     }
     
     [Serializable]
-    internal sealed class AddCallbacksHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.FSharpHandler<object>, global::Microsoft.FSharp.Core.Unit> {
+    internal sealed class StudentsCallbackAddHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.FSharpHandler<object>, global::Microsoft.FSharp.Core.Unit> {
       
       public PrineNex.Utils.Callbacks eventTarget;
-      internal AddCallbacksHandler(PrineNex.Utils.Callbacks eventTarget) {
+      internal StudentsCallbackAddHandler(PrineNex.Utils.Callbacks eventTarget) {
         this.eventTarget = eventTarget; }
       
       public override Unit Invoke(global::Microsoft.FSharp.Control.FSharpHandler<object> eventDelegate) {
@@ -372,10 +372,10 @@ namespace App.Wiring {
     }
     
     [Serializable]
-    internal sealed class RemoveCallbacksHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.FSharpHandler<object>, global::Microsoft.FSharp.Core.Unit> {
+    internal sealed class StudentsCallbackRemoveHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.FSharpHandler<object>, global::Microsoft.FSharp.Core.Unit> {
       
       public PrineNex.Utils.Callbacks eventTarget;
-      internal RemoveCallbacksHandler(PrineNex.Utils.Callbacks eventTarget) {
+      internal StudentsCallbackRemoveHandler(PrineNex.Utils.Callbacks eventTarget) {
         this.eventTarget = eventTarget; }
       
       public override Unit Invoke(global::Microsoft.FSharp.Control.FSharpHandler<object> eventDelegate) {
@@ -385,11 +385,11 @@ namespace App.Wiring {
     }
     
     [Serializable, global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-    internal sealed class ObjectCallbackListener {
+    internal sealed class StudentsCallbackInvoker {
       
       [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         public global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>> callback;
-      public ObjectCallbackListener(global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>> callback) {
+      public StudentsCallbackInvoker(global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>> callback) {
         this.callback = callback;
       }
       
@@ -399,12 +399,12 @@ namespace App.Wiring {
     }
     
     [Serializable]
-    internal sealed class ObjectCallbackListenerFactory : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>>, global::Microsoft.FSharp.Control.FSharpHandler<object>> {
+    internal sealed class StudentsCallbackHandlerFactory : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>>, global::Microsoft.FSharp.Control.FSharpHandler<object>> {
       
-      internal ObjectCallbackListenerFactory() {}
+      internal StudentsCallbackHandlerFactory() {}
       
       public override global::Microsoft.FSharp.Control.FSharpHandler<object> Invoke(global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>> callback) {
-        return new global::Microsoft.FSharp.Control.FSharpHandler<object>(new ObjectCallbackListener(callback).Invoke);
+        return new global::Microsoft.FSharp.Control.FSharpHandler<object>(new StudentsCallbackInvoker(callback).Invoke);
       }
     }
     
@@ -422,10 +422,10 @@ namespace App.Wiring {
     }
     
     [Serializable]
-    internal sealed class AddCallbacksSink : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.FSharpHandler<object>, global::Microsoft.FSharp.Core.Unit> {
+    internal sealed class SpinnerCallbackAddHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.FSharpHandler<object>, global::Microsoft.FSharp.Core.Unit> {
       
       public PrineNex.Utils.Callbacks eventTarget;
-      internal AddCallbacksSink(PrineNex.Utils.Callbacks eventTarget) {
+      internal SpinnerCallbackAddHandler(PrineNex.Utils.Callbacks eventTarget) {
         this.eventTarget = eventTarget; }
       
       public override Unit Invoke(global::Microsoft.FSharp.Control.FSharpHandler<object> eventDelegate) {
@@ -435,10 +435,10 @@ namespace App.Wiring {
     }
     
     [Serializable]
-    internal sealed class RemoveCallbacksSink : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.FSharpHandler<object>, global::Microsoft.FSharp.Core.Unit> {
+    internal sealed class SpinnerCallbackRemoveHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.FSharpHandler<object>, global::Microsoft.FSharp.Core.Unit> {
       
       public PrineNex.Utils.Callbacks eventTarget;
-      internal RemoveCallbacksSink(PrineNex.Utils.Callbacks eventTarget) {
+      internal SpinnerCallbackRemoveHandler(PrineNex.Utils.Callbacks eventTarget) {
         this.eventTarget = eventTarget; }
       
       public override Unit Invoke(global::Microsoft.FSharp.Control.FSharpHandler<object> eventDelegate) {
@@ -448,11 +448,11 @@ namespace App.Wiring {
     }
     
     [Serializable, global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-    internal sealed class ObjectCallbackRelay {
+    internal sealed class SpinnerCallbackInvoker {
       
       [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         public global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>> callback;
-      public ObjectCallbackRelay(global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>> callback) {
+      public SpinnerCallbackInvoker(global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>> callback) {
         this.callback = callback;
       }
       
@@ -462,12 +462,12 @@ namespace App.Wiring {
     }
     
     [Serializable]
-    internal sealed class ObjectCallbackRelayFactory : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>>, global::Microsoft.FSharp.Control.FSharpHandler<object>> {
+    internal sealed class SpinnerCallbackHandlerFactory : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>>, global::Microsoft.FSharp.Control.FSharpHandler<object>> {
       
-      internal ObjectCallbackRelayFactory() {}
+      internal SpinnerCallbackHandlerFactory() {}
       
       public override global::Microsoft.FSharp.Control.FSharpHandler<object> Invoke(global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>> callback) {
-        return new global::Microsoft.FSharp.Control.FSharpHandler<object>(new ObjectCallbackRelay(callback).Invoke);
+        return new global::Microsoft.FSharp.Control.FSharpHandler<object>(new SpinnerCallbackInvoker(callback).Invoke);
       }
     }
     
@@ -485,10 +485,10 @@ namespace App.Wiring {
     }
     
     [Serializable]
-    internal sealed class AddCallbacksListener : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.FSharpHandler<object>, global::Microsoft.FSharp.Core.Unit> {
+    internal sealed class NotificationCallbackAddHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.FSharpHandler<object>, global::Microsoft.FSharp.Core.Unit> {
       
       public PrineNex.Utils.Callbacks eventTarget;
-      internal AddCallbacksListener(PrineNex.Utils.Callbacks eventTarget) {
+      internal NotificationCallbackAddHandler(PrineNex.Utils.Callbacks eventTarget) {
         this.eventTarget = eventTarget; }
       
       public override Unit Invoke(global::Microsoft.FSharp.Control.FSharpHandler<object> eventDelegate) {
@@ -498,10 +498,10 @@ namespace App.Wiring {
     }
     
     [Serializable]
-    internal sealed class RemoveCallbacksListener : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.FSharpHandler<object>, global::Microsoft.FSharp.Core.Unit> {
+    internal sealed class NotificationCallbackRemoveHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.FSharpHandler<object>, global::Microsoft.FSharp.Core.Unit> {
       
       public PrineNex.Utils.Callbacks eventTarget;
-      internal RemoveCallbacksListener(PrineNex.Utils.Callbacks eventTarget) {
+      internal NotificationCallbackRemoveHandler(PrineNex.Utils.Callbacks eventTarget) {
         this.eventTarget = eventTarget; }
       
       public override Unit Invoke(global::Microsoft.FSharp.Control.FSharpHandler<object> eventDelegate) {
@@ -511,11 +511,11 @@ namespace App.Wiring {
     }
     
     [Serializable, global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-    internal sealed class ObjectCallbackForwarder {
+    internal sealed class NotificationCallbackInvoker {
       
       [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
         public global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>> callback;
-      public ObjectCallbackForwarder(global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>> callback) {
+      public NotificationCallbackInvoker(global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>> callback) {
         this.callback = callback;
       }
       
@@ -525,12 +525,12 @@ namespace App.Wiring {
     }
     
     [Serializable]
-    internal sealed class ObjectCallbackForwarderFactory : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>>, global::Microsoft.FSharp.Control.FSharpHandler<object>> {
+    internal sealed class NotificationCallbackHandlerFactory : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>>, global::Microsoft.FSharp.Control.FSharpHandler<object>> {
       
-      internal ObjectCallbackForwarderFactory() {}
+      internal NotificationCallbackHandlerFactory() {}
       
       public override global::Microsoft.FSharp.Control.FSharpHandler<object> Invoke(global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>> callback) {
-        return new global::Microsoft.FSharp.Control.FSharpHandler<object>(new ObjectCallbackForwarder(callback).Invoke);
+        return new global::Microsoft.FSharp.Control.FSharpHandler<object>(new NotificationCallbackInvoker(callback).Invoke);
       }
     }
     
@@ -693,7 +693,7 @@ namespace App.Wiring {
         this.@this.submitBtn.IsEnabled = true;
         this.@this.spinnerView.IsVisible = false;
         if (this.data == true) {
-          this.@this.toogleAddKidAction(false);
+          this.@this.toggleAddKidAction(false);
         } else {
           // This overwrites the label's prompt. Nothing in this handler puts the old text back, so
           // the message stays until something else sets the label.

@@ -14,7 +14,7 @@ namespace PrineNex.Model
             internal double m_temperatureMax;
             internal string m_date;
             internal ImageSource cloudyImg;
-            internal ImageSource mostylCloudyImg;
+            internal ImageSource mostlyCloudyImg;
             internal ImageSource DefaultImg;
             internal ImageSource rainyImg;
             internal ImageSource sunnyImg;
@@ -72,7 +72,7 @@ namespace PrineNex.Model
                 // Matches are exact and case-sensitive; any other icon, including null, gets the
                 // default image. These images are never set here, so they may be null.
                 if (String.Equals(value, "rain")) return rainyImg;
-                else if (String.Equals(value, "cloudy")) return mostylCloudyImg;
+                else if (String.Equals(value, "cloudy")) return mostlyCloudyImg;
                 else if (String.Equals(value, "partly-cloudy-day")) return cloudyImg;
                 else if (String.Equals(value, "clear-day")) return sunnyImg;
                 else return DefaultImg;

@@ -72,11 +72,11 @@ namespace PrineNex.Services {
             internal void init() {
                 string projectId = cred.m_project_id.project_id;
                 // Uses only the first client and its first key; an empty list throws here.
-                string apiKet = cred.m_clients[0].m_key[0].current_key;
+                string apiKey = cred.m_clients[0].m_key[0].current_key;
                 string environment = env;
 
                 // Requires cred and env to be set before this is called.
-                fr.init(projectId, apiKet, environment);
+                fr.init(projectId, apiKey, environment);
             }
 
         }

@@ -79,10 +79,10 @@ namespace PrineNex.View
 
 
         /// <summary>
-        /// toogle student add view
+        /// toggle student add view
         /// </summary>
         /// <param name="v">true: open, false: close</param>
-        internal void toogleAddKidAction(bool v) {
+        internal void toggleAddKidAction(bool v) {
 
             addView.IsVisible = v;
             // Focuses the entry on close too; cancelBtnAction unfocuses it afterwards.
@@ -104,7 +104,7 @@ namespace PrineNex.View
         }
 
         internal void cancelBtnAction() {
-            toogleAddKidAction(false);
+            toggleAddKidAction(false);
             schoolIdLbl.Text = String.Empty;
             studentIdEntry.Unfocus();
         }

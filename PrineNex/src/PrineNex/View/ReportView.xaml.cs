@@ -15,7 +15,7 @@ namespace PrineNex.View
             closeBtn = this.FindByName<Button>("closeBtn");
             vm = ViewModel.StudentsViewModelModule.sharedViewModel;
             termPicker.SelectedIndexChanged += (sender, e) => termPickerAction();
-            vm.RepotCallback.@event.Publish.AddHandler((sender, arg) => reportCallbackAction(arg));
+            vm.ReportCallback.@event.Publish.AddHandler((sender, arg) => reportCallbackAction(arg));
         }
 
         /// <summary>

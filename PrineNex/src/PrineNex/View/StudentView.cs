@@ -88,7 +88,7 @@ namespace PrineNex.View
             }
         }
 
-        internal void toogleResultView(bool v) {
+        internal void toggleResultView(bool v) {
 
             var show = !v;
             // The tab bar is hidden while the report is shown and restored when it closes.

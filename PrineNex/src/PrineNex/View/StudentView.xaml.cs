@@ -26,14 +26,14 @@ namespace PrineNex.View
             ImageButton backBtn = this.FindByName<ImageButton>("backBtn");
             Button resultBtn = this.FindByName<Button>("resultBtn");
             vm = ViewModel.StudentsViewModelModule.sharedViewModel;
-            EventSubscription.subscribe(new Wiring.AddBackButtonClickHandler(backBtn), new Wiring.RemoveBackButtonClickHandler(backBtn), new Wiring.EventHandlerFactory(), new Wiring.PopNavigationPageHandler());
-            EventSubscription.subscribe(new Wiring.CallbackEventSubscriber(vm.SubjectCallback), new Wiring.CallbackEventUnsubscriber(vm.SubjectCallback), new Wiring.ObjectPairHandlerFactory(), new Wiring.SubjectCallbackInvoker { @this = this });
-            EventSubscription.subscribe(new Wiring.CallbackEventAttacher(vm.SpinnerCallback), new Wiring.CallbackEventRemover(vm.SpinnerCallback), new Wiring.ObjectPairHandlerBuilder(), new Wiring.SpinnerCallbackInvoker { @this = this });
-            EventSubscription.subscribe(new Wiring.CallbackEventBinder(vm.KidClassCallback), new Wiring.CallbackEventDetacher(vm.KidClassCallback), new Wiring.ObjectPairHandlerCreator(), new Wiring.KidClassCallbackInvoker { @this = this });
-            EventSubscription.subscribe(new Wiring.AddResultButtonClickHandler(resultBtn), new Wiring.RemoveResultButtonClickHandler(resultBtn), new Wiring.EventArgsHandlerFactory(), new Wiring.ShowResultViewHandler { @this = this });
-            EventSubscription.subscribe(new Wiring.ButtonClickSubscriber(reportView.close), new Wiring.ButtonClickUnsubscriber(reportView.close), new Wiring.EventArgsHandlerBuilder(), new Wiring.HideResultViewHandler { @this = this });
-            EventSubscription.addHandler(new Wiring.SelectionChangedSubscriber(subjectCol), new Wiring.SelectionChangedUnsubscriber(subjectCol), new Wiring.SelectionChangedHandlerFactory(), new EventHandler<SelectionChangedEventArgs>(new Wiring.SubjectSelectionInvoker { @this = this }.Invoke));
-            EventSubscription.addHandler(new Wiring.SelectionChangedAttacher(classCol), new Wiring.SelectionChangedDetacher(classCol), new Wiring.SelectionChangedHandlerBuilder(), new EventHandler<SelectionChangedEventArgs>(new Wiring.ClassSelectionInvoker { @this = this }.Invoke));
+            EventSubscription.subscribe(new Wiring.AddBackButtonClickHandler(backBtn), new Wiring.RemoveBackButtonClickHandler(backBtn), new Wiring.BackButtonHandlerFactory(), new Wiring.PopNavigationPageHandler());
+            EventSubscription.subscribe(new Wiring.SubjectCallbackAddHandler(vm.SubjectCallback), new Wiring.SubjectCallbackRemoveHandler(vm.SubjectCallback), new Wiring.SubjectCallbackHandlerFactory(), new Wiring.SubjectCallbackInvoker { @this = this });
+            EventSubscription.subscribe(new Wiring.SpinnerCallbackAddHandler(vm.SpinnerCallback), new Wiring.SpinnerCallbackRemoveHandler(vm.SpinnerCallback), new Wiring.SpinnerCallbackHandlerFactory(), new Wiring.SpinnerCallbackInvoker { @this = this });
+            EventSubscription.subscribe(new Wiring.KidClassCallbackAddHandler(vm.KidClassCallback), new Wiring.KidClassCallbackRemoveHandler(vm.KidClassCallback), new Wiring.KidClassCallbackHandlerFactory(), new Wiring.KidClassCallbackInvoker { @this = this });
+            EventSubscription.subscribe(new Wiring.AddResultButtonClickHandler(resultBtn), new Wiring.RemoveResultButtonClickHandler(resultBtn), new Wiring.ResultButtonHandlerFactory(), new Wiring.ShowResultViewHandler { @this = this });
+            EventSubscription.subscribe(new Wiring.AddCloseButtonClickHandler(reportView.close), new Wiring.RemoveCloseButtonClickHandler(reportView.close), new Wiring.CloseButtonHandlerFactory(), new Wiring.HideResultViewHandler { @this = this });
+            EventSubscription.addHandler(new Wiring.SubjectSelectionAddHandler(subjectCol), new Wiring.SubjectSelectionRemoveHandler(subjectCol), new Wiring.SubjectSelectionHandlerFactory(), new EventHandler<SelectionChangedEventArgs>(new Wiring.SubjectSelectionInvoker { @this = this }.Invoke));
+            EventSubscription.addHandler(new Wiring.ClassSelectionAddHandler(classCol), new Wiring.ClassSelectionRemoveHandler(classCol), new Wiring.ClassSelectionHandlerFactory(), new EventHandler<SelectionChangedEventArgs>(new Wiring.ClassSelectionInvoker { @this = this }.Invoke));
             setUI(vm.currentStudent);
         }
     }

@@ -24,8 +24,8 @@ namespace PrineNex.ViewModel {
         viewCallback = new global::PrineNex.Utils.Callbacks("profileViewCallback");
         profileInfoCallback = new global::PrineNex.Utils.Callbacks("profileInfoCallback");
         vm_imgCallback = new global::PrineNex.Utils.Callbacks("imgCallback");
-        global::PrineNex.View.EventSubscription.subscribe(new CallbackAddHandler(profileInfoCallback), new CallbackRemoveHandler(profileInfoCallback), new CallbackToHandlerFactory(), new ProfileInfoCallbackInvoker { @this = this });
-        global::PrineNex.View.EventSubscription.subscribe(new ImageAddHandler(vm_imgCallback), new ImageRemoveHandler(vm_imgCallback), new HandlerFactory(), new ImageCallbackInvoker { @this = this });
+        global::PrineNex.View.EventSubscription.subscribe(new ProfileInfoCallbackAddHandler(profileInfoCallback), new ProfileInfoCallbackRemoveHandler(profileInfoCallback), new ProfileInfoCallbackHandlerFactory(), new ProfileInfoCallbackInvoker { @this = this });
+        global::PrineNex.View.EventSubscription.subscribe(new ImageCallbackAddHandler(vm_imgCallback), new ImageCallbackRemoveHandler(vm_imgCallback), new ImageCallbackHandlerFactory(), new ImageCallbackInvoker { @this = this });
       }
       /// <summary>
       /// Result comes back through profileInfoCallback, not as a return value; the view learns of
@@ -104,8 +104,8 @@ namespace PrineNex.ViewModel {
       }
     }
     [global::System.SerializableAttribute()]
-    internal sealed class CallbackAddHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.FSharpHandler<object>, global::Microsoft.FSharp.Core.Unit> {
-      internal CallbackAddHandler(global::PrineNex.Utils.Callbacks eventTarget) {
+    internal sealed class ProfileInfoCallbackAddHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.FSharpHandler<object>, global::Microsoft.FSharp.Core.Unit> {
+      internal ProfileInfoCallbackAddHandler(global::PrineNex.Utils.Callbacks eventTarget) {
         this.eventTarget = eventTarget;
       }
       [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
@@ -116,8 +116,8 @@ namespace PrineNex.ViewModel {
       }
     }
     [global::System.SerializableAttribute()]
-    internal sealed class CallbackRemoveHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.FSharpHandler<object>, global::Microsoft.FSharp.Core.Unit> {
-      internal CallbackRemoveHandler(global::PrineNex.Utils.Callbacks eventTarget) {
+    internal sealed class ProfileInfoCallbackRemoveHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.FSharpHandler<object>, global::Microsoft.FSharp.Core.Unit> {
+      internal ProfileInfoCallbackRemoveHandler(global::PrineNex.Utils.Callbacks eventTarget) {
         this.eventTarget = eventTarget;
       }
       [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
@@ -131,8 +131,8 @@ namespace PrineNex.ViewModel {
     [global::System.Runtime.InteropServices.StructLayoutAttribute(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet = global::System.Runtime.InteropServices.CharSet.Auto)]
     [global::System.Runtime.CompilerServices.SpecialNameAttribute()]
     [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-    internal sealed class CurriedCallbackInvoker {
-      public CurriedCallbackInvoker(global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>> callback) {
+    internal sealed class ProfileInfoCallbackWrapper {
+      public ProfileInfoCallbackWrapper(global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>> callback) {
         this.callback = callback;
       }
       internal void Invoke(object delegateArg0, object delegateArg1) {
@@ -146,11 +146,11 @@ namespace PrineNex.ViewModel {
     /// that are not the same instance.
     /// </summary>
     [global::System.SerializableAttribute()]
-    internal sealed class CallbackToHandlerFactory : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>>, global::Microsoft.FSharp.Control.FSharpHandler<object>> {
-      internal CallbackToHandlerFactory() {
+    internal sealed class ProfileInfoCallbackHandlerFactory : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>>, global::Microsoft.FSharp.Control.FSharpHandler<object>> {
+      internal ProfileInfoCallbackHandlerFactory() {
       }
       public override global::Microsoft.FSharp.Control.FSharpHandler<object> Invoke(global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>> callback) {
-        return new global::Microsoft.FSharp.Control.FSharpHandler<object>(new ProfileViewModelModule.CurriedCallbackInvoker(callback).Invoke);
+        return new global::Microsoft.FSharp.Control.FSharpHandler<object>(new ProfileViewModelModule.ProfileInfoCallbackWrapper(callback).Invoke);
       }
     }
     [global::System.SerializableAttribute()]
@@ -163,8 +163,8 @@ namespace PrineNex.ViewModel {
       }
     }
     [global::System.SerializableAttribute()]
-    internal sealed class ImageAddHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.FSharpHandler<object>, global::Microsoft.FSharp.Core.Unit> {
-      internal ImageAddHandler(global::PrineNex.Utils.Callbacks eventTarget) {
+    internal sealed class ImageCallbackAddHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.FSharpHandler<object>, global::Microsoft.FSharp.Core.Unit> {
+      internal ImageCallbackAddHandler(global::PrineNex.Utils.Callbacks eventTarget) {
         this.eventTarget = eventTarget;
       }
       [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
@@ -175,8 +175,8 @@ namespace PrineNex.ViewModel {
       }
     }
     [global::System.SerializableAttribute()]
-    internal sealed class ImageRemoveHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.FSharpHandler<object>, global::Microsoft.FSharp.Core.Unit> {
-      internal ImageRemoveHandler(global::PrineNex.Utils.Callbacks eventTarget) {
+    internal sealed class ImageCallbackRemoveHandler : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Control.FSharpHandler<object>, global::Microsoft.FSharp.Core.Unit> {
+      internal ImageCallbackRemoveHandler(global::PrineNex.Utils.Callbacks eventTarget) {
         this.eventTarget = eventTarget;
       }
       [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
@@ -190,8 +190,8 @@ namespace PrineNex.ViewModel {
     [global::System.Runtime.InteropServices.StructLayoutAttribute(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet = global::System.Runtime.InteropServices.CharSet.Auto)]
     [global::System.Runtime.CompilerServices.SpecialNameAttribute()]
     [global::Microsoft.FSharp.Core.CompilationMappingAttribute(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-    internal sealed class CurriedHandlerInvoker {
-      public CurriedHandlerInvoker(global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>> callback) {
+    internal sealed class ImageCallbackWrapper {
+      public ImageCallbackWrapper(global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>> callback) {
         this.callback = callback;
       }
       internal void Invoke(object delegateArg0, object delegateArg1) {
@@ -201,11 +201,11 @@ namespace PrineNex.ViewModel {
       public global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>> callback;
     }
     [global::System.SerializableAttribute()]
-    internal sealed class HandlerFactory : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>>, global::Microsoft.FSharp.Control.FSharpHandler<object>> {
-      internal HandlerFactory() {
+    internal sealed class ImageCallbackHandlerFactory : global::Microsoft.FSharp.Core.FSharpFunc<global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>>, global::Microsoft.FSharp.Control.FSharpHandler<object>> {
+      internal ImageCallbackHandlerFactory() {
       }
       public override global::Microsoft.FSharp.Control.FSharpHandler<object> Invoke(global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>> callback) {
-        return new global::Microsoft.FSharp.Control.FSharpHandler<object>(new ProfileViewModelModule.CurriedHandlerInvoker(callback).Invoke);
+        return new global::Microsoft.FSharp.Control.FSharpHandler<object>(new ProfileViewModelModule.ImageCallbackWrapper(callback).Invoke);
       }
     }
     [global::System.SerializableAttribute()]

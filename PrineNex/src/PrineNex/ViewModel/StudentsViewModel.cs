@@ -117,7 +117,7 @@ namespace PrineNex.ViewModel
 
             public Callbacks AssessmentCallback => view_assessmentCallback;
 
-            public Callbacks RepotCallback => view_reportCallback;
+            public Callbacks ReportCallback => view_reportCallback;
 
 
             public void getStuds()

@@ -86,11 +86,11 @@ namespace PrineNex.ViewWiring
     }
 
     [Serializable, StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto), SpecialName, CompilationMapping(SourceConstructFlags.Closure)]
-    internal sealed class EventHandlerCallbackWrapper
+    internal sealed class BackButtonInvoker
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback;
-      public EventHandlerCallbackWrapper(FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback)
+      public BackButtonInvoker(FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback)
       {
         this.callback = callback;
       }
@@ -106,10 +106,10 @@ namespace PrineNex.ViewWiring
     }
 
     [Serializable]
-    internal sealed class EventHandlerFactory : FSharpFunc<FSharpFunc<object, FSharpFunc<EventArgs, Unit>>, EventHandler>
+    internal sealed class BackButtonHandlerFactory : FSharpFunc<FSharpFunc<object, FSharpFunc<EventArgs, Unit>>, EventHandler>
     {
       [DebuggerNonUserCode]
-      internal EventHandlerFactory()
+      internal BackButtonHandlerFactory()
       {
       }
 
@@ -119,7 +119,7 @@ namespace PrineNex.ViewWiring
       /// </summary>
       public override EventHandler Invoke(FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback)
       {
-        return new EventHandler(new EventHandlerCallbackWrapper(callback).Invoke);
+        return new EventHandler(new BackButtonInvoker(callback).Invoke);
       }
     }
 
@@ -142,12 +142,12 @@ namespace PrineNex.ViewWiring
     }
 
     [Serializable]
-    internal sealed class CallbackEventSubscriber : FSharpFunc<FSharpHandler<object>, Unit>
+    internal sealed class SubjectCallbackAddHandler : FSharpFunc<FSharpHandler<object>, Unit>
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public Callbacks eventTarget;
       [DebuggerNonUserCode]
-      internal CallbackEventSubscriber(Callbacks eventTarget)
+      internal SubjectCallbackAddHandler(Callbacks eventTarget)
       {
         this.eventTarget = eventTarget;
       }
@@ -166,12 +166,12 @@ namespace PrineNex.ViewWiring
     }
 
     [Serializable]
-    internal sealed class CallbackEventUnsubscriber : FSharpFunc<FSharpHandler<object>, Unit>
+    internal sealed class SubjectCallbackRemoveHandler : FSharpFunc<FSharpHandler<object>, Unit>
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public Callbacks eventTarget;
       [DebuggerNonUserCode]
-      internal CallbackEventUnsubscriber(Callbacks eventTarget)
+      internal SubjectCallbackRemoveHandler(Callbacks eventTarget)
       {
         this.eventTarget = eventTarget;
       }
@@ -190,11 +190,11 @@ namespace PrineNex.ViewWiring
     }
 
     [Serializable, StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto), SpecialName, CompilationMapping(SourceConstructFlags.Closure)]
-    internal sealed class ObjectPairInvoker
+    internal sealed class SubjectCallbackWrapper
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public FSharpFunc<object, FSharpFunc<object, Unit>> callback;
-      public ObjectPairInvoker(FSharpFunc<object, FSharpFunc<object, Unit>> callback)
+      public SubjectCallbackWrapper(FSharpFunc<object, FSharpFunc<object, Unit>> callback)
       {
         this.callback = callback;
       }
@@ -206,10 +206,10 @@ namespace PrineNex.ViewWiring
     }
 
     [Serializable]
-    internal sealed class ObjectPairHandlerFactory : FSharpFunc<FSharpFunc<object, FSharpFunc<object, Unit>>, FSharpHandler<object>>
+    internal sealed class SubjectCallbackHandlerFactory : FSharpFunc<FSharpFunc<object, FSharpFunc<object, Unit>>, FSharpHandler<object>>
     {
       [DebuggerNonUserCode]
-      internal ObjectPairHandlerFactory()
+      internal SubjectCallbackHandlerFactory()
       {
       }
 
@@ -219,7 +219,7 @@ namespace PrineNex.ViewWiring
       /// </summary>
       public override FSharpHandler<object> Invoke(FSharpFunc<object, FSharpFunc<object, Unit>> callback)
       {
-        return new FSharpHandler<object>(new ObjectPairInvoker(callback).Invoke);
+        return new FSharpHandler<object>(new SubjectCallbackWrapper(callback).Invoke);
       }
     }
 
@@ -240,12 +240,12 @@ namespace PrineNex.ViewWiring
     }
 
     [Serializable]
-    internal sealed class CallbackEventAttacher : FSharpFunc<FSharpHandler<object>, Unit>
+    internal sealed class SpinnerCallbackAddHandler : FSharpFunc<FSharpHandler<object>, Unit>
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public Callbacks eventTarget;
       [DebuggerNonUserCode]
-      internal CallbackEventAttacher(Callbacks eventTarget)
+      internal SpinnerCallbackAddHandler(Callbacks eventTarget)
       {
         this.eventTarget = eventTarget;
       }
@@ -260,12 +260,12 @@ namespace PrineNex.ViewWiring
     }
 
     [Serializable]
-    internal sealed class CallbackEventRemover : FSharpFunc<FSharpHandler<object>, Unit>
+    internal sealed class SpinnerCallbackRemoveHandler : FSharpFunc<FSharpHandler<object>, Unit>
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public Callbacks eventTarget;
       [DebuggerNonUserCode]
-      internal CallbackEventRemover(Callbacks eventTarget)
+      internal SpinnerCallbackRemoveHandler(Callbacks eventTarget)
       {
         this.eventTarget = eventTarget;
       }
@@ -280,11 +280,11 @@ namespace PrineNex.ViewWiring
     }
 
     [Serializable, StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto), SpecialName, CompilationMapping(SourceConstructFlags.Closure)]
-    internal sealed class ObjectPairDispatcher
+    internal sealed class SpinnerCallbackWrapper
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public FSharpFunc<object, FSharpFunc<object, Unit>> callback;
-      public ObjectPairDispatcher(FSharpFunc<object, FSharpFunc<object, Unit>> callback)
+      public SpinnerCallbackWrapper(FSharpFunc<object, FSharpFunc<object, Unit>> callback)
       {
         this.callback = callback;
       }
@@ -296,16 +296,16 @@ namespace PrineNex.ViewWiring
     }
 
     [Serializable]
-    internal sealed class ObjectPairHandlerBuilder : FSharpFunc<FSharpFunc<object, FSharpFunc<object, Unit>>, FSharpHandler<object>>
+    internal sealed class SpinnerCallbackHandlerFactory : FSharpFunc<FSharpFunc<object, FSharpFunc<object, Unit>>, FSharpHandler<object>>
     {
       [DebuggerNonUserCode]
-      internal ObjectPairHandlerBuilder()
+      internal SpinnerCallbackHandlerFactory()
       {
       }
 
       public override FSharpHandler<object> Invoke(FSharpFunc<object, FSharpFunc<object, Unit>> callback)
       {
-        return new FSharpHandler<object>(new ObjectPairDispatcher(callback).Invoke);
+        return new FSharpHandler<object>(new SpinnerCallbackWrapper(callback).Invoke);
       }
     }
 
@@ -326,12 +326,12 @@ namespace PrineNex.ViewWiring
     }
 
     [Serializable]
-    internal sealed class CallbackEventBinder : FSharpFunc<FSharpHandler<object>, Unit>
+    internal sealed class KidClassCallbackAddHandler : FSharpFunc<FSharpHandler<object>, Unit>
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public Callbacks eventTarget;
       [DebuggerNonUserCode]
-      internal CallbackEventBinder(Callbacks eventTarget)
+      internal KidClassCallbackAddHandler(Callbacks eventTarget)
       {
         this.eventTarget = eventTarget;
       }
@@ -346,12 +346,12 @@ namespace PrineNex.ViewWiring
     }
 
     [Serializable]
-    internal sealed class CallbackEventDetacher : FSharpFunc<FSharpHandler<object>, Unit>
+    internal sealed class KidClassCallbackRemoveHandler : FSharpFunc<FSharpHandler<object>, Unit>
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public Callbacks eventTarget;
       [DebuggerNonUserCode]
-      internal CallbackEventDetacher(Callbacks eventTarget)
+      internal KidClassCallbackRemoveHandler(Callbacks eventTarget)
       {
         this.eventTarget = eventTarget;
       }
@@ -366,11 +366,11 @@ namespace PrineNex.ViewWiring
     }
 
     [Serializable, StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto), SpecialName, CompilationMapping(SourceConstructFlags.Closure)]
-    internal sealed class ObjectPairRelay
+    internal sealed class KidClassCallbackWrapper
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public FSharpFunc<object, FSharpFunc<object, Unit>> callback;
-      public ObjectPairRelay(FSharpFunc<object, FSharpFunc<object, Unit>> callback)
+      public KidClassCallbackWrapper(FSharpFunc<object, FSharpFunc<object, Unit>> callback)
       {
         this.callback = callback;
       }
@@ -382,16 +382,16 @@ namespace PrineNex.ViewWiring
     }
 
     [Serializable]
-    internal sealed class ObjectPairHandlerCreator : FSharpFunc<FSharpFunc<object, FSharpFunc<object, Unit>>, FSharpHandler<object>>
+    internal sealed class KidClassCallbackHandlerFactory : FSharpFunc<FSharpFunc<object, FSharpFunc<object, Unit>>, FSharpHandler<object>>
     {
       [DebuggerNonUserCode]
-      internal ObjectPairHandlerCreator()
+      internal KidClassCallbackHandlerFactory()
       {
       }
 
       public override FSharpHandler<object> Invoke(FSharpFunc<object, FSharpFunc<object, Unit>> callback)
       {
-        return new FSharpHandler<object>(new ObjectPairRelay(callback).Invoke);
+        return new FSharpHandler<object>(new KidClassCallbackWrapper(callback).Invoke);
       }
     }
 
@@ -451,11 +451,11 @@ namespace PrineNex.ViewWiring
     }
 
     [Serializable, StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto), SpecialName, CompilationMapping(SourceConstructFlags.Closure)]
-    internal sealed class EventArgsCallbackWrapper
+    internal sealed class ResultButtonInvoker
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback;
-      public EventArgsCallbackWrapper(FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback)
+      public ResultButtonInvoker(FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback)
       {
         this.callback = callback;
       }
@@ -467,16 +467,16 @@ namespace PrineNex.ViewWiring
     }
 
     [Serializable]
-    internal sealed class EventArgsHandlerFactory : FSharpFunc<FSharpFunc<object, FSharpFunc<EventArgs, Unit>>, EventHandler>
+    internal sealed class ResultButtonHandlerFactory : FSharpFunc<FSharpFunc<object, FSharpFunc<EventArgs, Unit>>, EventHandler>
     {
       [DebuggerNonUserCode]
-      internal EventArgsHandlerFactory()
+      internal ResultButtonHandlerFactory()
       {
       }
 
       public override EventHandler Invoke(FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback)
       {
-        return new EventHandler(new EventArgsCallbackWrapper(callback).Invoke);
+        return new EventHandler(new ResultButtonInvoker(callback).Invoke);
       }
     }
 
@@ -490,18 +490,18 @@ namespace PrineNex.ViewWiring
       /// </summary>
       public override Unit Invoke(EventArgs args)
       {
-        this.@this.toogleResultView(true);
+        this.@this.toggleResultView(true);
         return null;
       }
     }
 
     [Serializable]
-    internal sealed class ButtonClickSubscriber : FSharpFunc<EventHandler, Unit>
+    internal sealed class AddCloseButtonClickHandler : FSharpFunc<EventHandler, Unit>
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public Button eventTarget;
       [DebuggerNonUserCode]
-      internal ButtonClickSubscriber(Button eventTarget)
+      internal AddCloseButtonClickHandler(Button eventTarget)
       {
         this.eventTarget = eventTarget;
       }
@@ -519,12 +519,12 @@ namespace PrineNex.ViewWiring
     }
 
     [Serializable]
-    internal sealed class ButtonClickUnsubscriber : FSharpFunc<EventHandler, Unit>
+    internal sealed class RemoveCloseButtonClickHandler : FSharpFunc<EventHandler, Unit>
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public Button eventTarget;
       [DebuggerNonUserCode]
-      internal ButtonClickUnsubscriber(Button eventTarget)
+      internal RemoveCloseButtonClickHandler(Button eventTarget)
       {
         this.eventTarget = eventTarget;
       }
@@ -538,11 +538,11 @@ namespace PrineNex.ViewWiring
     }
 
     [Serializable, StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto), SpecialName, CompilationMapping(SourceConstructFlags.Closure)]
-    internal sealed class EventArgsCallbackRelay
+    internal sealed class CloseButtonInvoker
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback;
-      public EventArgsCallbackRelay(FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback)
+      public CloseButtonInvoker(FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback)
       {
         this.callback = callback;
       }
@@ -554,16 +554,16 @@ namespace PrineNex.ViewWiring
     }
 
     [Serializable]
-    internal sealed class EventArgsHandlerBuilder : FSharpFunc<FSharpFunc<object, FSharpFunc<EventArgs, Unit>>, EventHandler>
+    internal sealed class CloseButtonHandlerFactory : FSharpFunc<FSharpFunc<object, FSharpFunc<EventArgs, Unit>>, EventHandler>
     {
       [DebuggerNonUserCode]
-      internal EventArgsHandlerBuilder()
+      internal CloseButtonHandlerFactory()
       {
       }
 
       public override EventHandler Invoke(FSharpFunc<object, FSharpFunc<EventArgs, Unit>> callback)
       {
-        return new EventHandler(new EventArgsCallbackRelay(callback).Invoke);
+        return new EventHandler(new CloseButtonInvoker(callback).Invoke);
       }
     }
 
@@ -574,18 +574,18 @@ namespace PrineNex.ViewWiring
       public StudentView @this;
       public override Unit Invoke(EventArgs args)
       {
-        this.@this.toogleResultView(false);
+        this.@this.toggleResultView(false);
         return null;
       }
     }
 
     [Serializable]
-    internal sealed class SelectionChangedSubscriber : FSharpFunc<EventHandler<SelectionChangedEventArgs>, Unit>
+    internal sealed class SubjectSelectionAddHandler : FSharpFunc<EventHandler<SelectionChangedEventArgs>, Unit>
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public CollectionView eventTarget;
       [DebuggerNonUserCode]
-      internal SelectionChangedSubscriber(CollectionView eventTarget)
+      internal SubjectSelectionAddHandler(CollectionView eventTarget)
       {
         this.eventTarget = eventTarget;
       }
@@ -603,12 +603,12 @@ namespace PrineNex.ViewWiring
     }
 
     [Serializable]
-    internal sealed class SelectionChangedUnsubscriber : FSharpFunc<EventHandler<SelectionChangedEventArgs>, Unit>
+    internal sealed class SubjectSelectionRemoveHandler : FSharpFunc<EventHandler<SelectionChangedEventArgs>, Unit>
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public CollectionView eventTarget;
       [DebuggerNonUserCode]
-      internal SelectionChangedUnsubscriber(CollectionView eventTarget)
+      internal SubjectSelectionRemoveHandler(CollectionView eventTarget)
       {
         this.eventTarget = eventTarget;
       }
@@ -622,11 +622,11 @@ namespace PrineNex.ViewWiring
     }
 
     [Serializable, StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto), SpecialName, CompilationMapping(SourceConstructFlags.Closure)]
-    internal sealed class SelectionChangedCallbackWrapper
+    internal sealed class SubjectSelectionWrapper
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public FSharpFunc<object, FSharpFunc<SelectionChangedEventArgs, Unit>> callback;
-      public SelectionChangedCallbackWrapper(FSharpFunc<object, FSharpFunc<SelectionChangedEventArgs, Unit>> callback)
+      public SubjectSelectionWrapper(FSharpFunc<object, FSharpFunc<SelectionChangedEventArgs, Unit>> callback)
       {
         this.callback = callback;
       }
@@ -638,16 +638,16 @@ namespace PrineNex.ViewWiring
     }
 
     [Serializable]
-    internal sealed class SelectionChangedHandlerFactory : FSharpFunc<FSharpFunc<object, FSharpFunc<SelectionChangedEventArgs, Unit>>, EventHandler<SelectionChangedEventArgs>>
+    internal sealed class SubjectSelectionHandlerFactory : FSharpFunc<FSharpFunc<object, FSharpFunc<SelectionChangedEventArgs, Unit>>, EventHandler<SelectionChangedEventArgs>>
     {
       [DebuggerNonUserCode]
-      internal SelectionChangedHandlerFactory()
+      internal SubjectSelectionHandlerFactory()
       {
       }
 
       public override EventHandler<SelectionChangedEventArgs> Invoke(FSharpFunc<object, FSharpFunc<SelectionChangedEventArgs, Unit>> callback)
       {
-        return new EventHandler<SelectionChangedEventArgs>(new SelectionChangedCallbackWrapper(callback).Invoke);
+        return new EventHandler<SelectionChangedEventArgs>(new SubjectSelectionWrapper(callback).Invoke);
       }
     }
 
@@ -667,12 +667,12 @@ namespace PrineNex.ViewWiring
     }
 
     [Serializable]
-    internal sealed class SelectionChangedAttacher : FSharpFunc<EventHandler<SelectionChangedEventArgs>, Unit>
+    internal sealed class ClassSelectionAddHandler : FSharpFunc<EventHandler<SelectionChangedEventArgs>, Unit>
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public CollectionView eventTarget;
       [DebuggerNonUserCode]
-      internal SelectionChangedAttacher(CollectionView eventTarget)
+      internal ClassSelectionAddHandler(CollectionView eventTarget)
       {
         this.eventTarget = eventTarget;
       }
@@ -686,12 +686,12 @@ namespace PrineNex.ViewWiring
     }
 
     [Serializable]
-    internal sealed class SelectionChangedDetacher : FSharpFunc<EventHandler<SelectionChangedEventArgs>, Unit>
+    internal sealed class ClassSelectionRemoveHandler : FSharpFunc<EventHandler<SelectionChangedEventArgs>, Unit>
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public CollectionView eventTarget;
       [DebuggerNonUserCode]
-      internal SelectionChangedDetacher(CollectionView eventTarget)
+      internal ClassSelectionRemoveHandler(CollectionView eventTarget)
       {
         this.eventTarget = eventTarget;
       }
@@ -705,11 +705,11 @@ namespace PrineNex.ViewWiring
     }
 
     [Serializable, StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto), SpecialName, CompilationMapping(SourceConstructFlags.Closure)]
-    internal sealed class SelectionChangedCallbackRelay
+    internal sealed class ClassSelectionWrapper
     {
       [DebuggerBrowsable(DebuggerBrowsableState.Never)]
       public FSharpFunc<object, FSharpFunc<SelectionChangedEventArgs, Unit>> callback;
-      public SelectionChangedCallbackRelay(FSharpFunc<object, FSharpFunc<SelectionChangedEventArgs, Unit>> callback)
+      public ClassSelectionWrapper(FSharpFunc<object, FSharpFunc<SelectionChangedEventArgs, Unit>> callback)
       {
         this.callback = callback;
       }
@@ -721,16 +721,16 @@ namespace PrineNex.ViewWiring
     }
 
     [Serializable]
-    internal sealed class SelectionChangedHandlerBuilder : FSharpFunc<FSharpFunc<object, FSharpFunc<SelectionChangedEventArgs, Unit>>, EventHandler<SelectionChangedEventArgs>>
+    internal sealed class ClassSelectionHandlerFactory : FSharpFunc<FSharpFunc<object, FSharpFunc<SelectionChangedEventArgs, Unit>>, EventHandler<SelectionChangedEventArgs>>
     {
       [DebuggerNonUserCode]
-      internal SelectionChangedHandlerBuilder()
+      internal ClassSelectionHandlerFactory()
       {
       }
 
       public override EventHandler<SelectionChangedEventArgs> Invoke(FSharpFunc<object, FSharpFunc<SelectionChangedEventArgs, Unit>> callback)
       {
-        return new EventHandler<SelectionChangedEventArgs>(new SelectionChangedCallbackRelay(callback).Invoke);
+        return new EventHandler<SelectionChangedEventArgs>(new ClassSelectionWrapper(callback).Invoke);
       }
     }
 
@@ -814,11 +814,11 @@ namespace PrineNex.ViewWiring
         FSharpRef<Student> kid = new FSharpRef<Student>(this.@this.vm.currentStudent);
         // The collection is copied into a List only to use List.Find. The copy is a snapshot, so
         // later changes to kidClassCol do not affect this lookup.
-        List<KidClass> klasses = Enumerable.ToList<KidClass>((IEnumerable<KidClass>) this.@this.vm.kidClassCol);
+        List<KidClass> kidClasses = Enumerable.ToList<KidClass>((IEnumerable<KidClass>) this.@this.vm.kidClassCol);
         // Find returns null when no class in kidClassCol has an m_id equal to the child's
         // m_current_class, so SelectedItem is then set to null and nothing is preselected. With
         // duplicate ids, List.Find takes the first match in collection order.
-        FSharpRef<KidClass> k = new FSharpRef<KidClass>(klasses.Find(new Predicate<KidClass>(new KidClassMatchPredicate(kid.contents).Invoke)));
+        FSharpRef<KidClass> k = new FSharpRef<KidClass>(kidClasses.Find(new Predicate<KidClass>(new KidClassMatchPredicate(kid.contents).Invoke)));
         ((SelectableItemsView) this.@this.classCol).SelectedItem = (object) k.contents;
         return;
       }
