@@ -36,7 +36,7 @@ namespace SharedState
                 // Listeners receive a two-element array on success, Success then the forecast; on
                 // error they receive a one-element array holding the error result.
                 object[] parameters = new object[] {ResultType.Success, weatherObj};
-                this.weatherFeedCallback.@event.Trigger((object) parameters);
+                this.weatherFeedCallback.@event.Trigger(parameters);
                 return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
             }
 
@@ -83,7 +83,7 @@ namespace SharedState
                 // Only the error case is sent, without a payload, so listeners must distinguish
                 // the two shapes by the result type or the array length.
                 object[] parameters = new object[] {ResultType.NewError(errorBody)};
-                weatherFeedCallback.@event.Trigger((object) parameters);
+                weatherFeedCallback.@event.Trigger(parameters);
                 return ExtraTopLevelOperators.DefaultAsyncBuilder.Zero();
             }
 

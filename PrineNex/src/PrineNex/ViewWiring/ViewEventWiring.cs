@@ -768,10 +768,8 @@ namespace PrineNex.ViewWiring
           return;
         }
         // The collection is bound by reference, so later adds and removes on m_subjects reach the
-        // CollectionView through ObservableCollection change notifications. The FSharpRef only
-        // holds it for the next line.
-        FSharpRef<ObservableCollection<Subject>> subjectsref = new FSharpRef<ObservableCollection<Subject>>(this.@this.vm.currentStudent.m_subjects);
-        ((ItemsView) this.@this.subjectCol).ItemsSource = (IEnumerable) subjectsref.contents;
+        // CollectionView through ObservableCollection change notifications.
+        this.@this.subjectCol.ItemsSource = this.@this.vm.currentStudent.m_subjects;
       }
     }
 
@@ -804,22 +802,21 @@ namespace PrineNex.ViewWiring
       public object arg;
       internal void Invoke()
       {
-        ((ItemsView) this.@this.classCol).ItemsSource = (IEnumerable) this.@this.vm.kidClassCol;
+        this.@this.classCol.ItemsSource = this.@this.vm.kidClassCol;
         // arg is unboxed straight to bool, so the callback payload must be a boxed bool. A null or
         // any other type throws here, after ItemsSource has already been assigned.
         if (!(bool) this.arg)
         {
           return;
         }
-        FSharpRef<Student> kid = new FSharpRef<Student>(this.@this.vm.currentStudent);
+        Student kid = this.@this.vm.currentStudent;
         // The collection is copied into a List only to use List.Find. The copy is a snapshot, so
         // later changes to kidClassCol do not affect this lookup.
-        List<KidClass> kidClasses = Enumerable.ToList<KidClass>((IEnumerable<KidClass>) this.@this.vm.kidClassCol);
+        List<KidClass> kidClasses = Enumerable.ToList(this.@this.vm.kidClassCol);
         // Find returns null when no class in kidClassCol has an m_id equal to the child's
         // m_current_class, so SelectedItem is then set to null and nothing is preselected. With
         // duplicate ids, List.Find takes the first match in collection order.
-        FSharpRef<KidClass> k = new FSharpRef<KidClass>(kidClasses.Find(new Predicate<KidClass>(new KidClassMatchPredicate(kid.contents).Invoke)));
-        ((SelectableItemsView) this.@this.classCol).SelectedItem = (object) k.contents;
+        this.@this.classCol.SelectedItem = kidClasses.Find(new Predicate<KidClass>(new KidClassMatchPredicate(kid).Invoke));
         return;
       }
     }
@@ -836,7 +833,7 @@ namespace PrineNex.ViewWiring
       /// </summary>
       internal void Invoke()
       {
-        ((VisualElement) this.@this.spinnerView).IsVisible = spin;
+        this.@this.spinnerView.IsVisible = spin;
       }
     }
   }
