@@ -68,9 +68,9 @@ namespace PrineNex
 
         internal void appCallback(object arg)
         {
-            object[] datas = (object[])arg;
-            bool isSignedIn = (bool)datas[0];
-            Action act = new AppWiring.AuthResultHandler { @this = this, data = datas, isSignedIn = isSignedIn }.Invoke;
+            object[] data = (object[])arg;
+            bool isSignedIn = (bool)data[0];
+            Action act = new AppWiring.AuthResultHandler { @this = this, data = data, isSignedIn = isSignedIn }.Invoke;
 
             MainThread.BeginInvokeOnMainThread(act);
         }

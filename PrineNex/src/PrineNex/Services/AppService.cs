@@ -39,9 +39,8 @@ namespace PrineNex.Services {
                         {
                             // Assumes every non-error response is a Success case carrying an
                             // AuthResponse; any other case makes the cast throw.
-                            fd.ResponseType.Success aut = (fd.ResponseType.Success)response;
-                            object res = aut.Item;
-                            FirestoreLib.FireAuthModel.AuthResponse auth = (FirestoreLib.FireAuthModel.AuthResponse)res;
+                            fd.ResponseType.Success success = (fd.ResponseType.Success)response;
+                            FirestoreLib.FireAuthModel.AuthResponse auth = (FirestoreLib.FireAuthModel.AuthResponse)success.Item;
                             // The new tokens are stored before reporting true, so callers see the
                             // saved tokens once the result arrives.
                             this.storage.setTokenAction(auth);
@@ -73,10 +72,9 @@ namespace PrineNex.Services {
                 string projectId = cred.m_project_id.project_id;
                 // Uses only the first client and its first key; an empty list throws here.
                 string apiKey = cred.m_clients[0].m_key[0].current_key;
-                string environment = env;
 
                 // Requires cred and env to be set before this is called.
-                fr.init(projectId, apiKey, environment);
+                fr.init(projectId, apiKey, env);
             }
 
         }

@@ -34,8 +34,7 @@ namespace PrineNex.Services
             /// </summary>
             public SchoolInfoModule.SchoolInfoModel getSchoolInfo()
             {
-                var appService = studentService.appService;
-                return appService.schoolInfo;
+                return studentService.appService.schoolInfo;
             }
 
             /// <summary>Each of these starts its service's load; the result comes on the callback.</summary>

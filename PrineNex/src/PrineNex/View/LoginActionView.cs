@@ -214,8 +214,8 @@ namespace PrineNex.View
 
         internal void passwordCallbackEvent(object arg)
         {
-            object[] objArray = (object[])arg;
-            ResultType resultType = LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<ResultType>(objArray[0]);
+            object[] payload = (object[])arg;
+            ResultType resultType = LanguagePrimitives.IntrinsicFunctions.UnboxGeneric<ResultType>(payload[0]);
             Action act = new EventWiring.ForgotPasswordResultHandler { @this = this, resultType = resultType }.Invoke;
 
             MainThread.BeginInvokeOnMainThread(act);

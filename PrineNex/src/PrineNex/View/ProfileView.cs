@@ -46,21 +46,17 @@ namespace PrineNex.View
         /// </summary>
         internal void setUI(UserDetailsModule.UserDetails u)
         {
-            var nameStr = u.m_firstname + " " + u.m_lastname;
-            nameLbl.Text = nameStr;
+            nameLbl.Text = u.m_firstname + " " + u.m_lastname;
             kidsCountLbl.Text = u.m_no_kids.ToString();
-            var matchVal = u.m_phoneNo;
-            if (!string.Equals(matchVal, ""))
+            if (!string.Equals(u.m_phoneNo, ""))
             {
                 contactLbl.Text = u.m_phoneNo;
             }
-            matchVal = u.m_email;
-            if (!string.Equals(matchVal, ""))
+            if (!string.Equals(u.m_email, ""))
             {
                 emailLbl.Text = u.m_email;
             }
-            matchVal = u.m_address;
-            if (!string.Equals(matchVal, ""))
+            if (!string.Equals(u.m_address, ""))
             {
                 addressLbl.Text = u.m_address;
             }
