@@ -129,9 +129,9 @@ namespace Bridge
                 this.callback = callback;
             }
 
-            internal void Invoke(object delegateArg0, object delegateArg1)
+            internal void Invoke(object sender, object args)
             {
-                FSharpFunc<object, object>.InvokeFast<Unit>(callback, delegateArg0, delegateArg1);
+                FSharpFunc<object, object>.InvokeFast<Unit>(callback, sender, args);
             }
         }
         [Serializable]

@@ -98,10 +98,10 @@ namespace App.Averages {
                 this.callback = callback;
             }
 
-            internal void Invoke (global::System.Object delegateArg0, global::System.EventArgs delegateArg1) {
+            internal void Invoke (global::System.Object sender, global::System.EventArgs args) {
                 // Applies the sender first and then the event args. A null callback throws here
                 // when the event fires, not when the wrapper is built.
-                this.callback.Invoke (delegateArg0).Invoke (delegateArg1);
+                this.callback.Invoke (sender).Invoke (args);
             }
         }
 
@@ -162,8 +162,8 @@ namespace App.Averages {
                 this.callback = callback;
             }
 
-            internal void Invoke (global::System.Object delegateArg0, global::System.EventArgs delegateArg1) {
-                this.callback.Invoke (delegateArg0).Invoke (delegateArg1);
+            internal void Invoke (global::System.Object sender, global::System.EventArgs args) {
+                this.callback.Invoke (sender).Invoke (args);
             }
         }
 
@@ -224,8 +224,8 @@ namespace App.Averages {
                 this.callback = callback;
             }
 
-            internal void Invoke (global::System.Object delegateArg0, global::System.EventArgs delegateArg1) {
-                this.callback.Invoke (delegateArg0).Invoke (delegateArg1);
+            internal void Invoke (global::System.Object sender, global::System.EventArgs args) {
+                this.callback.Invoke (sender).Invoke (args);
             }
         }
 

@@ -56,11 +56,11 @@ namespace App.Gestures {
                 this.callback = callback;
             }
 
-            internal void Invoke (global::System.Object delegateArg0, global::System.EventArgs delegateArg1) {
+            internal void Invoke (global::System.Object sender, global::System.EventArgs args) {
                 // Applies the sender first and then the event args, in the order the curried
                 // callback expects. A null callback throws here on the first tap, not when the
                 // wrapper is built.
-                this.callback.Invoke (delegateArg0).Invoke (delegateArg1);
+                this.callback.Invoke (sender).Invoke (args);
             }
         }
 
@@ -135,8 +135,8 @@ namespace App.Gestures {
                 this.callback = callback;
             }
 
-            internal void Invoke (global::System.Object delegateArg0, global::System.EventArgs delegateArg1) {
-                this.callback.Invoke (delegateArg0).Invoke (delegateArg1);
+            internal void Invoke (global::System.Object sender, global::System.EventArgs args) {
+                this.callback.Invoke (sender).Invoke (args);
             }
         }
 
@@ -210,8 +210,8 @@ namespace App.Gestures {
                 this.callback = callback;
             }
 
-            internal void Invoke (global::System.Object delegateArg0, global::System.EventArgs delegateArg1) {
-                this.callback.Invoke (delegateArg0).Invoke (delegateArg1);
+            internal void Invoke (global::System.Object sender, global::System.EventArgs args) {
+                this.callback.Invoke (sender).Invoke (args);
             }
         }
 

@@ -48,9 +48,9 @@ namespace App.Messages
             {
                 this.callback = callback;
             }
-            internal void Invoke(global::System.Object delegateArg0, global::System.Object delegateArg1)
+            internal void Invoke(global::System.Object sender, global::System.Object args)
             {
-                this.callback.Invoke(delegateArg0).Invoke(delegateArg1);
+                this.callback.Invoke(sender).Invoke(args);
             }
         }
         
@@ -123,9 +123,9 @@ namespace App.Messages
             {
                 this.callback = callback;
             }
-            internal void Invoke(global::System.Object delegateArg0, global::System.EventArgs delegateArg1)
+            internal void Invoke(global::System.Object sender, global::System.EventArgs args)
             {
-                this.callback.Invoke(delegateArg0).Invoke(delegateArg1);
+                this.callback.Invoke(sender).Invoke(args);
             }
         }
         
@@ -198,9 +198,9 @@ namespace App.Messages
             {
                 this.callback = callback;
             }
-            internal void Invoke(global::System.Object delegateArg0, global::System.EventArgs delegateArg1)
+            internal void Invoke(global::System.Object sender, global::System.EventArgs args)
             {
-                this.callback.Invoke(delegateArg0).Invoke(delegateArg1);
+                this.callback.Invoke(sender).Invoke(args);
             }
         }
         
@@ -275,9 +275,9 @@ namespace App.Messages
             {
                 this.callback = callback;
             }
-            internal void Invoke(global::System.Object delegateArg0, global::Xamarin.Forms.SelectionChangedEventArgs delegateArg1)
+            internal void Invoke(global::System.Object sender, global::Xamarin.Forms.SelectionChangedEventArgs args)
             {
-                this.callback.Invoke(delegateArg0).Invoke(delegateArg1);
+                this.callback.Invoke(sender).Invoke(args);
             }
         }
         
@@ -354,9 +354,9 @@ namespace App.Messages
             {
                 this.callback = callback;
             }
-            internal void Invoke(global::System.Object delegateArg0, global::Xamarin.Forms.SelectionChangedEventArgs delegateArg1)
+            internal void Invoke(global::System.Object sender, global::Xamarin.Forms.SelectionChangedEventArgs args)
             {
-                this.callback.Invoke(delegateArg0).Invoke(delegateArg1);
+                this.callback.Invoke(sender).Invoke(args);
             }
         }
         

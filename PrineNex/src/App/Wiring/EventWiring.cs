@@ -72,10 +72,10 @@ namespace App.Wiring {
         this.callback = callback;
       }
       
-      internal void Invoke(object delegateArg0, global::System.EventArgs delegateArg1) {
+      internal void Invoke(object sender, global::System.EventArgs args) {
         // InvokeFast passes both arguments in one call, so no partly applied closure is made for
         // each event.
-        FSharpFunc<object, global::System.EventArgs>.InvokeFast<global::Microsoft.FSharp.Core.Unit>(this.callback, delegateArg0, delegateArg1);
+        FSharpFunc<object, global::System.EventArgs>.InvokeFast<global::Microsoft.FSharp.Core.Unit>(this.callback, sender, args);
       }
     }
     
@@ -141,8 +141,8 @@ namespace App.Wiring {
         this.callback = callback;
       }
       
-      internal void Invoke(object delegateArg0, global::System.EventArgs delegateArg1) {
-        FSharpFunc<object, global::System.EventArgs>.InvokeFast<global::Microsoft.FSharp.Core.Unit>(this.callback, delegateArg0, delegateArg1);
+      internal void Invoke(object sender, global::System.EventArgs args) {
+        FSharpFunc<object, global::System.EventArgs>.InvokeFast<global::Microsoft.FSharp.Core.Unit>(this.callback, sender, args);
       }
     }
     
@@ -204,8 +204,8 @@ namespace App.Wiring {
         this.callback = callback;
       }
       
-      internal void Invoke(object delegateArg0, global::System.EventArgs delegateArg1) {
-        FSharpFunc<object, global::System.EventArgs>.InvokeFast<global::Microsoft.FSharp.Core.Unit>(this.callback, delegateArg0, delegateArg1);
+      internal void Invoke(object sender, global::System.EventArgs args) {
+        FSharpFunc<object, global::System.EventArgs>.InvokeFast<global::Microsoft.FSharp.Core.Unit>(this.callback, sender, args);
       }
     }
     
@@ -271,8 +271,8 @@ namespace App.Wiring {
         this.callback = callback;
       }
       
-      internal void Invoke(object delegateArg0, global::Xamarin.Forms.SelectionChangedEventArgs delegateArg1) {
-        FSharpFunc<object, global::Xamarin.Forms.SelectionChangedEventArgs>.InvokeFast<global::Microsoft.FSharp.Core.Unit>(this.callback, delegateArg0, delegateArg1);
+      internal void Invoke(object sender, global::Xamarin.Forms.SelectionChangedEventArgs args) {
+        FSharpFunc<object, global::Xamarin.Forms.SelectionChangedEventArgs>.InvokeFast<global::Microsoft.FSharp.Core.Unit>(this.callback, sender, args);
       }
     }
     
@@ -329,8 +329,8 @@ namespace App.Wiring {
         this.callback = callback;
       }
       
-      internal void Invoke(object delegateArg0, object delegateArg1) {
-        FSharpFunc<object, object>.InvokeFast<global::Microsoft.FSharp.Core.Unit>(this.callback, delegateArg0, delegateArg1);
+      internal void Invoke(object sender, object args) {
+        FSharpFunc<object, object>.InvokeFast<global::Microsoft.FSharp.Core.Unit>(this.callback, sender, args);
       }
     }
     
@@ -393,8 +393,8 @@ namespace App.Wiring {
         this.callback = callback;
       }
       
-      internal void Invoke(object delegateArg0, object delegateArg1) {
-        FSharpFunc<object, object>.InvokeFast<global::Microsoft.FSharp.Core.Unit>(this.callback, delegateArg0, delegateArg1);
+      internal void Invoke(object sender, object args) {
+        FSharpFunc<object, object>.InvokeFast<global::Microsoft.FSharp.Core.Unit>(this.callback, sender, args);
       }
     }
     
@@ -456,8 +456,8 @@ namespace App.Wiring {
         this.callback = callback;
       }
       
-      internal void Invoke(object delegateArg0, object delegateArg1) {
-        FSharpFunc<object, object>.InvokeFast<global::Microsoft.FSharp.Core.Unit>(this.callback, delegateArg0, delegateArg1);
+      internal void Invoke(object sender, object args) {
+        FSharpFunc<object, object>.InvokeFast<global::Microsoft.FSharp.Core.Unit>(this.callback, sender, args);
       }
     }
     
@@ -519,8 +519,8 @@ namespace App.Wiring {
         this.callback = callback;
       }
       
-      internal void Invoke(object delegateArg0, object delegateArg1) {
-        FSharpFunc<object, object>.InvokeFast<global::Microsoft.FSharp.Core.Unit>(this.callback, delegateArg0, delegateArg1);
+      internal void Invoke(object sender, object args) {
+        FSharpFunc<object, object>.InvokeFast<global::Microsoft.FSharp.Core.Unit>(this.callback, sender, args);
       }
     }
     
@@ -586,8 +586,8 @@ namespace App.Wiring {
         this.callback = callback;
       }
       
-      internal void Invoke(object delegateArg0, global::System.EventArgs delegateArg1) {
-        FSharpFunc<object, global::System.EventArgs>.InvokeFast<global::Microsoft.FSharp.Core.Unit>(this.callback, delegateArg0, delegateArg1);
+      internal void Invoke(object sender, global::System.EventArgs args) {
+        FSharpFunc<object, global::System.EventArgs>.InvokeFast<global::Microsoft.FSharp.Core.Unit>(this.callback, sender, args);
       }
     }
     
@@ -649,8 +649,8 @@ namespace App.Wiring {
         this.callback = callback;
       }
       
-      internal void Invoke(object delegateArg0, global::System.EventArgs delegateArg1) {
-        FSharpFunc<object, global::System.EventArgs>.InvokeFast<global::Microsoft.FSharp.Core.Unit>(this.callback, delegateArg0, delegateArg1);
+      internal void Invoke(object sender, global::System.EventArgs args) {
+        FSharpFunc<object, global::System.EventArgs>.InvokeFast<global::Microsoft.FSharp.Core.Unit>(this.callback, sender, args);
       }
     }
     

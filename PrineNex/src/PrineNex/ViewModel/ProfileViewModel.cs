@@ -135,8 +135,8 @@ namespace PrineNex.ViewModel {
       public ProfileInfoCallbackWrapper(global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>> callback) {
         this.callback = callback;
       }
-      internal void Invoke(object delegateArg0, object delegateArg1) {
-        global::Microsoft.FSharp.Core.FSharpFunc<object, object>.InvokeFast<global::Microsoft.FSharp.Core.Unit>(callback, delegateArg0, delegateArg1);
+      internal void Invoke(object sender, object args) {
+        global::Microsoft.FSharp.Core.FSharpFunc<object, object>.InvokeFast<global::Microsoft.FSharp.Core.Unit>(callback, sender, args);
       }
       [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
       public global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>> callback;
@@ -194,8 +194,8 @@ namespace PrineNex.ViewModel {
       public ImageCallbackWrapper(global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>> callback) {
         this.callback = callback;
       }
-      internal void Invoke(object delegateArg0, object delegateArg1) {
-        global::Microsoft.FSharp.Core.FSharpFunc<object, object>.InvokeFast<global::Microsoft.FSharp.Core.Unit>(callback, delegateArg0, delegateArg1);
+      internal void Invoke(object sender, object args) {
+        global::Microsoft.FSharp.Core.FSharpFunc<object, object>.InvokeFast<global::Microsoft.FSharp.Core.Unit>(callback, sender, args);
       }
       [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
       public global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit>> callback;

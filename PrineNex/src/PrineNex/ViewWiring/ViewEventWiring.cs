@@ -99,9 +99,9 @@ namespace PrineNex.ViewWiring
       /// Forwards the sender and args to the curried F# callback in one call. InvokeFast skips
       /// building the intermediate partial application.
       /// </summary>
-      internal void Invoke(object delegateArg0, EventArgs delegateArg1)
+      internal void Invoke(object sender, EventArgs args)
       {
-        FSharpFunc<object, EventArgs>.InvokeFast<Unit>(this.callback, delegateArg0, delegateArg1);
+        FSharpFunc<object, EventArgs>.InvokeFast<Unit>(this.callback, sender, args);
       }
     }
 
@@ -199,9 +199,9 @@ namespace PrineNex.ViewWiring
         this.callback = callback;
       }
 
-      internal void Invoke(object delegateArg0, object delegateArg1)
+      internal void Invoke(object sender, object args)
       {
-        FSharpFunc<object, object>.InvokeFast<Unit>(this.callback, delegateArg0, delegateArg1);
+        FSharpFunc<object, object>.InvokeFast<Unit>(this.callback, sender, args);
       }
     }
 
@@ -289,9 +289,9 @@ namespace PrineNex.ViewWiring
         this.callback = callback;
       }
 
-      internal void Invoke(object delegateArg0, object delegateArg1)
+      internal void Invoke(object sender, object args)
       {
-        FSharpFunc<object, object>.InvokeFast<Unit>(this.callback, delegateArg0, delegateArg1);
+        FSharpFunc<object, object>.InvokeFast<Unit>(this.callback, sender, args);
       }
     }
 
@@ -375,9 +375,9 @@ namespace PrineNex.ViewWiring
         this.callback = callback;
       }
 
-      internal void Invoke(object delegateArg0, object delegateArg1)
+      internal void Invoke(object sender, object args)
       {
-        FSharpFunc<object, object>.InvokeFast<Unit>(this.callback, delegateArg0, delegateArg1);
+        FSharpFunc<object, object>.InvokeFast<Unit>(this.callback, sender, args);
       }
     }
 
@@ -460,9 +460,9 @@ namespace PrineNex.ViewWiring
         this.callback = callback;
       }
 
-      internal void Invoke(object delegateArg0, EventArgs delegateArg1)
+      internal void Invoke(object sender, EventArgs args)
       {
-        FSharpFunc<object, EventArgs>.InvokeFast<Unit>(this.callback, delegateArg0, delegateArg1);
+        FSharpFunc<object, EventArgs>.InvokeFast<Unit>(this.callback, sender, args);
       }
     }
 
@@ -547,9 +547,9 @@ namespace PrineNex.ViewWiring
         this.callback = callback;
       }
 
-      internal void Invoke(object delegateArg0, EventArgs delegateArg1)
+      internal void Invoke(object sender, EventArgs args)
       {
-        FSharpFunc<object, EventArgs>.InvokeFast<Unit>(this.callback, delegateArg0, delegateArg1);
+        FSharpFunc<object, EventArgs>.InvokeFast<Unit>(this.callback, sender, args);
       }
     }
 
@@ -631,9 +631,9 @@ namespace PrineNex.ViewWiring
         this.callback = callback;
       }
 
-      internal void Invoke(object delegateArg0, SelectionChangedEventArgs delegateArg1)
+      internal void Invoke(object sender, SelectionChangedEventArgs args)
       {
-        FSharpFunc<object, SelectionChangedEventArgs>.InvokeFast<Unit>(this.callback, delegateArg0, delegateArg1);
+        FSharpFunc<object, SelectionChangedEventArgs>.InvokeFast<Unit>(this.callback, sender, args);
       }
     }
 
@@ -660,9 +660,9 @@ namespace PrineNex.ViewWiring
       /// Passes sender and args as they are. The handler reads the new selection from the args,
       /// which may be empty after a deselection.
       /// </summary>
-      internal void Invoke(object delegateArg0, SelectionChangedEventArgs delegateArg1)
+      internal void Invoke(object sender, SelectionChangedEventArgs args)
       {
-        this.@this.subjectColAction(delegateArg0, delegateArg1);
+        this.@this.subjectColAction(sender, args);
       }
     }
 
@@ -714,9 +714,9 @@ namespace PrineNex.ViewWiring
         this.callback = callback;
       }
 
-      internal void Invoke(object delegateArg0, SelectionChangedEventArgs delegateArg1)
+      internal void Invoke(object sender, SelectionChangedEventArgs args)
       {
-        FSharpFunc<object, SelectionChangedEventArgs>.InvokeFast<Unit>(this.callback, delegateArg0, delegateArg1);
+        FSharpFunc<object, SelectionChangedEventArgs>.InvokeFast<Unit>(this.callback, sender, args);
       }
     }
 
@@ -743,9 +743,9 @@ namespace PrineNex.ViewWiring
       /// Forwards class-list selection changes. A programmatic preselection arrives here the same
       /// way a user tap does.
       /// </summary>
-      internal void Invoke(object delegateArg0, SelectionChangedEventArgs delegateArg1)
+      internal void Invoke(object sender, SelectionChangedEventArgs args)
       {
-        this.@this.classColAction(delegateArg0, delegateArg1);
+        this.@this.classColAction(sender, args);
       }
     }
 

@@ -86,9 +86,9 @@ namespace PrineNex.Login.Wiring
             /// InvokeFast passes both arguments in one call, which avoids building an intermediate
             /// partial function for each event.
             /// </summary>
-            internal void Invoke(object delegateArg0, object delegateArg1)
+            internal void Invoke(object sender, object args)
             {
-                FSharpFunc<object, object>.InvokeFast<Unit>(callback, delegateArg0, delegateArg1);
+                FSharpFunc<object, object>.InvokeFast<Unit>(callback, sender, args);
             }
         }
 
@@ -184,9 +184,9 @@ namespace PrineNex.Login.Wiring
                 this.callback = callback;
             }
 
-            internal void Invoke(object delegateArg0, object delegateArg1)
+            internal void Invoke(object sender, object args)
             {
-                FSharpFunc<object, object>.InvokeFast<Unit>(callback, delegateArg0, delegateArg1);
+                FSharpFunc<object, object>.InvokeFast<Unit>(callback, sender, args);
             }
         }
 
@@ -282,9 +282,9 @@ namespace PrineNex.Login.Wiring
                 this.callback = callback;
             }
 
-            internal void Invoke(object delegateArg0, EventArgs delegateArg1)
+            internal void Invoke(object sender, EventArgs args)
             {
-                FSharpFunc<object, EventArgs>.InvokeFast<Unit>(callback, delegateArg0, delegateArg1);
+                FSharpFunc<object, EventArgs>.InvokeFast<Unit>(callback, sender, args);
             }
         }
 
@@ -379,9 +379,9 @@ namespace PrineNex.Login.Wiring
                 this.callback = callback;
             }
 
-            internal void Invoke(object delegateArg0, EventArgs delegateArg1)
+            internal void Invoke(object sender, EventArgs args)
             {
-                FSharpFunc<object, EventArgs>.InvokeFast<Unit>(callback, delegateArg0, delegateArg1);
+                FSharpFunc<object, EventArgs>.InvokeFast<Unit>(callback, sender, args);
             }
         }
 
@@ -478,9 +478,9 @@ namespace PrineNex.Login.Wiring
                 this.callback = callback;
             }
 
-            internal void Invoke(object delegateArg0, EventArgs delegateArg1)
+            internal void Invoke(object sender, EventArgs args)
             {
-                FSharpFunc<object, EventArgs>.InvokeFast<Unit>(callback, delegateArg0, delegateArg1);
+                FSharpFunc<object, EventArgs>.InvokeFast<Unit>(callback, sender, args);
             }
         }
 
@@ -659,9 +659,9 @@ namespace PrineNex.Login.Wiring
                 this.callback = callback;
             }
 
-            internal void Invoke(object delegateArg0, EventArgs delegateArg1)
+            internal void Invoke(object sender, EventArgs args)
             {
-                FSharpFunc<object, EventArgs>.InvokeFast<Unit>(callback, delegateArg0, delegateArg1);
+                FSharpFunc<object, EventArgs>.InvokeFast<Unit>(callback, sender, args);
             }
         }
 
@@ -755,9 +755,9 @@ namespace PrineNex.Login.Wiring
                 this.callback = callback;
             }
 
-            internal void Invoke(object delegateArg0, EventArgs delegateArg1)
+            internal void Invoke(object sender, EventArgs args)
             {
-                FSharpFunc<object, EventArgs>.InvokeFast<Unit>(callback, delegateArg0, delegateArg1);
+                FSharpFunc<object, EventArgs>.InvokeFast<Unit>(callback, sender, args);
             }
         }
 
@@ -869,9 +869,9 @@ namespace PrineNex.Login.Wiring
                 this.callback = callback;
             }
 
-            internal void Invoke(object delegateArg0, object delegateArg1)
+            internal void Invoke(object sender, object args)
             {
-                FSharpFunc<object, object>.InvokeFast<Unit>(callback, delegateArg0, delegateArg1);
+                FSharpFunc<object, object>.InvokeFast<Unit>(callback, sender, args);
             }
         }
 
@@ -967,9 +967,9 @@ namespace PrineNex.Login.Wiring
                 this.callback = callback;
             }
 
-            internal void Invoke(object delegateArg0, object delegateArg1)
+            internal void Invoke(object sender, object args)
             {
-                FSharpFunc<object, object>.InvokeFast<Unit>(callback, delegateArg0, delegateArg1);
+                FSharpFunc<object, object>.InvokeFast<Unit>(callback, sender, args);
             }
         }
 
