@@ -192,15 +192,13 @@ namespace FirestoreLib
                 Dictionary<String, Object> dDict = new Dictionary<string, object>();
                 if (this._parent != null)
                 {
-                    FSharpOption<String> strOpt = this._parent;
-                    String str = strOpt.Value;
+                    String str = this._parent.Value;
                     dDict.Add("parent", str);
                 }
 
                 if (this._structuredQuery != null)
                 {
-                    FSharpOption<QueryField> qryOpt = this._structuredQuery;
-                    QueryField qryfld = qryOpt.Value;
+                    QueryField qryfld = this._structuredQuery.Value;
                     // The nested query map comes from QueryField.getQueryField, whose contents are
                     // produced outside this struct.
                     dDict.Add("structuredQuery", qryfld.getQueryField());
@@ -348,44 +346,38 @@ namespace FirestoreLib
                 Dictionary<String, Object> dicPost = new Dictionary<string, object>();
                 if (this._resumeToken != null)
                 {
-                    FSharpOption<String> strOpt = this._resumeToken;
-                    String tokStr = strOpt.Value;
+                    String tokStr = this._resumeToken.Value;
                     dicPost.Add("resumeToken", tokStr);
                 }
                 if (this._query != null)
                 {
-                    FSharpOption<QueryTarget> qryOpt = this._query;
-                    QueryTarget qry = qryOpt.Value;
+                    QueryTarget qry = this._query.Value;
                     dicPost.Add("query", qry.getQueryTarget());
                 }
                 if (this._once != null)
                 {
-                    FSharpOption<Boolean> onceOpt = this._once;
-                    Boolean boolVal = onceOpt.Value;
+                    Boolean boolVal = this._once.Value;
                     // The boolean is boxed into the map as is. Some(false) still writes "once":
                     // false, unlike None, which omits the key.
                     dicPost.Add("once", boolVal);
                 }
                 if (this._targetId != null)
                 {
-                    FSharpOption<Int32> targetOpt = this._targetId;
-                    Int32 targetId = targetOpt.Value;
+                    Int32 targetId = this._targetId.Value;
                     // The id is written as given, with no range check; zero and negative values
                     // pass through.
                     dicPost.Add("targetId", targetId);
                 }
                 if (this._documents != null)
                 {
-                    FSharpOption<DocumentsTarget> docOpt = this._documents;
-                    DocumentsTarget doc = docOpt.Value;
+                    DocumentsTarget doc = this._documents.Value;
                     // Documents are nested as the full map from getDocumentsTarget, so the result
                     // has a "documents" key inside another "documents" key.
                     dicPost.Add("documents", doc.getDocumentsTarget());
                 }
                 if (this._readTime != null)
                 {
-                    FSharpOption<String> timeOpt = this._readTime;
-                    String time = timeOpt.Value;
+                    String time = this._readTime.Value;
                     // The read time string is passed through unparsed; its format is up to the
                     // caller.
                     dicPost.Add("readTime", time);
@@ -518,33 +510,28 @@ namespace FirestoreLib
             /// </summary>
             public Dictionary<String, Object> getListenRequest()
             {
-                Dictionary<String, Object> pt = new Dictionary<string, object>();
+                Dictionary<String, Object> request = new Dictionary<string, object>();
                 if (this._removeTarget != null)
                 {
-                    String key = "removeTarget";
-                    FSharpOption<Int32> fInt = this._removeTarget;
-                    Int32 num = fInt.Value;
-                    pt.Add(key, num);
+                    request.Add("removeTarget", this._removeTarget.Value);
                 }
                 if (this._additionalProperties != null)
                 {
                     // The single label string is wrapped as { "labels": { "additionalProperties":
                     // str } }. Only one label value can be expressed this way.
-                    Dictionary<String, Object> pt2 = new Dictionary<string, object>();
-                    FSharpOption<String> strOpt = this._additionalProperties;
-                    String str = strOpt.Value;
-                    pt2.Add("additionalProperties", str);
-                    pt.Add("labels", pt2);
+                    Dictionary<String, Object> labels = new Dictionary<string, object>();
+                    String str = this._additionalProperties.Value;
+                    labels.Add("additionalProperties", str);
+                    request.Add("labels", labels);
                 }
                 if (this._addTarget != null)
                 {
-                    FSharpOption<Target> targetOpt = this._addTarget;
-                    Target target = targetOpt.Value;
+                    Target target = this._addTarget.Value;
                     // The add-target map is built fresh on each call, so calling this twice gives
                     // two independent dictionaries.
-                    pt.Add("addTarget", target.getTarget());
+                    request.Add("addTarget", target.getTarget());
                 }
-                return pt;
+                return request;
             }
             public bool Equals(ListenRequest other)
             {
