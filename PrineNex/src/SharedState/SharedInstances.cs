@@ -2,16 +2,16 @@ using Microsoft.FSharp.Core;
 
 namespace SharedState {
   /// <summary>
-  /// Process-wide holder; the static constructor runs once, so ViewModel is a single shared
-  /// instance.
+  /// Process-wide holder; the static constructor runs once, so SharedProfileViewModel is a
+  /// single shared instance.
   /// </summary>
   internal static class SharedInstances {
     [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-    internal static readonly global::PrineNex.ViewModel.ProfileViewModelModule.ProfileViewModel ViewModel;
+    internal static readonly global::PrineNex.ViewModel.ProfileViewModelModule.ProfileViewModel SharedProfileViewModel;
     [global::System.Diagnostics.DebuggerBrowsableAttribute(global::System.Diagnostics.DebuggerBrowsableState.Never)]
     internal static int Counter;
     static SharedInstances() {
-      ViewModel = new global::PrineNex.ViewModel.ProfileViewModelModule.ProfileViewModel();
+      SharedProfileViewModel = new global::PrineNex.ViewModel.ProfileViewModelModule.ProfileViewModel();
     }
   }
 }

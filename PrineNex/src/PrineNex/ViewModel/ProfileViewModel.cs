@@ -8,7 +8,7 @@ namespace PrineNex.ViewModel {
     [CompilationMapping(SourceConstructFlags.Value)]
     public static global::PrineNex.ViewModel.ProfileViewModelModule.ProfileViewModel sharedInstance {
       get {
-        return global::SharedState.SharedInstances.ViewModel;
+        return global::SharedState.SharedInstances.SharedProfileViewModel;
       }
     }
     [global::System.SerializableAttribute()]
